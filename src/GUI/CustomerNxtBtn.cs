@@ -1,0 +1,25 @@
+using DesktopiCalendar.Kernel;
+
+namespace DesktopiCalendar.GUI
+{
+    /// <summary>
+    /// Wraps the next button.
+    /// </summary>
+    class CustomerNxtBtn : CustomerBtn
+    {
+        public CustomerNxtBtn(FormSkinEdit objForm, NpButton objNxtBtn,string flg)
+            : base(objForm, objNxtBtn)
+        {
+            this.style = flg;
+        }
+
+
+        /// <summary>
+        /// Replaces the base refresh for this button.
+        /// </summary>
+        protected override void Changed()
+        {
+
+        }
+    }
+}

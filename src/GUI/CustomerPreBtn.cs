@@ -1,0 +1,25 @@
+using DesktopiCalendar.Kernel;
+
+namespace DesktopiCalendar.GUI
+{
+    /// <summary>
+    /// Wraps the previous button.
+    /// </summary>
+    class CustomerPreBtn : CustomerBtn
+    {
+        public CustomerPreBtn(FormSkinEdit objForm, NpButton objPreBtn,string flg)
+            : base(objForm, objPreBtn)
+        {
+            this.style = flg;
+        }
+
+
+        /// <summary>
+        /// Replaces the base refresh for this button.
+        /// </summary>
+        protected override void Changed()
+        {
+
+        }
+    }
+}
