@@ -1,4 +1,4 @@
-using DesktopiCalendar.Controls;
+using DesktopiCalendar.GUI;
 using static DesktopiCalendar.Core.RestClient;
 using DesktopiCalendar.Kernel;
 using DesktopiCalendar.Kernel.Calendars;
@@ -275,10 +275,10 @@ namespace DesktopiCalendar
                 calendarManager.OpenId = OpenId;
                 calendarManager.UnionId = accessToken.UnionID;
 
-                Nextocal nextocal = new Nextocal();
+                Bridanex nextocal = new Bridanex();
                 nextocal.UnionID = accessToken.UnionID;
 
-                List<Nextocal> list = new List<Nextocal>();
+                List<Bridanex> list = new List<Bridanex>();
                 // Entries with this UnionID that have no categories are collected here and removed
                 // below.
                 foreach (var n in calendarManager.ListAccount)

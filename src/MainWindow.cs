@@ -68,7 +68,7 @@ namespace DesktopiCalendar
             calendarUC.SingleRow = false;
             btnClose.Visibility = Visibility.Hidden;
             btnMenu.Visibility = Visibility.Hidden;
-            if (Setting.Instance().ObjGeneralSetting.SingleRow)
+            if (Setting.Instance().ObjAppearenceSetting.SingleLine)
             {
                 mainGrid.RowDefinitions[1].Height = new GridLength(0, GridUnitType.Pixel);
             }

@@ -127,7 +127,7 @@ namespace DesktopiCalendar
         private void SetBackground()
         {
             Skin objSkin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
-            SkinObjectBackground background = objSkin.ObjWetherForm.ObjBackground;
+            Background background = objSkin.ObjWetherForm.ObjBackground;
 
             Utils.SetFont(this.lblTodayTemp, objSkin.ObjWetherForm.TodayTemperature);
             Utils.SetFont(this.lblLocation, objSkin.ObjWetherForm.CityName);
@@ -166,7 +166,7 @@ namespace DesktopiCalendar
             // Persists the choice to hide the panel, then asks the app to refresh the weather
             // display.
             Setting.Instance().StoreDisplay("DisplayWeather", false);
-            XEventHandler.ShouldRefresh(GUI.RefreshType.Weahter);
+            XEventHandler.ShouldRefresh(GUI.RefreshType.Weather);
         }
 
         private void btnMenu_Click(object sender, RoutedEventArgs e)

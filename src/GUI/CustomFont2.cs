@@ -1,4 +1,4 @@
-using DesktopiCalendar.Kernel.CalendarForm;
+using static DesktopiCalendar.Kernel.CalendarForm;
 
 namespace DesktopiCalendar.GUI
 {

@@ -1,5 +1,5 @@
 using DesktopiCalendar.Kernel;
-using DesktopiCalendar.Kernel.CalendarForm;
+using static DesktopiCalendar.Kernel.CalendarForm;
 using System.Drawing;
 
 namespace DesktopiCalendar.GUI

@@ -162,7 +162,7 @@ namespace DesktopiCalendar.GUI
 				    oldLocation = evet.Location.Value;
 					// Location may hold "name;latitude;longitude", the same form written at 840.
 					// Only then are the coordinates split off and the map button enabled.
-					if(oldLocation.Contains(";") && oldLocation.IndexOf(":") != oldLocation.LastIndexOf(";"))
+					if(oldLocation.Contains(";") && oldLocation.IndexOf(";") != oldLocation.LastIndexOf(";"))
 					{
 					    var splits = oldLocation.Split(';');
 					    oldLocation = splits[0];

@@ -1552,7 +1552,7 @@ namespace DesktopiCalendar.GUI
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weahter | skin);
+					skin = (RefreshType.Weather | skin);
 				}
 				if (this.TodoChanged)
 				{
@@ -1618,7 +1618,7 @@ namespace DesktopiCalendar.GUI
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weahter | skin);
+					skin = (RefreshType.Weather | skin);
 				}
 				if (this.TodoChanged)
 				{
@@ -1656,7 +1656,7 @@ namespace DesktopiCalendar.GUI
 		private void buttonDefault_Click(object sender, EventArgs e)
 		{
 			this.objSkin = Skin.SetDefaultSkin(this.StrSkinPath + "skin.xml");
-			XEventHandler.ShouldRefresh(RefreshType.Calendar | RefreshType.Appointment | RefreshType.Weahter | RefreshType.Task | RefreshType.Skin);
+			XEventHandler.ShouldRefresh(RefreshType.Calendar | RefreshType.Appointment | RefreshType.Weather | RefreshType.Task | RefreshType.Skin);
 			this.FormSkinEdit_Load(null, null);
 			this.Redraw();
 		}

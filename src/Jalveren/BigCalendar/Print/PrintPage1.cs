@@ -10,7 +10,6 @@ using Jalveren.BigCalendar.Controls;
 using Jalveren.BigCalendar.Core;
 using DesktopiCalendar.Kernel;
 using DesktopiCalendar.Kernel.Calendars;
-using DesktopiCalendar.Kernel.Command;
 namespace Jalveren.BigCalendar.Print
 {
     public class PrintPage1 : Form
