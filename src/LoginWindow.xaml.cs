@@ -303,7 +303,7 @@ namespace DesktopiCalendar
                 }
                 else 
                 {
-                    foreach (var n in calendarManager.ListAccount)
+                    foreach (var n in calendarManager.ListAccount.ToList())
                     {
                         if (n.UnionID == accessToken.UnionID) break;
                         if (n == calendarManager.ListAccount.Last())
@@ -340,7 +340,7 @@ namespace DesktopiCalendar
 
                     this.Close();
                 }));
-                break;
+                return;
             }
 
             Dispatcher.Invoke(new System.Action(() =>
