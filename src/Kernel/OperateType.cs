@@ -1,0 +1,10 @@
+namespace DesktopiCalendar.Kernel
+{
+    /// <summary>
+    /// The operation recorded in a UniqueComponentModified.
+    /// </summary>
+    public enum OperateType
+    {
+        None
+    }
+}

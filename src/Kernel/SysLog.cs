@@ -1,0 +1,43 @@
+using System;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Layout;
+using log4net.Repository;
+
+namespace DesktopiCalendar.Kernel
+{
+    /// <summary>
+    /// The program's log: log4net logger "DesktopiCalendar" (shared with CalendarManager), written to
+    /// log.txt in the per-user data folder unless log4net is configured otherwise.
+    /// </summary>
+    public static class SysLog
+    {
+        private static readonly ILog log = CreateLog();
+
+        private static ILog CreateLog()
+        {
+            ILoggerRepository repository = LogManager.GetRepository(typeof(SysLog).Assembly);
+            if (!repository.Configured)
+            {
+                PatternLayout layout = new PatternLayout("%date [%thread] %message%newline");
+                layout.ActivateOptions();
+                FileAppender appender = new FileAppender
+                {
+                    File = Setting.UserDataPath + "log.txt",
+                    AppendToFile = true,
+                    Layout = layout,
+                    LockingModel = new FileAppender.MinimalLock()
+                };
+                appender.ActivateOptions();
+                BasicConfigurator.Configure(repository, appender);
+            }
+            return LogManager.GetLogger(typeof(SysLog).Assembly, "DesktopiCalendar");
+        }
+
+        public static void AddLog(string message)
+        {
+            log.Info(message);
+        }
+    }
+}
