@@ -211,6 +211,11 @@ namespace DesktopiCalendar.Kernel.Calendars
                 {
                     IsSyncing = false;
                     NeedSyncAllCalendars = false;
+                    // Without a calendar the thread still waits, as below, before asking the server again.
+                    for (int i = 0; i < 120 && !NeedSyncAllCalendars && !stopThread; ++i)
+                    {
+                        Thread.Sleep(1000);
+                    }
                 }
                 
                 else

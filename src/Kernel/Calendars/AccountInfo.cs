@@ -1,0 +1,7 @@
+namespace DesktopiCalendar.Kernel.Calendars
+{
+    public class AccountInfo
+    {
+        public string AccountID { get; set; }
+    }
+}
