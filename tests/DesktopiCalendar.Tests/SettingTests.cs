@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+using DesktopiCalendar.GUI;
+using DesktopiCalendar.Kernel;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    public class SettingTests
+    {
+        public SettingTests() { TestEnvironment.Init(); }
+
+        static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void SettingsPageValuesComeBackFromTheFile()
+        {
+            var page = new UctrlGeneralSetting();
+            Assert.Equal("常规", Find<GroupBox>(page, "gBoxGeneral").Text);
+            page.SetAttribute(Setting.Instance().ObjGeneralSetting);
+            int changes = 0;
+            page.OnChanged = () => changes++;
+
+            Find<CheckBox>(page, "ckBoxFirstDayOfWeek").Checked = true;
+            Find<CheckBox>(page, "checkBoxUpdate").Checked = true;
+            Find<CheckBox>(page, "ckBoxDisplayTodo").Checked = false;
+            Find<TextBox>(page, "txtBoxReminderWav").Text = @"C:\Sounds\chime.wav";
+            Assert.True(page.Changed);
+            Assert.True(changes > 0);
+            Setting.Instance().StoreSettings(page.GetAttribute(), null, null, null, null, null);
+
+            Setting.Reload();
+            GeneralSetting stored = Setting.Instance().ObjGeneralSetting;
+            Assert.Equal(0, stored.FirstDayofWeek);
+            Assert.True(stored.IsStartFromSunday);
+            Assert.True(stored.CheckUpdate);
+            Assert.False(stored.DisplayTodo);
+            Assert.Equal(@"C:\Sounds\chime.wav", stored.ReminderWav);
+            Assert.Equal("Glass", Setting.Instance().ObjAppearenceSetting.StyleName);
+        }
+
+        [Fact]
+        public void StoreDisplayKeysComeBackFromTheFile()
+        {
+            Setting.Instance().StoreDisplay("DisplayAppointment", false);
+            Setting.Instance().StoreDisplay("DisplayTask", false);
+            Setting.Instance().StoreDisplay("DisplayMotto", false);
+            Setting.Reload();
+            GeneralSetting stored = Setting.Instance().ObjGeneralSetting;
+            Assert.False(stored.DisplayEvent);
+            Assert.False(stored.DisplayTodo);
+            Assert.False(stored.DisplayMotto);
+
+            Setting.Instance().StoreDisplay("DisplayAppointment", true);
+            Setting.Reload();
+            Assert.True(Setting.Instance().ObjGeneralSetting.DisplayEvent);
+            Assert.False(Setting.Instance().ObjGeneralSetting.DisplayTodo);
+        }
+    }
+}
