@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+using DDay.iCal.DataTypes;
+
+namespace DesktopiCalendar.GUI
+{
+    /// <summary>
+    /// Daily recurrence: every N days, or every weekday (stored as a weekly rule on Monday to Friday).
+    /// </summary>
+    public class PageDaily : RecurrencePage
+    {
+        RadioButton rdoEvery, rdoWeekday;
+        NumericUpDown numDays;
+
+        public PageDaily()
+        {
+            rdoEvery = Add(new RadioButton { Text = "每", Checked = true }, 10, 12);
+            numDays = Add(Number(1, 999), 70, 10, 60);
+            Add(new Label { Text = "天" }, 136, 12);
+            rdoWeekday = Add(new RadioButton { Text = "每个工作日" }, 10, 48);
+        }
+
+        public void InitPageDaily(RecurrencePattern rp)
+        {
+            if (rp.Frequency == FrequencyType.Weekly)
+            {
+                rdoWeekday.Checked = true;
+            }
+            else
+            {
+                rdoEvery.Checked = true;
+                numDays.Value = Math.Max(1, Math.Min(999, rp.Interval));
+            }
+        }
+
+        public void SavePageDaily(ref RecurrencePattern rp)
+        {
+            ClearBy(rp);
+            if (rdoWeekday.Checked)
+            {
+                rp.Frequency = FrequencyType.Weekly;
+                rp.Interval = 1;
+                for (DayOfWeek d = DayOfWeek.Monday; d <= DayOfWeek.Friday; d++)
+                {
+                    rp.ByDay.Add(new DaySpecifier(d));
+                }
+            }
+            else
+            {
+                rp.Interval = (int)numDays.Value;
+            }
+        }
+    }
+}
