@@ -363,8 +363,9 @@ namespace DesktopiCalendar
                 lblWeekDay6.Content = "六";
                 lblWeekDay7.Content = "日";
 
-                // With a Monday start the grid begins one day later, matching the labels above.
-                weekDayBindingFrom = weekDayBindingFrom.AddDays(1);
+                // With a Monday start the grid begins on the Monday on or before the 1st: one day
+                // later, or six days earlier when the 1st is a Sunday.
+                weekDayBindingFrom = weekDayBindingFrom.AddDays(dayOfWeekNum == 0 ? -6 : 1);
             }
 
             Utils.SetFont(tbkYear, calendar.ObjYear.Font);

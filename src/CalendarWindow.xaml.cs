@@ -260,7 +260,7 @@ namespace DesktopiCalendar
             if (isMainWindow)
             {
                 // Only the main window owns the sync thread and the tray icon.
-                CalendarManager.Instance().StopSyncThread();
+                if (Application.Current.MainWindow == this) CalendarManager.Instance().StopSyncThread();
                 trayIcon.Dispose();
             }
         }

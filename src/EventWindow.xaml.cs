@@ -114,7 +114,7 @@ namespace DesktopiCalendar
             BitmapImage image;
             if (!string.IsNullOrEmpty(skin.ObjEventForm.ObjBackground.Bitmap))
             {
-                this.eventUC.mainBorder.Image = new BitmapImage(new Uri(path + objBackground.Bitmap, UriKind.Relative));
+                this.eventUC.mainBorder.Image = new BitmapImage(new Uri(path + objBackground.Bitmap, UriKind.Absolute));
                 this.eventUC.mainBorder.ImageMargin = new Thickness(objBackground.MarginLeft, objBackground.MarginTop, objBackground.MarginRight, objBackground.MarginBottom);
             }
             else

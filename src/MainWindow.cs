@@ -182,6 +182,7 @@ namespace DesktopiCalendar
                     }
                 }
             };
+            timerHourly.Start();
         }
         public void ShowWindow()
         {
@@ -233,10 +234,11 @@ namespace DesktopiCalendar
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // The sync thread is stopped and the tray icon disposed on close. The single-line
-            // window is closed explicitly as well.
-            CalendarManager.Instance().StopSyncThread();
+            // The sync thread is stopped, unless a mode switch made another window the main one,
+            // and the tray icon disposed on close. The single-line window is closed explicitly as well.
+            if (Application.Current.MainWindow == this) CalendarManager.Instance().StopSyncThread();
             trayIcon.Dispose();
+            timerHourly.Dispose();
             if (singleWindow != null)
             {
                 singleWindow.Close();
