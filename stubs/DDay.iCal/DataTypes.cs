@@ -20,9 +20,12 @@ namespace DDay.iCal.DataTypes
         public iCalDateTime(DateTime value) { Value = value; IsUniversalTime = value.Kind == DateTimeKind.Utc; }
         public iCalDateTime(DateTime value, string tzid) : this(value) { TZID = tzid; IsUniversalTime = false; }
 
-        /// <summary>Wall clock in the value's own frame.</summary>
-        public DateTime Value { get; set; }
-        public bool IsUniversalTime { get; set; }
+        DateTime value;
+        /// <summary>Wall clock in the value's own frame (midnight for a DATE).</summary>
+        public DateTime Value { get => HasTime ? value : value.Date; set => this.value = value; }
+        bool isUtc;
+        /// <summary>A UTC date-time ("...Z"); setting true makes the value a date-time.</summary>
+        public bool IsUniversalTime { get => isUtc; set { isUtc = value; if (value) HasTime = true; } }
         /// <summary>False for a DATE value (all-day).</summary>
         public bool HasTime { get; set; } = true;
         public string TZID { get; set; }
@@ -36,6 +39,7 @@ namespace DDay.iCal.DataTypes
         /// <summary>Turns a wall clock of this value's frame into a UTC instant.</summary>
         public DateTime ToUtc(DateTime wall)
         {
+            if (!HasTime) wall = wall.Date;
             if (IsUniversalTime && HasTime) return DateTime.SpecifyKind(wall, DateTimeKind.Utc);
             if (TZID != null && HasTime)
             {
