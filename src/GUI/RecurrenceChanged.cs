@@ -41,10 +41,10 @@ namespace DesktopiCalendar.GUI
             if (width > 0) c.Width = width;
             if (c is Label || c is RadioButton || c is CheckBox) c.AutoSize = true;
             Controls.Add(c);
-            if (c is NumericUpDown) ((NumericUpDown)c).ValueChanged += OnChanged;
-            if (c is RadioButton) ((RadioButton)c).CheckedChanged += OnChanged;
-            if (c is CheckBox) ((CheckBox)c).CheckedChanged += OnChanged;
-            if (c is ComboBox) ((ComboBox)c).SelectedIndexChanged += OnChanged;
+            if (c is NumericUpDown n) n.ValueChanged += OnChanged;
+            if (c is RadioButton r) r.CheckedChanged += OnChanged;
+            if (c is CheckBox b) b.CheckedChanged += OnChanged;
+            if (c is ComboBox cbo) cbo.SelectedIndexChanged += OnChanged;
             return c;
         }
 

@@ -1,0 +1,146 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DDay.iCal.Components;
+using DesktopiCalendar.GUI;
+using DesktopiCalendar.Kernel.Calendars;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    // Drives Windows Forms dialogs as a user would: private controls are set and the OK handler is called.
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Get<T>(object form, string name) => (T)form.GetType().GetField(name, Any).GetValue(form);
+
+        public static void Click(object form, string handler) =>
+            form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        // Runs action and closes every MessageBox it shows (they would block under Xvfb); returns their texts.
+        public static List<string> CloseMessageBoxes(Action action)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in new ArrayList(Application.OpenForms))
+                {
+                    if (f.GetType().FullName.Contains("MessageBox"))
+                    {
+                        shown.Add(f.Text);
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return shown;
+        }
+    }
+
+    public class EventEditTests
+    {
+        public const string Empty = "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//Empty//EN\r\nEND:VCALENDAR\r\n";
+
+        public EventEditTests() { TestEnvironment.Init(); }
+
+        static List<CalendarEvent> March(CalendarManager manager)
+        {
+            List<CalendarEvent> list = new List<CalendarEvent>();
+            manager.GetEvents(list, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31, 23, 59, 59));
+            return list;
+        }
+
+        static CalendarManager Reload() { TestCalendars.Reset(); return CalendarManager.Instance(); }
+
+        // A new event form opened on the given day, loaded, with the summary typed in and the calendar chosen.
+        static FormEventEdit NewEvent(DateTime day, string summary, string calendarName)
+        {
+            FormEventEdit form = new FormEventEdit(day);
+            form.Show();
+            ComboBox calendars = Ui.Get<ComboBox>(form, "cboBoxCalendar");
+            calendars.SelectedIndex = calendars.Items.IndexOf(calendarName);
+            Ui.Get<TextBox>(form, "txtBoxSummary").Text = summary;
+            return form;
+        }
+
+        [Fact]
+        public void NewEventIsSavedIntoTheChosenCalendar()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample), ("home", Empty));
+            FormEventEdit form = NewEvent(new DateTime(2026, 3, 20), "Dentist", "home");
+            Ui.Click(form, "btnOk_Click");
+            Assert.True(form.IsDisposed);
+
+            foreach (CalendarManager m in new[] { manager, Reload() })
+            {
+                CalendarEvent dentist = March(m).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Dentist");
+                Assert.Equal("home", dentist.ObjCalendarInfo.CalendarID);
+                Assert.Equal(new DateTime(2026, 3, 20, 8, 0, 0), dentist.ObjOccurrence.Period.StartTime.UTC.ToLocalTime());
+                Assert.Equal(new DateTime(2026, 3, 20, 8, 30, 0), dentist.ObjOccurrence.Period.EndTime.UTC.ToLocalTime());
+            }
+        }
+
+        [Fact]
+        public void EmptySummaryIsRefusedAndNothingSaved()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample));
+            int before = manager.GetAllCalendars()[0].CalObject.Events.Count;
+            FormEventEdit form = NewEvent(new DateTime(2026, 3, 20), "", "work");
+            List<string> shown = Ui.CloseMessageBoxes(() => Ui.Click(form, "btnOk_Click"));
+            Assert.Single(shown);
+            Assert.False(form.IsDisposed);
+            Assert.True(Ui.Get<Button>(form, "btnOk").Enabled);
+            form.Close();
+            Assert.Equal(before, manager.GetAllCalendars()[0].CalObject.Events.Count);
+            Assert.Equal(before, Reload().GetAllCalendars()[0].CalObject.Events.Count);
+        }
+
+        [Fact]
+        public void WeeklyRuleFromPageWeeklyGivesTheWeeklyOccurrences()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", Empty));
+            FormEventEdit form = NewEvent(new DateTime(2026, 3, 2), "Gym", "work"); // a Monday
+            Ui.Get<ComboBox>(form, "cboBoxPeriod").SelectedIndex = 2; // weekly: ticks Monday, the day the form opened on
+            Ui.Get<PageWeekly>(form, "objPageWeekly").TickWeek(DayOfWeek.Thursday);
+            Ui.Get<RadioButton>(form, "rdoBtnUntil").Checked = true;
+            Ui.Get<DateTimePicker>(form, "dtPickerEnd").Value = new DateTime(2026, 3, 15);
+            Ui.Click(form, "btnOk_Click");
+
+            foreach (CalendarManager m in new[] { manager, Reload() })
+            {
+                Assert.Equal(new[] { 2, 5, 9, 12 }, March(m).Select(e => e.ObjOccurrence.Period.StartTime.UTC.ToLocalTime())
+                    .Select(t => { Assert.Equal(8, t.Hour); return t.Day; }));
+            }
+        }
+
+        [Fact]
+        public void EditingAnEventChangesIt()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample));
+            CalendarEvent meeting = March(manager).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Team meeting");
+            FormEventEdit form = new FormEventEdit(meeting);
+            form.Show();
+            Assert.Equal("Room 1", Ui.Get<TextBox>(form, "txtBoxLocation").Text);
+            Ui.Get<TextBox>(form, "txtBoxSummary").Text = "Team meeting (moved)";
+            Ui.Get<DateTimePicker>(form, "dtPickerToDate").Value = new DateTime(2026, 3, 11);
+            Ui.Get<DateTimePicker>(form, "dtPickerFromDate").Value = new DateTime(2026, 3, 11);
+            Ui.Click(form, "btnOk_Click");
+
+            foreach (CalendarManager m in new[] { manager, Reload() })
+            {
+                Assert.DoesNotContain(March(m), e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Team meeting");
+                CalendarEvent moved = March(m).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Team meeting (moved)");
+                Assert.Equal(new DateTime(2026, 3, 11, 9, 0, 0), moved.ObjOccurrence.Period.StartTime.UTC.ToLocalTime());
+                Assert.Equal(new DateTime(2026, 3, 11, 10, 0, 0), moved.ObjOccurrence.Period.EndTime.UTC.ToLocalTime());
+                Assert.Equal("Room 1", ((Event)moved.ObjOccurrence.Component).Location.Value);
+            }
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DDay.iCal.Components;
+using DesktopiCalendar.Core;
+using DesktopiCalendar.GUI;
+using DesktopiCalendar.Kernel.Calendars;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    public class TodoTests
+    {
+        public TodoTests() { TestEnvironment.Init(); }
+
+        static CalendarInfo Reloaded(string id)
+        {
+            TestCalendars.Reset();
+            return CalendarManager.Instance().GetAllCalendars().Single(c => c.CalendarID == id);
+        }
+
+        [Fact]
+        public void FormTodoEditSavesANewTodoWithItsAlarm()
+        {
+            TestCalendars.Load(("work", TestCalendars.Sample), ("home", EventEditTests.Empty));
+            FormTodoEdit form = new FormTodoEdit((CalendarInfo)null, false, 0);
+            form.Show();
+            ComboBox calendars = Ui.Get<ComboBox>(form, "cboBoxCalendar");
+            Assert.Equal("work", calendars.SelectedItem); // the default calendar
+            calendars.SelectedIndex = calendars.Items.IndexOf("home");
+            Ui.Get<TextBox>(form, "txtBoxSummary").Text = "Renew passport";
+            Ui.Get<TextBox>(form, "txtBoxDescription").Text = "Photos\r\nForm";
+            Ui.Get<DateTimePicker>(form, "dtPickerDue").Value = new DateTime(2026, 4, 1, 17, 0, 0);
+            Ui.Get<CheckBox>(form, "ckBoxAlarm").Checked = true;
+            Ui.Get<DateTimePicker>(form, "dtPickerAlarm").Value = new DateTime(2026, 4, 1, 9, 30, 0);
+            Ui.Click(form, "btnOk_Click");
+            Assert.True(form.IsDisposed);
+
+            Todo todo = Reloaded("home").CalObject.GetTodos().Single();
+            Assert.Equal("Renew passport", todo.Summary.Value);
+            Assert.Equal("Photos\nForm", todo.Description.Value);
+            Assert.Equal(new DateTime(2026, 4, 1, 17, 0, 0), todo.Due.UTC.ToLocalTime());
+            Assert.Equal(new DateTime(2026, 4, 1, 9, 30, 0), todo.Alarms[0].Trigger.DateTime.UTC.ToLocalTime());
+            Assert.Equal("False", todo.Properties["IsSoundReminder"].Value);
+        }
+
+        [Fact]
+        public void FormTodoEditChangesAnExistingTodo()
+        {
+            CalendarInfo work = TestCalendars.Load(("work", TestCalendars.Sample)).GetAllCalendars()[0];
+            Todo report = work.CalObject.GetTodos().Single(t => t.Summary.Value == "Write report");
+            FormTodoEdit form = new FormTodoEdit(new CalendarTodo(work, report), false);
+            form.Show();
+            Assert.Equal("Write report", Ui.Get<TextBox>(form, "txtBoxSummary").Text);
+            Assert.Equal(new DateTime(2026, 3, 20, 17, 0, 0), Ui.Get<DateTimePicker>(form, "dtPickerDue").Value);
+            Ui.Get<TextBox>(form, "txtBoxSummary").Text = "Write the report";
+            Ui.Click(form, "btnOk_Click");
+
+            Assert.Equal(new[] { "Buy paper", "Write the report" },
+                Reloaded("work").CalObject.GetTodos().Select(t => t.Summary.Value).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void FormSortTodoChoiceOrdersTodoSort()
+        {
+            string ics = TestCalendars.Sample.Replace("END:VCALENDAR", "BEGIN:VTODO\r\nUID:todo-call\r\nDTSTAMP:20260301T000000Z\r\n" +
+                "DUE:20260325T170000\r\nSUMMARY:Call Anna\r\nEND:VTODO\r\nEND:VCALENDAR");
+            CalendarInfo work = TestCalendars.Load(("work", ics)).GetAllCalendars()[0];
+            List<CalendarTodo> todos = work.CalObject.GetTodos().Select(t => new CalendarTodo(work, t)).ToList();
+            TodoSort todoSort = TodoSort.Instance();
+            try
+            {
+                foreach (var (first, expected) in new[] {
+                    (SortType.Summary, new[] { "Buy paper", "Call Anna", "Write report" }),
+                    (SortType.Due, new[] { "Buy paper", "Write report", "Call Anna" }) })
+                {
+                    FormSortTodo form = new FormSortTodo(todoSort);
+                    ComboBox[] levels = Ui.Get<ComboBox[]>(form, "cboLevels");
+                    levels[0].SelectedItem = first;
+                    levels[1].SelectedItem = levels[2].SelectedItem = SortType.None;
+                    Ui.Click(form, "btnOk_Click");
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    Assert.Equal(first, todoSort.SortStyles[0].SotType);
+                    todoSort.Sort(todos);
+                    Assert.Equal(expected, todos.Select(t => t.ObjTodo.Summary.Value));
+                }
+                // Cancel changes nothing.
+                FormSortTodo cancelled = new FormSortTodo(todoSort);
+                Ui.Get<ComboBox[]>(cancelled, "cboLevels")[0].SelectedItem = SortType.Summary;
+                cancelled.Close();
+                Assert.Equal(SortType.Due, todoSort.SortStyles[0].SotType);
+            }
+            finally
+            {
+                foreach (TodoSort.SortStyle style in todoSort.SortStyles) style.SotType = SortType.None;
+            }
+        }
+    }
+}
