@@ -65,7 +65,7 @@ namespace DDay.iCal
         static List<string> Unfold(string text)
         {
             var lines = new List<string>();
-            foreach (var raw in (text ?? "").Replace("\r\n", "\n").Replace('\r', '\n').Split('\n'))
+            foreach (var raw in (text ?? "").TrimStart('\uFEFF').Replace("\r\n", "\n").Replace('\r', '\n').Split('\n'))
             {
                 if (raw.Length > 0 && (raw[0] == ' ' || raw[0] == '\t') && lines.Count > 0) lines[lines.Count - 1] += raw.Substring(1);
                 else lines.Add(raw);
