@@ -81,5 +81,25 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(new[] { "Write report" }, Reload().GetAllCalendars()[0].CalObject.GetTodos().Select(t => t.Summary.Value));
             Assert.Equal(3, work.CalObject.Events.Count);
         }
+
+        [Fact]
+        public void CreatesAndSavesAnEventAndATodo()
+        {
+            BaseCalendar cal = TestCalendars.Load(("work", TestCalendars.Sample)).GetAllCalendars()[0].CalObject;
+            Event evt = cal.CreateEvent();
+            evt.Summary = "Dentist";
+            evt.DTStart = new DDay.iCal.DataTypes.iCalDateTime(new DateTime(2026, 3, 12, 14, 0, 0).ToUniversalTime());
+            evt.DTEnd = new DDay.iCal.DataTypes.iCalDateTime(new DateTime(2026, 3, 12, 15, 0, 0).ToUniversalTime());
+            Assert.Same(cal.iCalObject, evt.iCalendar);
+            cal.SaveEvent(evt, false);
+            Todo todo = cal.CreateTodo();
+            todo.Summary = "Call back";
+            cal.SaveTodo(todo);
+            Assert.NotEqual(evt.UID.Value, todo.UID.Value);
+
+            CalendarManager manager = Reload();
+            Assert.Contains("12 14:00 Dentist", Shown(March(manager)));
+            Assert.Contains("Call back", manager.GetAllCalendars()[0].CalObject.GetTodos().Select(t => t.Summary.Value));
+        }
     }
 }
