@@ -40,7 +40,7 @@ namespace ServiceStandIn
         {
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
-            citiesFile = citiesFile ?? Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "cn.cities.json");
+            citiesFile = citiesFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cn.cities.json");
             foreach (JObject o in JArray.Parse(File.ReadAllText(citiesFile)))
             {
                 var c = new City { ID = (string)o["ID"], Country = (string)o["Country"],

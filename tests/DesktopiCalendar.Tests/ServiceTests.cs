@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using DesktopiCalendar.Core;
+using DesktopiCalendar.Kernel;
+using Newtonsoft.Json;
+using ServiceStandIn;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    /// <summary>One stand-in service on a free port of 127.0.0.1 for the tests of this class.</summary>
+    public class StandInFixture : IDisposable
+    {
+        public StandIn Service { get; }
+
+        public StandInFixture()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Service = new StandIn(port);
+            Service.Start();
+        }
+
+        public void Dispose() => Service.Dispose();
+    }
+
+    public class ServiceTests : IClassFixture<StandInFixture>
+    {
+        readonly StandIn service;
+
+        public ServiceTests(StandInFixture fixture)
+        {
+            TestEnvironment.Init();
+            service = fixture.Service;
+            Setting.Instance().ObjGeneralSetting.ServiceUrl = service.BaseUrl;
+            Setting.Instance().ObjWeather.ServiceUrl = service.BaseUrl;
+        }
+
+        [Fact]
+        public void SignInByScanningTheQRCode()
+        {
+            RestClient.Code code = RestClient.GetQRCodes();
+            Assert.True(double.Parse(code.ExpireSeconds) > 0);
+
+            Stream image = RestClient.GetQRCodesImage(code.Ticket);
+            Assert.Equal(0, image.Position);
+            using (var bmp = new System.Drawing.Bitmap(image))
+                Assert.True(bmp.Width > 0);
+
+            Assert.Equal("", RestClient.GetOpenID(code.SceneID).ID);
+            Assert.Null(RestClient.GetAccessToken("not-scanned"));
+
+            using (var wc = new WebClient())
+                wc.UploadString(service.BaseUrl + "v1/qrcode/scan?ticket=" + code.Ticket, "");
+            string openId = RestClient.GetOpenID(code.SceneID).ID;
+            Assert.False(string.IsNullOrEmpty(openId));
+
+            RestClient.AccessToken token = RestClient.GetAccessToken(openId);
+            Assert.False(string.IsNullOrEmpty(token.UnionID));
+            RestClient.MeInfo me = RestClient.GetMeInfo(token.Token);
+            Assert.False(string.IsNullOrEmpty(me.Binding.WeChat.BasicInfo.Nickname));
+            Assert.StartsWith("http://", me.Binding.WeChat.BasicInfo.AvatarUrl);
+
+            // A second sign-in of the same user keeps the union id.
+            Assert.Equal(token.UnionID, RestClient.GetAccessToken(openId).UnionID);
+            Assert.Null(RestClient.GetMeInfo("wrong-token"));
+        }
+
+        [Fact]
+        public void FailedCallsReturnNull()
+        {
+            Assert.Null(RestClient.GetQRCodesImage("no-such-ticket"));
+            Assert.Null(RestClient.GetOpenID("no-such-scene"));
+            Setting.Instance().ObjGeneralSetting.ServiceUrl = "http://127.0.0.1:1/";
+            Assert.Null(RestClient.GetQRCodes());
+        }
+
+        [Fact]
+        public void WeatherForACityOfTheList()
+        {
+            List<Location> cities;
+            using (var sr = File.OpenText(Path.Combine(Setting.Instance().AppPath, "Resources/cn.cities.json")))
+                cities = JsonSerializer.Create().Deserialize<List<Location>>(new JsonTextReader(sr));
+            Location city = cities.Find(c => c.AddressComponent.District == "浦东新区");
+            Setting.Instance().StoreLocation(city.AddressComponent.District, city.ID.ToString(), city.Country);
+
+            WeatherForecast.Forecast forecast = new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems();
+            Assert.Equal(7, forecast.Items.Count);
+            for (int i = 0; i < 7; i++)
+            {
+                WeatherForecast.WeatherItem item = forecast.Items[DateTime.Today.AddDays(i)];
+                Assert.True(item.LowTemperature <= item.HighTemperature);
+                Assert.True(new Uri(item.Image).IsAbsoluteUri);
+            }
+            // The service keeps its forecast: a second fetch gives the same days.
+            var again = new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems();
+            Assert.Equal(forecast.Items[DateTime.Today].HighTemperature, again.Items[DateTime.Today].HighTemperature);
+
+            Setting.Instance().ObjWeather.cityid = "999999";
+            Assert.Null(new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems());
+        }
+
+        bool? CheckWith(string feedVersion)
+        {
+            service.FeedVersion = feedVersion;
+            bool? result = null;
+            var done = new ManualResetEventSlim();
+            var check = new CheckUpdate(service.BaseUrl + "files/version.xml", false);
+            check.OnResult += (sender, e) => { result = (bool)sender; done.Set(); };
+            check.Start();
+            done.Wait(TimeSpan.FromSeconds(30));
+            return result;
+        }
+
+        [Fact]
+        public void CheckUpdateReportsANewerVersionOnly()
+        {
+            Version mine = typeof(CheckUpdate).Assembly.GetName().Version;
+            Assert.True(CheckWith(new Version(mine.Major, mine.Minor, mine.Build + 1, 0).ToString()));
+            Assert.False(CheckWith(mine.ToString()));
+            Assert.False(CheckWith(new Version(0, 9).ToString()));
+        }
+
+        [Fact]
+        public void PositionKeptAcrossAFreshLoad()
+        {
+            PositionManager.WindowPos pos = PositionManager.Instance.GetWindow("TestWindow", new PositionManager.WindowPos());
+            Assert.Equal(0, pos.Coordinate.X);
+            pos.Coordinate.X = 120.5;
+            pos.Coordinate.Y = 64;
+            Assert.Null(PositionManager.Instance.GetWindow("OtherWindow", null));
+            PositionManager.Serialize();
+
+            typeof(PositionManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PositionManager.WindowPos loaded = PositionManager.Instance.GetWindow("TestWindow");
+            Assert.Equal(120.5, loaded.Coordinate.X);
+            Assert.Equal(64, loaded.Coordinate.Y);
+            Assert.Null(PositionManager.Instance.GetWindow("OtherWindow"));
+        }
+    }
+}
