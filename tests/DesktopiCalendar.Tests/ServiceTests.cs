@@ -7,6 +7,9 @@ using System.Reflection;
 using System.Threading;
 using DesktopiCalendar.Core;
 using DesktopiCalendar.Kernel;
+using DesktopiCalendar.Kernel.Calendars;
+using DDay.iCal.Components;
+using DDay.iCal.DataTypes;
 using Newtonsoft.Json;
 using ServiceStandIn;
 using Xunit;
@@ -143,6 +146,28 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(120.5, loaded.Coordinate.X);
             Assert.Equal(64, loaded.Coordinate.Y);
             Assert.Null(PositionManager.Instance.GetWindow("OtherWindow"));
+        }
+
+        [Fact]
+        public void TodoSortOrdersByThreeLevels()
+        {
+            var info = new CalendarInfo { Name = "Work" };
+            CalendarTodo Make(string summary, int priority, TodoStatus status, DateTime? due) =>
+                new CalendarTodo(info, new Todo { Summary = summary, Priority = priority, Status = status, Due = due.HasValue ? new iCalDateTime(due.Value) : null });
+            var todos = new List<CalendarTodo>
+            {
+                Make("d", 0, TodoStatus.NeedsAction, null),
+                Make("c", 2, TodoStatus.Completed, new DateTime(2024, 5, 1)),
+                Make("b", 1, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
+                Make("a", 2, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
+            };
+            TodoSort sort = TodoSort.Instance();
+            sort.SortStyles[0].SotType = SortType.Status;
+            sort.SortStyles[1].SotType = SortType.Due;
+            sort.SortStyles[2].SotType = SortType.Priority;
+            sort.Sort(todos);
+            Assert.Equal("badc", string.Concat(todos));
+            sort.SortStyles[0].SotType = sort.SortStyles[1].SotType = sort.SortStyles[2].SotType = SortType.None;
         }
     }
 }
