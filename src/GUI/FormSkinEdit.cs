@@ -1791,7 +1791,7 @@ namespace DesktopiCalendar.GUI
 			this.tableLayoutPanel6.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel6.Controls.Add(this.lstBoxSingleRow, 0, 0);
 			this.tableLayoutPanel6.Controls.Add(this.propertyGridSingleRow, 1, 0);
-			this.tableLayoutPanel6.Controls.Add(this.picBoxSingleRow, 1, 1);
+			this.tableLayoutPanel6.Controls.Add(this.picBoxSingleRow, 0, 1);
 			this.tableLayoutPanel6.Dock = DockStyle.Fill;
 			this.tableLayoutPanel6.Location = new Point(4, 4);
 			this.tableLayoutPanel6.Margin = new Padding(4);
@@ -1845,7 +1845,7 @@ namespace DesktopiCalendar.GUI
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel1.Controls.Add(this.lstBoxCalendar, 0, 0);
 			this.tableLayoutPanel1.Controls.Add(this.propertyGridCalender, 1, 0);
-			this.tableLayoutPanel1.Controls.Add(this.picBoxCalender, 1, 1);
+			this.tableLayoutPanel1.Controls.Add(this.picBoxCalender, 0, 1);
 			this.tableLayoutPanel1.Dock = DockStyle.Fill;
 			this.tableLayoutPanel1.Location = new Point(4, 4);
 			this.tableLayoutPanel1.Margin = new Padding(4);

@@ -1,0 +1,106 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DesktopiCalendar.GUI;
+using DesktopiCalendar.Kernel;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    public class SkinTests
+    {
+        public SkinTests() { TestEnvironment.Init(); }
+
+        static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static void SetRow(PropertyGrid grid, string name, object value)
+        {
+            TypeDescriptor.GetProperties(grid.SelectedObject)[name].SetValue(grid.SelectedObject, value);
+        }
+
+        [Fact]
+        public void SkinEditorApplyWritesTheSkinFileAndDefaultRestoresIt()
+        {
+            // A copy of the shipped Glass skin in the output folder, opened by style name.
+            string root = Setting.Instance().AppSkinRootPath, dir = root + "TestGlass" + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            foreach (string file in Directory.GetFiles(root + "Glass"))
+                File.Copy(file, dir + Path.GetFileName(file), true);
+            try
+            {
+                using (var form = new FormSkinEdit("TestGlass"))
+                {
+                    form.Show();
+                    var grid = Find<PropertyGrid>(form, "propertyGridGeneral");
+                    SetRow(grid, "宽度", 321);
+                    SetRow(grid, "背景颜色", Color.FromArgb(0x12, 0x34, 0x56, 0x78));
+                    Find<Button>(form, "btnApply").PerformClick();
+
+                    Skin stored = Skin.LoadSkin(dir + "skin.xml");
+                    Assert.Equal(321, stored.ObjGeneralForm.Width);
+                    Assert.Equal("$12345678", stored.ObjGeneralForm.Background);
+                    Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56, 0x78), stored.ObjGeneralForm.BackgroundColor());
+                    Assert.Equal("today.png", stored.ObjCalendarForm.TodayImg);
+
+                    Find<Button>(form, "buttonDefault").PerformClick();
+                    Assert.Equal(new GeneralForm().Width, Skin.LoadSkin(dir + "skin.xml").ObjGeneralForm.Width);
+                    Assert.Equal(new GeneralForm().Width, TypeDescriptor.GetProperties(grid.SelectedObject)["宽度"].GetValue(grid.SelectedObject));
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void TrayIconHasFourLoginFrames()
+        {
+            Assert.Equal(4, ImageProcessing.DrawIcons(Setting.Instance().AppIconFile, 14).Count);
+            Assert.Equal(32, ImageProcessing.DrawIcon(Setting.Instance().AppIconFile, 31).Width);
+        }
+
+        [Fact]
+        public void SettingsDialogApplyStoresThePagesAndKeepsHiddenFields()
+        {
+            Setting s = Setting.Instance();
+            GeneralSetting g0 = s.ObjGeneralSetting;
+            AppearenceSetting a0 = s.ObjAppearenceSetting;
+            bool motto = g0.DisplayMotto, update = g0.CheckUpdate, anti = a0.AntiAlias, normal = a0.Normal, sidebar = a0.Sidebar;
+            int interval = g0.SyncGoogleInterval;
+            g0.DisplayMotto = !motto; g0.SyncGoogleInterval = 45; a0.AntiAlias = !anti;
+            try
+            {
+                using (var form = FormSetting.staticForm = new FormSetting())
+                {
+                    form.Show();
+                    var apply = Find<Button>(form, "btnApply");
+                    Find<CheckBox>(form, "checkBoxUpdate").Checked = !update;
+                    Find<RadioButton>(form, "rdobtnNormal").Checked = true;
+                    Assert.True(apply.Enabled);
+                    apply.PerformClick();
+                    Assert.False(apply.Enabled);
+                    form.Close();
+                }
+                Assert.Null(FormSetting.staticForm);
+                Setting.Reload();
+                Setting r = Setting.Instance();
+                Assert.Equal(!update, r.ObjGeneralSetting.CheckUpdate);
+                Assert.True(r.ObjAppearenceSetting.Normal);
+                Assert.Equal(!motto, r.ObjGeneralSetting.DisplayMotto);
+                Assert.Equal(45, r.ObjGeneralSetting.SyncGoogleInterval);
+                Assert.Equal(!anti, r.ObjAppearenceSetting.AntiAlias);
+                Assert.Equal("Glass", r.ObjAppearenceSetting.StyleName);
+            }
+            finally
+            {
+                GeneralSetting g = Setting.Instance().ObjGeneralSetting;
+                AppearenceSetting a = Setting.Instance().ObjAppearenceSetting;
+                g.DisplayMotto = motto; g.CheckUpdate = update; g.SyncGoogleInterval = interval;
+                a.AntiAlias = anti; a.Normal = normal; a.Sidebar = sidebar;
+                Setting.Instance().StoreSettings(g, a, null, null, null, null);
+            }
+        }
+    }
+}
