@@ -90,7 +90,7 @@ namespace DesktopiCalendar.Kernel.Calendars
             }
             lock (fileLock)
             {
-                File.WriteAllText(info.LocalPath, SaveToString(cal), new UTF8Encoding(false));
+                File.WriteAllText(info.LocalPath, cal.SerializeToString(), new UTF8Encoding(false));
             }
         }
 
@@ -246,11 +246,6 @@ namespace DesktopiCalendar.Kernel.Calendars
         public static iCalendar LoadFromString(string ics)
         {
             return iCalendar.LoadFromString(ics);
-        }
-
-        public static string SaveToString(iCalendar cal)
-        {
-            return cal.SerializeToString();
         }
 
         private static readonly string[] dayNames = { "SU", "MO", "TU", "WE", "TH", "FR", "SA" };
