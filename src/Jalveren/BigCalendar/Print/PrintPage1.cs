@@ -246,8 +246,8 @@ namespace Jalveren.BigCalendar.Print
                     month = month + countPage - 1;
                     if (month > 12)
                     {
-                        tempStartYear = (month / 12) + tempStartYear;
-                        month = month % 12;
+                        tempStartYear = ((month - 1) / 12) + tempStartYear;
+                        month = (month - 1) % 12 + 1;
                         year = tempStartYear;
                     }
                 }

@@ -1,0 +1,74 @@
+using System;
+using System.Windows.Forms;
+using DesktopiCalendar.Kernel.Calendars;
+namespace Jalveren.BigCalendar.Controls
+{
+    /// <summary>
+    /// 日历列表：分类下列出各日历，可带复选框，勾选变化时发出CheckedChanged
+    /// </summary>
+    public class CalendarListView : UserControl
+    {
+        private Label labelTitle = new Label();
+        private TreeView tree = new TreeView();
+        public event EventHandler CheckedChanged;
+
+        public CalendarListView(bool checkBoxes)
+        {
+            labelTitle.Dock = DockStyle.Top;
+            labelTitle.Visible = false;
+            tree.Dock = DockStyle.Fill;
+            tree.CheckBoxes = checkBoxes;
+            tree.AfterCheck += new TreeViewEventHandler(tree_AfterCheck);
+            Controls.Add(tree);
+            Controls.Add(labelTitle);
+            CalendarManager cals = CalendarManager.Instance();
+            if (cals.ListCategory == null) return;
+            foreach (CalendarCategory category in cals.ListCategory)
+            {
+                TreeNode node = tree.Nodes.Add(category.Name);
+                node.Tag = category;
+                node.Checked = true;
+                foreach (CalendarInfo info in category.ListItem)
+                {
+                    TreeNode item = node.Nodes.Add(info.Name);
+                    item.Tag = info;
+                    item.Checked = info.IsActive;
+                }
+                node.Expand();
+            }
+        }
+
+        public string Title
+        {
+            get { return labelTitle.Text; }
+            set { labelTitle.Text = value; labelTitle.Visible = !string.IsNullOrEmpty(value); }
+        }
+
+        /// <summary>
+        /// 选中的分类或日历（节点的Tag），null为不选
+        /// </summary>
+        public object SelectedNodeItem
+        {
+            get { return tree.SelectedNode == null ? null : tree.SelectedNode.Tag; }
+            set
+            {
+                tree.SelectedNode = null;
+                if (value == null) return;
+                foreach (TreeNode node in tree.Nodes)
+                {
+                    if (node.Tag == value) tree.SelectedNode = node;
+                    foreach (TreeNode item in node.Nodes)
+                        if (item.Tag == value) tree.SelectedNode = item;
+                }
+            }
+        }
+
+        private void tree_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            // 用户勾选分类时，分类下的日历跟着勾选；代码设置的勾选不发出事件
+            if (e.Action == TreeViewAction.Unknown) return;
+            foreach (TreeNode item in e.Node.Nodes) item.Checked = e.Node.Checked;
+            if (CheckedChanged != null) CheckedChanged(this, EventArgs.Empty);
+        }
+    }
+}
