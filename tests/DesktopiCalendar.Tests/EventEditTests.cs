@@ -3,8 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using DDay.iCal.Components;
+using DDay.iCal.DataTypes;
 using DesktopiCalendar.GUI;
 using DesktopiCalendar.Kernel.Calendars;
 using Xunit;
@@ -44,11 +46,29 @@ namespace DesktopiCalendar.Tests
         }
     }
 
+    // Stand-in for the WPF assembly Mono lacks: FormEventEdit.btnOk_Click reads LoginWindow.MeInfo, and Mono loads the
+    // LoginWindow type (a WPF Window with an Image field) to compile that method. Test scaffolding only; nothing of WPF runs.
+    static class WpfStandIn
+    {
+        static Assembly fake;
+
+        public static void Install()
+        {
+            if (fake != null || Type.GetType("System.Windows.Window, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") != null) return;
+            fake = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(
+                "PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35"), AssemblyBuilderAccess.Run);
+            ModuleBuilder module = ((AssemblyBuilder)fake).DefineDynamicModule("PresentationFramework");
+            foreach (string name in new[] { "System.Windows.Window", "System.Windows.Controls.Image" })
+                module.DefineType(name, TypeAttributes.Public | TypeAttributes.Class).CreateType();
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationFramework,") ? fake : null;
+        }
+    }
+
     public class EventEditTests
     {
         public const string Empty = "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//Empty//EN\r\nEND:VCALENDAR\r\n";
 
-        public EventEditTests() { TestEnvironment.Init(); }
+        public EventEditTests() { TestEnvironment.Init(); WpfStandIn.Install(); }
 
         static List<CalendarEvent> March(CalendarManager manager)
         {
@@ -107,6 +127,7 @@ namespace DesktopiCalendar.Tests
         {
             CalendarManager manager = TestCalendars.Load(("work", Empty));
             FormEventEdit form = NewEvent(new DateTime(2026, 3, 2), "Gym", "work"); // a Monday
+            Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 1; // the recurrence page, where the user picks the period
             Ui.Get<ComboBox>(form, "cboBoxPeriod").SelectedIndex = 2; // weekly: ticks Monday, the day the form opened on
             Ui.Get<PageWeekly>(form, "objPageWeekly").TickWeek(DayOfWeek.Thursday);
             Ui.Get<RadioButton>(form, "rdoBtnUntil").Checked = true;
@@ -141,6 +162,33 @@ namespace DesktopiCalendar.Tests
                 Assert.Equal(new DateTime(2026, 3, 11, 10, 0, 0), moved.ObjOccurrence.Period.EndTime.UTC.ToLocalTime());
                 Assert.Equal("Room 1", ((Event)moved.ObjOccurrence.Component).Location.Value);
             }
+        }
+        // Each page shows a rule and writes it back (SaveRecurrence sets FREQ itself before Save*, as here).
+        [Fact]
+        public void RecurrencePagesReadAndWriteTheirRules()
+        {
+            string Round(string rule, Action<RecurrencePattern> init, Action<RecurrencePattern> save)
+            {
+                RecurrencePattern rp = new RecurrencePattern(rule);
+                init(rp);
+                rp = new RecurrencePattern(rule + ";BYMONTH=2");
+                save(rp);
+                return rp.ToString();
+            }
+            PageDaily daily = new PageDaily();
+            Assert.Equal("FREQ=DAILY;INTERVAL=3", Round("FREQ=DAILY;INTERVAL=3", daily.InitPageDaily, r => daily.SavePageDaily(ref r)));
+            string weekdays = "FREQ=WEEKLY;BYDAY=MO,TU,WE,TH,FR";
+            Assert.Equal(weekdays, Round(weekdays, daily.InitPageDaily, r => { r.Frequency = FrequencyType.Daily; daily.SavePageDaily(ref r); }));
+            PageWeekly weekly = new PageWeekly();
+            weekly.TickWeek(DayOfWeek.Wednesday); // as FormEventEdit does before InitPageWeekly
+            Assert.Equal("FREQ=WEEKLY;INTERVAL=2;BYDAY=MO,FR", Round("FREQ=WEEKLY;INTERVAL=2;BYDAY=FR,MO", weekly.InitPageWeekly, r => weekly.SavePageWeekly(ref r)));
+            PageMonthly monthly = new PageMonthly();
+            Assert.Equal("FREQ=MONTHLY;BYMONTHDAY=15", Round("FREQ=MONTHLY;BYMONTHDAY=15", monthly.InitPageMonthly, r => monthly.SavePageMonthly(ref r)));
+            Assert.Equal("FREQ=MONTHLY;BYDAY=-1FR", Round("FREQ=MONTHLY;BYDAY=-1FR", monthly.InitPageMonthly, r => monthly.SavePageMonthly(ref r)));
+            Assert.Equal("FREQ=MONTHLY;BYDAY=2TU", Round("FREQ=MONTHLY;BYDAY=TU;BYSETPOS=2", monthly.InitPageMonthly, r => monthly.SavePageMonthly(ref r)));
+            PageYearly yearly = new PageYearly();
+            Assert.Equal("FREQ=YEARLY;BYMONTH=7;BYMONTHDAY=4", Round("FREQ=YEARLY", r => yearly.InitPageYearly(r, new iCalDateTime(new DateTime(2026, 7, 4))),
+                r => yearly.SavePageYearly(ref r)));
         }
     }
 }
