@@ -74,7 +74,7 @@ namespace DesktopiCalendar.Kernel
         private static string SettingFile => UserDataPath + "Setting.xml";
 
         // Read-only data shipped with the program; every folder ends in the separator.
-        public string AppPath => AppDomain.CurrentDomain.BaseDirectory;
+        public string AppPath => AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
         public string AppDataPath => AppPath;
         public string AppSkinRootPath => AppPath + "Skins" + Path.DirectorySeparatorChar;
         public string AppSkinPath => AppSkinRootPath + ObjAppearenceSetting.StyleName + Path.DirectorySeparatorChar;
