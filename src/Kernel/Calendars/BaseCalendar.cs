@@ -38,10 +38,10 @@ namespace DesktopiCalendar.Kernel.Calendars
 
         public IList<Event> Events { get { iCalendar cal = ical; return cal == null ? new List<Event>() : cal.Events; } }
 
-        public virtual bool SyncWithRemote()
-        {
-            return false;
-        }
+        /// <summary>
+        /// Brings the calendar in step with its server; true on success.
+        /// </summary>
+        public abstract bool SyncWithRemote();
 
         /// <summary>
         /// Event occurrences starting between start and end (both included).
