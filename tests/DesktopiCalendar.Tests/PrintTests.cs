@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using DesktopiCalendar.Kernel.Calendars;
+using Jalveren.BigCalendar.Core;
+using Jalveren.BigCalendar.Print;
+using Xunit;
+
+namespace DesktopiCalendar.Tests
+{
+    // A print controller that needs no printer: every page is drawn onto a white bitmap.
+    class BitmapPrintController : PrintController
+    {
+        public List<Bitmap> Pages = new List<Bitmap>();
+
+        public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+        {
+            Bitmap page = new Bitmap(e.PageBounds.Width, e.PageBounds.Height);
+            Pages.Add(page);
+            Graphics g = Graphics.FromImage(page);
+            g.Clear(Color.White);
+            return g;
+        }
+    }
+
+    // Mono takes its printers from CUPS, and with none every PageSettings getter throws InvalidPrinterException, also
+    // under a controller that never reaches a printer. Test scaffolding: a printer name is registered in Mono's printing
+    // service and the document points at it. Does nothing outside Mono.
+    static class FakePrinter
+    {
+        public static void Use(PrintDocument doc)
+        {
+            Type unix = typeof(PrinterSettings).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix");
+            if (unix == null) return;
+            const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic;
+            unix.GetField("cups_installed", S).SetValue(null, true);
+            ((Hashtable)unix.GetField("installed_printers", S).GetValue(null))["Test printer"] = null;
+            typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc.PrinterSettings, "Test printer");
+            doc.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
+        }
+    }
+
+    public class PrintTests
+    {
+        // One more event in December 2026, for paging across a year.
+        static readonly string WithDecember = TestCalendars.Sample.Replace("END:VCALENDAR",
+            "BEGIN:VEVENT\r\nUID:dec-1\r\nDTSTAMP:20260301T000000Z\r\nDTSTART:20261208T190000\r\nDTEND:20261208T220000\r\n" +
+            "SUMMARY:December party\r\nEND:VEVENT\r\nEND:VCALENDAR");
+
+        public PrintTests() { TestEnvironment.Init(); }
+
+        // Pixels near the calendar colour (TestCalendars gives every calendar SteelBlue): event text in colour printing.
+        static int EventPixels(Bitmap page)
+        {
+            BitmapData data = page.LockBits(new Rectangle(0, 0, page.Width, page.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            int[] px = new int[page.Width * page.Height];
+            Marshal.Copy(data.Scan0, px, 0, px.Length);
+            page.UnlockBits(data);
+            Color blue = Color.SteelBlue;
+            return px.Count(p => Math.Abs(((p >> 16) & 255) - blue.R) < 30 && Math.Abs(((p >> 8) & 255) - blue.G) < 30 && Math.Abs((p & 255) - blue.B) < 30);
+        }
+
+        // PrintPage1's own preview path (printPrieviewDoc with OnPrintPreviewPage), drawn onto a bitmap.
+        static Bitmap Preview(ViewType view, CalendarManager cals, DateTime date)
+        {
+            using (PrintPage1 page = new PrintPage1(date, view, cals))
+            {
+                BitmapPrintController controller = new BitmapPrintController();
+                FakePrinter.Use(page.printPrieviewDoc);
+                page.printPrieviewDoc.PrintController = controller;
+                page.printPrieviewDoc.Print();
+                return controller.Pages.Single();
+            }
+        }
+
+        [Theory]
+        [InlineData(ViewType.Month)]
+        [InlineData(ViewType.Week)]
+        [InlineData(ViewType.Day)]
+        [InlineData(ViewType.List)]
+        public void PreviewDrawsTheEventsOfTheView(ViewType view)
+        {
+            CalendarManager cals = TestCalendars.Load(("cal-1", TestCalendars.Sample));
+            Assert.True(EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))) > 20);
+            // The same page with the calendar hidden draws no event.
+            foreach (CalendarInfo info in cals.GetAllCalendars()) info.IsActive = false;
+            Assert.Equal(0, EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))));
+        }
+
+        // Step 1 for a month range, then step 2 prints pages from..to (0 = all pages); returns the printed pages.
+        static List<Bitmap> PrintMonths(CalendarManager cals, DateTime start, int endYear, int endMonth, int from, int to)
+        {
+            using (PrintPage1 step1 = new PrintPage1(start, ViewType.Month, cals))
+            {
+                // What "Next" leaves for step 2 with the end "N months on".
+                PrintPage1.endYear = endYear;
+                PrintPage1.endMonth = endMonth;
+            }
+            using (PrintPage2 step2 = new PrintPage2())
+            {
+                BitmapPrintController controller = new BitmapPrintController();
+                FakePrinter.Use(step2.Document);
+                step2.Document.PrintController = controller;
+                step2.Show();
+                if (from > 0)
+                {
+                    ((RadioButton)step2.Controls.Find("radioSome", true)[0]).Checked = true;
+                    ((NumericUpDown)step2.Controls.Find("numFrom", true)[0]).Value = from;
+                    ((NumericUpDown)step2.Controls.Find("numTo", true)[0]).Value = to;
+                }
+                ((Button)step2.Controls.Find("buttonPrint", true)[0]).PerformClick();
+                Assert.True(step2.Document.DefaultPageSettings.Landscape); // landscape by default
+                return controller.Pages;
+            }
+        }
+
+        [Fact]
+        public void PrintPage2PrintsTheChosenPages()
+        {
+            CalendarManager cals = TestCalendars.Load(("cal-1", WithDecember));
+            // March to June 2026: the events are in March only.
+            List<Bitmap> all = PrintMonths(cals, new DateTime(2026, 3, 10), 2026, 6, 0, 0);
+            Assert.Equal(4, all.Count);
+            Assert.True(EventPixels(all[0]) > 20);
+            Assert.True(EventPixels(all[1]) > 0); // April's grid starts with the standup of Monday 30 March
+            Assert.True(all.Skip(2).All(p => EventPixels(p) == 0));
+
+            List<Bitmap> some = PrintMonths(cals, new DateTime(2026, 3, 10), 2026, 6, 3, 4);
+            Assert.Equal(2, some.Count);
+            Assert.True(some.All(p => EventPixels(p) == 0));
+
+            Assert.True(EventPixels(PrintMonths(cals, new DateTime(2026, 3, 10), 2026, 6, 1, 1).Single()) > 20);
+            // December 2025 to December 2026: page 13 is December 2026.
+            Assert.True(EventPixels(PrintMonths(cals, new DateTime(2025, 12, 10), 2026, 12, 13, 13).Single()) > 20);
+        }
+    }
+}
