@@ -20,7 +20,7 @@ namespace DesktopiCalendar.GUI
             for (int i = 0; i < 7; i++)
             {
                 int d = (i + 1) % 7;
-                days[d] = Add(new CheckBox { Text = WeekNames[d] }, 10 + (i % 4) * 90, 50 + (i / 4) * 34);
+                days[d] = Add(new CheckBox { Text = WeekNames[d] }, 10 + (i % 4) * 100, 50 + (i / 4) * 34);
             }
         }
 

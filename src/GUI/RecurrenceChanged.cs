@@ -41,6 +41,7 @@ namespace DesktopiCalendar.GUI
             if (width > 0) c.Width = width;
             if (c is Label || c is RadioButton || c is CheckBox) c.AutoSize = true;
             Controls.Add(c);
+            c.BringToFront(); // an auto-sized radio button must not cover the box placed after it
             if (c is NumericUpDown n) n.ValueChanged += OnChanged;
             if (c is RadioButton r) r.CheckedChanged += OnChanged;
             if (c is CheckBox b) b.CheckedChanged += OnChanged;
