@@ -14,10 +14,11 @@ namespace DesktopiCalendar.GUI
 
         public PageDaily()
         {
-            rdoEvery = Add(new RadioButton { Text = "每", Checked = true }, 10, 12);
-            numDays = Add(Number(1, 999), 70, 10, 60);
-            Add(new Label { Text = "天" }, 136, 12);
-            rdoWeekday = Add(new RadioButton { Text = "每个工作日" }, 10, 48);
+            rdoEvery = new RadioButton { Text = "每", Checked = true };
+            numDays = Number(1, 999);
+            rdoWeekday = new RadioButton { Text = "每个工作日" };
+            Row(rdoEvery, numDays, new Label { Text = "天" });
+            Row(rdoWeekday);
         }
 
         public void InitPageDaily(RecurrencePattern rp)

@@ -15,16 +15,16 @@ namespace DesktopiCalendar.GUI
 
         public PageMonthly()
         {
-            Add(new Label { Text = "每" }, 10, 12);
-            numMonths = Add(Number(1, 99), 50, 10, 60);
-            Add(new Label { Text = "个月" }, 116, 12);
-            rdoDay = Add(new RadioButton { Text = "第", Checked = true }, 10, 50);
-            numDay = Add(Number(1, 31), 70, 48, 60);
+            numMonths = Number(1, 99);
+            rdoDay = new RadioButton { Text = "第", Checked = true };
+            numDay = Number(1, 31);
             numDay.Value = DateTime.Today.Day;
-            Add(new Label { Text = "天" }, 136, 50);
-            rdoWeekday = Add(new RadioButton { Text = "第" }, 10, 88);
-            cboOrdinal = Add(Combo("一个", "二个", "三个", "四个", "最后一个"), 70, 86, 100);
-            cboWeekday = Add(Combo(WeekNames), 180, 86, 100);
+            rdoWeekday = new RadioButton { Text = "第" };
+            cboOrdinal = Combo("一个", "二个", "三个", "四个", "最后一个");
+            cboWeekday = Combo(WeekNames);
+            Row(new Label { Text = "每" }, numMonths, new Label { Text = "个月" });
+            Row(rdoDay, numDay, new Label { Text = "天" });
+            Row(rdoWeekday, cboOrdinal, cboWeekday);
         }
 
         public void InitPageMonthly(RecurrencePattern rp)

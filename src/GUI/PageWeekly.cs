@@ -14,14 +14,14 @@ namespace DesktopiCalendar.GUI
 
         public PageWeekly()
         {
-            Add(new Label { Text = "每" }, 10, 12);
-            numWeeks = Add(Number(1, 99), 50, 10, 60);
-            Add(new Label { Text = "周的" }, 116, 12);
-            for (int i = 0; i < 7; i++)
+            numWeeks = Number(1, 99);
+            Row(new Label { Text = "每" }, numWeeks, new Label { Text = "周的" });
+            for (int d = 0; d < 7; d++)
             {
-                int d = (i + 1) % 7;
-                days[d] = Add(new CheckBox { Text = WeekNames[d] }, 10 + (i % 4) * 100, 50 + (i / 4) * 34);
+                days[d] = new CheckBox { Text = WeekNames[d] };
             }
+            Row(days[1], days[2], days[3], days[4]);
+            Row(days[5], days[6], days[0]);
         }
 
         public void ClearAllChecked()

@@ -13,13 +13,11 @@ namespace DesktopiCalendar.GUI
 
         public PageYearly()
         {
-            Add(new Label { Text = "每" }, 10, 12);
-            numYears = Add(Number(1, 99), 50, 10, 60);
-            Add(new Label { Text = "年的" }, 116, 12);
-            numMonth = Add(Number(1, 12), 10, 50, 60);
-            Add(new Label { Text = "月" }, 76, 52);
-            numDay = Add(Number(1, 31), 110, 50, 60);
-            Add(new Label { Text = "日" }, 176, 52);
+            numYears = Number(1, 99);
+            numMonth = Number(1, 12);
+            numDay = Number(1, 31);
+            Row(new Label { Text = "每" }, numYears, new Label { Text = "年的" });
+            Row(numMonth, new Label { Text = "月" }, numDay, new Label { Text = "日" });
             numMonth.Value = DateTime.Today.Month;
             numDay.Value = DateTime.Today.Day;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DDay.iCal.DataTypes;
 
@@ -15,6 +16,7 @@ namespace DesktopiCalendar.GUI
     public class RecurrencePage : UserControl
     {
         public event RecurrenceChanged changed;
+        List<RadioButton> radios = new List<RadioButton>();
 
         protected void OnChanged(object sender, EventArgs e)
         {
@@ -35,18 +37,30 @@ namespace DesktopiCalendar.GUI
             rp.BySetPos.Clear();
         }
 
-        protected T Add<T>(T c, int x, int y, int width = 0) where T : System.Windows.Forms.Control
+        /// <summary>
+        /// Adds one line of controls below the earlier lines; user edits of them raise changed.
+        /// </summary>
+        protected void Row(params System.Windows.Forms.Control[] controls)
         {
-            c.Location = new System.Drawing.Point(x, y);
-            if (width > 0) c.Width = width;
-            if (c is Label || c is RadioButton || c is CheckBox) c.AutoSize = true;
-            Controls.Add(c);
-            c.BringToFront(); // an auto-sized radio button must not cover the box placed after it
-            if (c is NumericUpDown n) n.ValueChanged += OnChanged;
-            if (c is RadioButton r) r.CheckedChanged += OnChanged;
-            if (c is CheckBox b) b.CheckedChanged += OnChanged;
-            if (c is ComboBox cbo) cbo.SelectedIndexChanged += OnChanged;
-            return c;
+            FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Dock = DockStyle.Top, Padding = new Padding(4) };
+            foreach (System.Windows.Forms.Control c in controls)
+            {
+                c.Anchor = AnchorStyles.Left;
+                if (c is Label || c is RadioButton || c is CheckBox) c.AutoSize = true;
+                if (c is NumericUpDown n) { n.Width = 60; n.ValueChanged += OnChanged; }
+                if (c is RadioButton r)
+                {
+                    // The radio buttons sit in different lines, so they are made exclusive here.
+                    radios.Add(r);
+                    r.CheckedChanged += (s, e) => { if (r.Checked) radios.ForEach(o => o.Checked = o == r); };
+                    r.CheckedChanged += OnChanged;
+                }
+                if (c is CheckBox b) b.CheckedChanged += OnChanged;
+                if (c is ComboBox cbo) cbo.SelectedIndexChanged += OnChanged;
+                row.Controls.Add(c);
+            }
+            Controls.Add(row);
+            row.BringToFront(); // docked last, so below the earlier lines
         }
 
         protected static NumericUpDown Number(int min, int max)
@@ -56,7 +70,7 @@ namespace DesktopiCalendar.GUI
 
         protected static ComboBox Combo(params string[] items)
         {
-            ComboBox c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+            ComboBox c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 110 };
             c.Items.AddRange(items);
             c.SelectedIndex = 0;
             return c;
