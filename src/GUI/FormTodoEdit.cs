@@ -53,24 +53,24 @@ namespace DesktopiCalendar.GUI
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(420, 330);
+            ClientSize = new Size(430, 330);
             string[] labels = { "日历", "主题", "截止日期", "提醒", "描述" };
             for (int i = 0; i < labels.Length; i++)
             {
-                Controls.Add(new Label { Text = labels[i], AutoSize = true, Location = new Point(12, 15 + i * 36) });
+                Controls.Add(new Label { Text = labels[i], Location = new Point(12, 15 + i * 36), Size = new Size(94, 24) });
             }
-            cboBoxCalendar = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(100, 12), Width = 308 };
-            txtBoxSummary = new TextBox { Location = new Point(100, 48), Width = 308 };
-            ckBoxDue = new CheckBox { Location = new Point(100, 84), Width = 20 };
-            dtPickerDue = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(124, 84), Width = 180 };
-            ckBoxAlarm = new CheckBox { Location = new Point(100, 120), Width = 20 };
-            dtPickerAlarm = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(124, 120), Width = 180 };
-            buttonRS = new Button { Text = "声音", Location = new Point(312, 119), Width = 96 };
+            cboBoxCalendar = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(110, 12), Width = 308 };
+            txtBoxSummary = new TextBox { Location = new Point(110, 48), Width = 308 };
+            ckBoxDue = new CheckBox { Location = new Point(110, 84), Width = 20 };
+            dtPickerDue = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(134, 84), Width = 180 };
+            ckBoxAlarm = new CheckBox { Location = new Point(110, 120), Width = 20 };
+            dtPickerAlarm = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(134, 120), Width = 180 };
+            buttonRS = new Button { Text = "声音", Location = new Point(322, 119), Width = 96 };
             buttonRS.Click += buttonRS_Click;
-            txtBoxDescription = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(100, 156), Size = new Size(308, 120) };
-            btnOk = new Button { Text = "确定", Location = new Point(236, 292) };
+            txtBoxDescription = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(110, 156), Size = new Size(308, 120) };
+            btnOk = new Button { Text = "确定", Location = new Point(246, 292) };
             btnOk.Click += btnOk_Click;
-            Button btnCancel = new Button { Text = "取消", Location = new Point(322, 292) };
+            Button btnCancel = new Button { Text = "取消", Location = new Point(332, 292) };
             btnCancel.Click += (s, e) => Close();
             Controls.AddRange(new System.Windows.Forms.Control[] { cboBoxCalendar, txtBoxSummary, ckBoxDue, dtPickerDue, ckBoxAlarm,
                 dtPickerAlarm, buttonRS, txtBoxDescription, btnOk, btnCancel });
