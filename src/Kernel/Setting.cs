@@ -108,7 +108,6 @@ namespace DesktopiCalendar.Kernel
                 case "DisplayTask": ObjGeneralSetting.DisplayTodo = value; break;
                 case "DisplayWeather": ObjGeneralSetting.DisplayWeather = value; break;
                 case "DisplayMotto": ObjGeneralSetting.DisplayMotto = value; break;
-                default: throw new ArgumentException("Unknown display key: " + key);
             }
             Save();
         }

@@ -3,13 +3,12 @@ using log4net;
 using log4net.Appender;
 using log4net.Config;
 using log4net.Layout;
-using log4net.Repository;
 
 namespace DesktopiCalendar.Kernel
 {
     /// <summary>
     /// The program's log: log4net logger "DesktopiCalendar" (shared with CalendarManager), written to
-    /// log.txt in the per-user data folder unless log4net is configured otherwise.
+    /// log.txt in the per-user data folder.
     /// </summary>
     public static class SysLog
     {
@@ -17,21 +16,17 @@ namespace DesktopiCalendar.Kernel
 
         private static ILog CreateLog()
         {
-            ILoggerRepository repository = LogManager.GetRepository(typeof(SysLog).Assembly);
-            if (!repository.Configured)
+            PatternLayout layout = new PatternLayout("%date [%thread] %message%newline");
+            layout.ActivateOptions();
+            FileAppender appender = new FileAppender
             {
-                PatternLayout layout = new PatternLayout("%date [%thread] %message%newline");
-                layout.ActivateOptions();
-                FileAppender appender = new FileAppender
-                {
-                    File = Setting.UserDataPath + "log.txt",
-                    AppendToFile = true,
-                    Layout = layout,
-                    LockingModel = new FileAppender.MinimalLock()
-                };
-                appender.ActivateOptions();
-                BasicConfigurator.Configure(repository, appender);
-            }
+                File = Setting.UserDataPath + "log.txt",
+                AppendToFile = true,
+                Layout = layout,
+                LockingModel = new FileAppender.MinimalLock()
+            };
+            appender.ActivateOptions();
+            BasicConfigurator.Configure(LogManager.GetRepository(typeof(SysLog).Assembly), appender);
             return LogManager.GetLogger(typeof(SysLog).Assembly, "DesktopiCalendar");
         }
 
