@@ -23,7 +23,7 @@ namespace DesktopiCalendar.GUI
         public void SetValue(object value)
         {
             Value = value;
-            setter?.Invoke(value);
+            setter(value);
         }
     }
 

@@ -10,14 +10,10 @@ namespace DesktopiCalendar.Kernel
     /// <summary>Skin colours ("$AARRGGBB"), image loading and the tray icon.</summary>
     public static class ImageProcessing
     {
-        /// <summary>"$AARRGGBB" (or "$RRGGBB", opaque) to a colour.</summary>
+        /// <summary>"$AARRGGBB" to a colour.</summary>
         public static Color TransformStringToColor(string text)
         {
-            string hex = text.Trim().TrimStart('$', '#');
-            uint argb = Convert.ToUInt32(hex, 16);
-            if (hex.Length <= 6)
-                argb |= 0xFF000000;
-            return Color.FromArgb(unchecked((int)argb));
+            return Color.FromArgb(unchecked((int)Convert.ToUInt32(text.TrimStart('$'), 16)));
         }
 
         /// <summary>The eight hex digits AARRGGBB.</summary>
@@ -58,9 +54,8 @@ namespace DesktopiCalendar.Kernel
                 {
                     g.SmoothingMode = SmoothingMode.AntiAlias;
                     g.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-                    if (File.Exists(imageFile))
-                        using (Image image = LoadImage(imageFile))
-                            g.DrawImage(image, 0, 0, size, size);
+                    using (Image image = LoadImage(imageFile))
+                        g.DrawImage(image, 0, 0, size, size);
                     using (Font font = new Font(FontFamily.GenericSansSerif, 14f, FontStyle.Bold, GraphicsUnit.Pixel))
                     using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
                         g.DrawString(day.ToString(), font, Brushes.Black, new RectangleF(0, 4, size, size - 4), format);
