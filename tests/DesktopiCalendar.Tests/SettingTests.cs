@@ -2,17 +2,13 @@ using System.Windows.Forms;
 using DesktopiCalendar.GUI;
 using DesktopiCalendar.Kernel;
 using Xunit;
+using static DesktopiCalendar.Tests.TestEnvironment;
 
 namespace DesktopiCalendar.Tests
 {
     public class SettingTests
     {
         public SettingTests() { TestEnvironment.Init(); }
-
-        static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
 
         [Fact]
         public void SettingsPageValuesComeBackFromTheFile()

@@ -5,17 +5,13 @@ using System.Windows.Forms;
 using DesktopiCalendar.GUI;
 using DesktopiCalendar.Kernel;
 using Xunit;
+using static DesktopiCalendar.Tests.TestEnvironment;
 
 namespace DesktopiCalendar.Tests
 {
     public class SkinTests
     {
         public SkinTests() { TestEnvironment.Init(); }
-
-        static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
 
         static void SetRow(PropertyGrid grid, string name, object value)
         {
