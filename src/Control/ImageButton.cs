@@ -24,7 +24,6 @@ namespace DesktopiCalendar.Control
         public ImageButton()
         {
             Template = template;
-            Focusable = false;
             face.Child = image;
             Content = face;
             UpdateImage();

@@ -12,7 +12,7 @@ namespace DesktopiCalendar.Control
     public class TrayIcon : IDisposable
     {
         private readonly NotifyIcon notifyIcon = new NotifyIcon();
-        private Icon icon;
+        private readonly Icon icon;
 
         public TrayIcon(CalendarUC calendarUC, MouseEventHandler onMouse)
         {
@@ -27,7 +27,7 @@ namespace DesktopiCalendar.Control
         {
             notifyIcon.Visible = false;
             notifyIcon.Dispose();
-            icon?.Dispose();
+            icon.Dispose();
         }
     }
 }

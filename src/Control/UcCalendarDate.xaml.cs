@@ -68,7 +68,7 @@ namespace DesktopiCalendar.Control
 
         private void UpdateView()
         {
-            bool hasEvents = occurrences != null && occurrences.Count > 0;
+            bool hasEvents = occurrences.Count > 0;
             lblDate.Text = date.Day.ToString();
             lblDate.Foreground = new SolidColorBrush(hasEvents ? eventDayColor : dateColor);
             weekDay.Text = weekDayNames[(int)date.DayOfWeek];

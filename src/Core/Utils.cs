@@ -64,7 +64,7 @@ namespace DesktopiCalendar.Core
         public static void SetFont(object target, CFont font)
         {
             DependencyObject element = target as DependencyObject;
-            if (font == null || !(element is FrameworkElement || element is TextElement))
+            if (!(element is FrameworkElement || element is TextElement))
             {
                 return;
             }
