@@ -2,9 +2,7 @@
 // VTIMEZONE with STANDARD/DAYLIGHT) and their properties. Own code written from the program's calls.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using DDay.iCal.Components;
 using DDay.iCal.DataTypes;
 
@@ -58,6 +56,9 @@ namespace DDay.iCal.Components
             return copy;
         }
 
+        /// <summary>Makes this object the owner (the TZID resolver) of a value that has none.</summary>
+        internal iCalDateTime Own(iCalDateTime d) { if (d != null && d.Owner == null) d.Owner = this; return d; }
+
         /// <summary>Takes one content line; false leaves it to Properties.</summary>
         internal virtual bool ReadProperty(ContentLine l) => false;
         internal virtual void WriteProperties(IcsWriter w) { }
@@ -80,8 +81,6 @@ namespace DDay.iCal.Components
         public iCalDateTime Created { get => Own(created); set => created = value; }
         public iCalDateTime Last_Modified { get => Own(lastModified); set => lastModified = value; }
         iCalDateTime dtstamp, created, lastModified;
-
-        internal iCalDateTime Own(iCalDateTime d) { if (d != null && d.Owner == null) d.Owner = this; return d; }
 
         public void AddCategory(string name)
         {
@@ -183,7 +182,7 @@ namespace DDay.iCal.Components
                 var s = first.CopyWith(wall);
                 var u = s.UTC;
                 if (u < from || u > to) continue;
-                if (ex.Any(d => { if (d.Owner == null) d.Owner = this; return d.HasTime ? d.UTC == u : d.Value.Date == wall.Date; })) continue;
+                if (ex.Any(d => Own(d).HasTime ? d.UTC == u : d.Value.Date == wall.Date)) continue;
                 list.Add(new Occurrence(this, new Period(s, first.CopyWith(wall + len))));
             }
             return list.OrderBy(o => o.Period.StartTime.UTC).ToList();
@@ -229,7 +228,7 @@ namespace DDay.iCal.Components
             if (ExDate != null)
                 foreach (var rd in ExDate.Where(r => r != null))
                     foreach (var g in rd.Items.Where(d => d != null).GroupBy(d => d.FrameParams))
-                        w.Line("EXDATE" + g.Key, string.Join(",", g.Select(IcsWriter.DateText)));
+                        w.Line("EXDATE" + g.Key, string.Join(",", g));
         }
     }
 
@@ -282,9 +281,8 @@ namespace DDay.iCal.Components
     public class Todo : RecurringComponent
     {
         public Todo() : base("VTODO") { }
-        iCalDateTime due, completed;
+        iCalDateTime due;
         public iCalDateTime Due { get => Own(due); set => due = value; }
-        public iCalDateTime Completed { get => Own(completed); set => completed = value; }
         /// <summary>None when there is no STATUS.</summary>
         public TodoStatus Status { get; set; }
         /// <summary>1 (highest) to 9; 0 = undefined.</summary>
@@ -297,7 +295,6 @@ namespace DDay.iCal.Components
             switch (l.Name)
             {
                 case "DUE": return (due = l.AsDate(this)) != null;
-                case "COMPLETED": return (completed = l.AsDate(this)) != null;
                 case "PRIORITY": if (!int.TryParse(l.Value.Trim(), out var p)) return false; Priority = p; return true;
                 case "STATUS":
                     var s = l.Value.Trim().Replace("-", "");
@@ -311,7 +308,6 @@ namespace DDay.iCal.Components
         {
             base.WriteProperties(w);
             w.Date("DUE", due);
-            w.Stamp("COMPLETED", completed);
             if (Status != TodoStatus.None)
                 w.Line("STATUS", Status == TodoStatus.NeedsAction ? "NEEDS-ACTION" : Status == TodoStatus.InProcess ? "IN-PROCESS" : Status.ToString().ToUpperInvariant());
             if (Priority > 0) w.Line("PRIORITY", Priority.ToString());
@@ -322,19 +318,14 @@ namespace DDay.iCal.Components
     public class Alarm : ComponentBase
     {
         public Alarm() : base("VALARM") { }
-        /// <summary>DISPLAY, AUDIO, EMAIL...; DISPLAY when unset.</summary>
-        public string Action { get; set; }
         public Trigger Trigger { get; set; }
         public Text Summary { get; set; }
-        public Text Description { get; set; }
 
         internal override bool ReadProperty(ContentLine l)
         {
             switch (l.Name)
             {
-                case "ACTION": Action = l.Value.Trim(); return true;
                 case "SUMMARY": Summary = l.AsText(); return true;
-                case "DESCRIPTION": Description = l.AsText(); return true;
                 case "TRIGGER":
                     var t = new Trigger { Related = l.Param("RELATED")?.ToUpperInvariant() ?? "START" };
                     if (l.Param("VALUE")?.ToUpperInvariant() == "DATE-TIME" || !l.Value.Trim().TrimStart('+', '-').StartsWith("P", StringComparison.OrdinalIgnoreCase))
@@ -348,16 +339,12 @@ namespace DDay.iCal.Components
 
         internal override void WriteProperties(IcsWriter w)
         {
-            w.Line("ACTION", Action ?? "DISPLAY");
+            if (!Properties.ContainsKey("ACTION")) w.Line("ACTION", "DISPLAY");
             if (Trigger?.Duration != null)
                 w.Line("TRIGGER" + (Trigger.Related == "END" ? ";RELATED=END" : ""), Trigger.Duration.ToString());
-            else if (Trigger?.DateTime != null)
-            {
-                if (Trigger.DateTime.Owner == null) Trigger.DateTime.Owner = this;
-                w.Line("TRIGGER;VALUE=DATE-TIME", Trigger.DateTime.UTC.ToString("yyyyMMdd'T'HHmmss'Z'"));
-            }
+            else if (Trigger?.DateTime != null) w.Stamp("TRIGGER;VALUE=DATE-TIME", Own(Trigger.DateTime));
             w.Text("SUMMARY", Summary);
-            w.Text("DESCRIPTION", Description ?? ((Action ?? "DISPLAY").ToUpperInvariant() == "DISPLAY" ? Summary ?? new Text("Reminder") : null));
+            if (!Properties.ContainsKey("DESCRIPTION")) w.Text("DESCRIPTION", Summary ?? new Text("Reminder"));
         }
     }
 
@@ -383,12 +370,6 @@ namespace DDay.iCal.Components
         {
             if (child is iCalTimeZoneInfo i) { i.Parent = this; TimeZoneInfos.Add(i); onsets = null; }
             else base.AddChild(child);
-        }
-
-        public override void RemoveChild(iCalObject child)
-        {
-            if (child is iCalTimeZoneInfo i) { TimeZoneInfos.Remove(i); onsets = null; }
-            else base.RemoveChild(child);
         }
 
         /// <summary>UTC offset in force at a wall clock time of this zone.</summary>
@@ -431,7 +412,6 @@ namespace DDay.iCal.Components
         public TimeSpan OffsetFrom { get; set; }
         public TimeSpan OffsetTo { get; set; }
         public RecurrencePattern RRule { get; set; }
-        public string TimeZoneName { get; set; }
 
         internal static TimeSpan? ParseOffset(string s)
         {
@@ -457,7 +437,6 @@ namespace DDay.iCal.Components
                 case "TZOFFSETFROM": var f = ParseOffset(l.Value); if (f == null) return false; OffsetFrom = f.Value; return true;
                 case "TZOFFSETTO": var t = ParseOffset(l.Value); if (t == null) return false; OffsetTo = t.Value; return true;
                 case "RRULE": RRule = new RecurrencePattern(l.Value); return true;
-                case "TZNAME": TimeZoneName = Text.Unescape(l.Value); return true;
             }
             return false;
         }
@@ -468,7 +447,6 @@ namespace DDay.iCal.Components
             w.Line("TZOFFSETFROM", FormatOffset(OffsetFrom));
             w.Line("TZOFFSETTO", FormatOffset(OffsetTo));
             if (RRule != null) w.Line("RRULE", RRule.ToString());
-            if (TimeZoneName != null) w.Line("TZNAME", Text.Escape(TimeZoneName));
         }
     }
 }
@@ -485,12 +463,9 @@ namespace DDay.iCal
 
         /// <summary>Parses the first VCALENDAR of the text (CRLF or LF lines, folded or not).</summary>
         public static iCalendar LoadFromString(string text) => IcsReader.Parse(text);
-        public static iCalendar LoadFromFile(string path) => IcsReader.Parse(File.ReadAllText(path, Encoding.UTF8));
 
         /// <summary>The whole calendar as iCalendar text (CRLF, folded).</summary>
         public string SerializeToString() => IcsWriter.Write(this);
-        /// <summary>Writes SerializeToString() as UTF-8 without BOM.</summary>
-        public void SaveToFile(string path) => File.WriteAllText(path, SerializeToString(), new UTF8Encoding(false));
 
         /// <summary>The VTIMEZONE with this TZID, compared without case; null when absent.</summary>
         public iCalTimeZone FindTimeZone(string tzid) =>

@@ -18,7 +18,6 @@ namespace DDay.iCal.DataTypes
     {
         public iCalDateTime() { }
         public iCalDateTime(DateTime value) { Value = value; IsUniversalTime = value.Kind == DateTimeKind.Utc; }
-        public iCalDateTime(DateTime value, string tzid) : this(value) { TZID = tzid; IsUniversalTime = false; }
 
         DateTime value;
         /// <summary>Wall clock in the value's own frame (midnight for a DATE).</summary>
@@ -33,7 +32,6 @@ namespace DDay.iCal.DataTypes
         public iCalObject Owner { get; set; }
 
         public DateTime UTC => ToUtc(Value);
-        public DateTime Local => UTC.ToLocalTime();
         public DateTime Date => Value.Date;
 
         /// <summary>Turns a wall clock of this value's frame into a UTC instant.</summary>
@@ -70,12 +68,7 @@ namespace DDay.iCal.DataTypes
             new iCalDateTime { Value = wall, IsUniversalTime = IsUniversalTime, HasTime = HasTime, TZID = TZID, Owner = Owner };
         public iCalDateTime Copy() => CopyWith(Value);
 
-        public iCalDateTime AddYears(int n) => CopyWith(Value.AddYears(n));
         public iCalDateTime AddMonths(int n) => CopyWith(Value.AddMonths(n));
-        public iCalDateTime AddDays(double n) => CopyWith(Value.AddDays(n));
-        public iCalDateTime AddHours(double n) => CopyWith(Value.AddHours(n));
-        public iCalDateTime AddMinutes(double n) => CopyWith(Value.AddMinutes(n));
-        public iCalDateTime Add(TimeSpan t) => CopyWith(Value + t);
 
         public static implicit operator iCalDateTime(DateTime dt) => new iCalDateTime(dt);
         public static TimeSpan operator -(iCalDateTime a, iCalDateTime b) => a.UTC - b.UTC;
@@ -106,13 +99,11 @@ namespace DDay.iCal.DataTypes
         public Period(iCalDateTime start, iCalDateTime end) { StartTime = start; EndTime = end; }
         public iCalDateTime StartTime { get; set; }
         public iCalDateTime EndTime { get; set; }
-        public TimeSpan Duration => EndTime == null || StartTime == null ? TimeSpan.Zero : EndTime - StartTime;
     }
 
     /// <summary>A weekday of BYDAY, with an ordinal (0 = every such day; -1 = the last).</summary>
     public class DaySpecifier
     {
-        public DaySpecifier() { }
         public DaySpecifier(DayOfWeek day) { DayOfWeek = day; }
         public DaySpecifier(DayOfWeek day, int num) { DayOfWeek = day; Num = num; }
         public DayOfWeek DayOfWeek { get; set; }
@@ -213,7 +204,6 @@ namespace DDay.iCal.DataTypes
 
     public class Duration
     {
-        public Duration() { }
         public Duration(TimeSpan value) { Value = value; }
         public TimeSpan Value { get; set; }
 
@@ -272,7 +262,6 @@ namespace DDay.iCal.DataTypes
     /// <summary>A text value (SUMMARY, DESCRIPTION, LOCATION, UID...).</summary>
     public class Text
     {
-        public Text() { }
         public Text(string value) { Value = value; }
         public string Value { get; set; }
         /// <summary>Parameters read with the property (e.g. ";LANGUAGE=zh"), written back.</summary>
@@ -324,7 +313,6 @@ namespace DDay.iCal.DataTypes
     {
         public Trigger() { }
         public Trigger(TimeSpan offset) { Duration = offset; }
-        public Trigger(iCalDateTime when) { DateTime = when; }
         public Duration Duration { get; set; }
         public iCalDateTime DateTime { get; set; }
         /// <summary>"START" (default) or "END".</summary>
@@ -333,7 +321,6 @@ namespace DDay.iCal.DataTypes
 
     public class TZID
     {
-        public TZID() { }
         public TZID(string id) { ID = id; }
         public string ID { get; set; }
         public override string ToString() => ID;

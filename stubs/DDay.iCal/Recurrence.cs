@@ -42,12 +42,6 @@ namespace DDay.iCal
             {
                 switch (r.Frequency)
                 {
-                    case FrequencyType.Secondly:
-                    case FrequencyType.Minutely:
-                    case FrequencyType.Hourly:
-                        long unit = r.Frequency == FrequencyType.Hourly ? TimeSpan.TicksPerHour : r.Frequency == FrequencyType.Minutely ? TimeSpan.TicksPerMinute : TimeSpan.TicksPerSecond;
-                        var t = s.AddTicks(idx * unit);
-                        return DayMatches(t, r) ? new List<DateTime> { t } : new List<DateTime>();
                     case FrequencyType.Daily:
                         var d = s.Date.AddDays(idx);
                         if (DayMatches(d, r)) days.Add(d);

@@ -142,15 +142,12 @@ namespace DDay.iCal
         }
 
         public void Text(string name, Text t) { if (t?.Value != null) Line(name + t.Parameters, DataTypes.Text.Escape(t.Value)); }
-        public void Date(string name, iCalDateTime d) { if (d != null) Line(name + d.FrameParams, DateText(d)); }
+        public void Date(string name, iCalDateTime d) { if (d != null) Line(name + d.FrameParams, d.ToString()); }
         /// <summary>A UTC date-time (DTSTAMP, CREATED, LAST-MODIFIED, COMPLETED); nothing when unset.</summary>
         public void Stamp(string name, iCalDateTime d)
         {
             if (d != null && d.Value.Year > 1) Line(name, d.UTC.ToString("yyyyMMdd'T'HHmmss'Z'"));
         }
-
-        public static string DateText(iCalDateTime d) =>
-            d.HasTime ? d.Value.ToString("yyyyMMdd'T'HHmmss") + (d.IsUniversalTime ? "Z" : "") : d.Value.ToString("yyyyMMdd");
 
         /// <summary>Writes one content line, folded at 75 octets (UTF-8), ended by CRLF.</summary>
         public void Line(string nameAndParams, string value)

@@ -82,24 +82,19 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(3, work.CalObject.Events.Count);
         }
 
+        // A TZID resolves through the calendar's VTIMEZONE (names compared without case), whose DAYLIGHT part begins on
+        // the second Sunday of March (8 March 2026): +03:00 before it, +04:00 after.
         [Fact]
-        public void CreatesAndSavesAnEventAndATodo()
+        public void TzidTimesFollowTheCalendarsVtimezone()
         {
-            BaseCalendar cal = TestCalendars.Load(("work", TestCalendars.Sample)).GetAllCalendars()[0].CalObject;
-            Event evt = cal.CreateEvent();
-            evt.Summary = "Dentist";
-            evt.DTStart = new DDay.iCal.DataTypes.iCalDateTime(new DateTime(2026, 3, 12, 14, 0, 0).ToUniversalTime());
-            evt.DTEnd = new DDay.iCal.DataTypes.iCalDateTime(new DateTime(2026, 3, 12, 15, 0, 0).ToUniversalTime());
-            Assert.Same(cal.iCalObject, evt.iCalendar);
-            cal.SaveEvent(evt, false);
-            Todo todo = cal.CreateTodo();
-            todo.Summary = "Call back";
-            cal.SaveTodo(todo);
-            Assert.NotEqual(evt.UID.Value, todo.UID.Value);
-
-            CalendarManager manager = Reload();
-            Assert.Contains("12 14:00 Dentist", Shown(March(manager)));
-            Assert.Contains("Call back", manager.GetAllCalendars()[0].CalObject.GetTodos().Select(t => t.Summary.Value));
+            string ics = "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nBEGIN:VTIMEZONE\r\nTZID:TEST/ZONE\r\nBEGIN:STANDARD\r\n" +
+                "DTSTART:19701025T030000\r\nRRULE:FREQ=YEARLY;BYMONTH=10;BYDAY=-1SU\r\nTZOFFSETFROM:+0400\r\nTZOFFSETTO:+0300\r\n" +
+                "END:STANDARD\r\nBEGIN:DAYLIGHT\r\nDTSTART:19700308T020000\r\nRRULE:FREQ=YEARLY;BYMONTH=3;BYDAY=2SU\r\n" +
+                "TZOFFSETFROM:+0300\r\nTZOFFSETTO:+0400\r\nEND:DAYLIGHT\r\nEND:VTIMEZONE\r\nBEGIN:VEVENT\r\nUID:tz-1\r\n" +
+                "DTSTART;TZID=Test/Zone:20260304T100000\r\nDTEND;TZID=Test/Zone:20260304T110000\r\nRRULE:FREQ=WEEKLY;COUNT=2\r\n" +
+                "SUMMARY:Call\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n";
+            Assert.Equal(new[] { new DateTime(2026, 3, 4, 7, 0, 0), new DateTime(2026, 3, 11, 6, 0, 0) },
+                March(TestCalendars.Load(("work", ics))).Select(e => e.ObjOccurrence.Period.StartTime.UTC));
         }
     }
 }

@@ -187,7 +187,7 @@ namespace DesktopiCalendar.Kernel.Calendars
                 master.ExDate[0].Add(period.StartTime);
             }
             // The copy still starts with the series unless its times were edited.
-            if (edited.DTStart == null || edited.DTStart.UTC == master.DTStart.UTC)
+            if (edited.DTStart.UTC == master.DTStart.UTC)
             {
                 edited.DTStart = period.StartTime.Copy();
                 edited.DTEnd = period.EndTime.Copy();
