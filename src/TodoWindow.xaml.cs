@@ -1,4 +1,3 @@
-using DesktopiCalendar.Core;
 using DesktopiCalendar.Kernel;
 
 namespace DesktopiCalendar
@@ -18,7 +17,6 @@ namespace DesktopiCalendar
             SetButton(todoUC.btnClose, form.ObjCloseBtn);
             SetButton(todoUC.btnMenu, form.ObjMenuBtn);
             SetButton(todoUC.btnAdd, form.ObjAddBtn);
-            Utils.SetFont(todoUC.tbkMonth, form.ObjHeader.Font);
             SetWindowLocation();
         }
     }
