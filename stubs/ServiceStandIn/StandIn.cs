@@ -1,7 +1,7 @@
 // ServiceStandIn: a small local HTTP stand-in (HttpListener) for the servers DesktopiCalendar talks to that can't be
 // had here: the QR sign-in service (GeneralSetting.ServiceUrl), the weather service (WeatherSetting.ServiceUrl) and
 // the update feed (version.xml). All state (tickets, scans, tokens, forecasts) is kept in memory.
-// Start: mono ServiceStandIn.exe [port] [feed version]. A scan is simulated with POST /v1/qrcode/scan?ticket=T.
+// Start: mono ServiceStandIn.exe [port] [feed version]. A scan is simulated with /v1/qrcode/scan?ticket=T.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -20,33 +20,28 @@ namespace ServiceStandIn
     public class StandIn : IDisposable
     {
         class Ticket { public string Scene, OpenId; public DateTime Expires; }
-        class City { public string ID, Country, District; public double Latitude; }
         class Day { public int Low, High; public string Icon; }
 
         readonly HttpListener listener = new HttpListener();
         readonly object sync = new object();
+        readonly Random rnd = new Random();
         readonly Dictionary<string, Ticket> tickets = new Dictionary<string, Ticket>();
         readonly Dictionary<string, string> unionIds = new Dictionary<string, string>();   // scanned openid -> union id
         readonly Dictionary<string, string> tokens = new Dictionary<string, string>();     // token -> openid
-        readonly Dictionary<string, City> cities = new Dictionary<string, City>();
+        readonly Dictionary<string, string> countries = new Dictionary<string, string>();   // city id -> country
         readonly Dictionary<string, Dictionary<DateTime, Day>> forecasts = new Dictionary<string, Dictionary<DateTime, Day>>();
 
         public string BaseUrl { get; }
         /// <summary>The version the update feed announces.</summary>
         public string FeedVersion { get; set; } = "1.0.0.0";
-        public int ExpireSeconds { get; set; } = 300;
+        const int ExpireSeconds = 300;
 
-        public StandIn(int port, string citiesFile = null)
+        public StandIn(int port)
         {
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
-            citiesFile = citiesFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cn.cities.json");
-            foreach (JObject o in JArray.Parse(File.ReadAllText(citiesFile)))
-            {
-                var c = new City { ID = (string)o["ID"], Country = (string)o["Country"],
-                    District = (string)o["AddressComponent"]["District"], Latitude = (double)o["Coord"]["Latitude"] };
-                cities[c.ID] = c;
-            }
+            foreach (JObject o in JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cn.cities.json"))))
+                countries[(string)o["ID"]] = (string)o["Country"];
         }
 
         public void Start()
@@ -74,7 +69,7 @@ namespace ServiceStandIn
                 string path = req.Url.AbsolutePath.TrimEnd('/');
                 string host = "http://" + req.Url.Authority + "/";
                 object reply;
-                lock (sync) reply = Route(req.HttpMethod, path, req, host);
+                lock (sync) reply = Route(path, req, host);
                 if (reply is int status) res.StatusCode = status;
                 else
                 {
@@ -91,7 +86,7 @@ namespace ServiceStandIn
         }
 
         /// <summary>Returns an HTTP status (int), a PNG (byte[]), XML text (string) or an object written as JSON.</summary>
-        object Route(string method, string path, HttpListenerRequest req, string host)
+        object Route(string path, HttpListenerRequest req, string host)
         {
             var q = req.QueryString;
             Ticket t;
@@ -103,12 +98,11 @@ namespace ServiceStandIn
                     Console.WriteLine("QR ticket issued; to scan it: curl -d '' '" + host + "v1/qrcode/scan?ticket=" + ticket + "'");
                     return new { ticket, expire_seconds = ExpireSeconds.ToString(), scene_id = scene };
                 case "/v1/qrcode/image":
-                    return tickets.ContainsKey(q["ticket"] ?? "") ? Png(q["ticket"], 25, null) : (object)404;
+                    return tickets.ContainsKey(q["ticket"] ?? "") ? Png(q["ticket"], 25) : (object)404;
                 case "/v1/qrcode/scan":
-                    if (method != "POST") return 405;
                     if (!tickets.TryGetValue(q["ticket"] ?? "", out t)) return 404;
                     if (t.Expires < DateTime.UtcNow) return 410;
-                    t.OpenId = t.OpenId ?? q["openid"] ?? "o" + NewId().Substring(0, 27);
+                    t.OpenId = t.OpenId ?? "o" + NewId().Substring(0, 27);
                     if (!unionIds.ContainsKey(t.OpenId)) unionIds[t.OpenId] = "u" + NewId().Substring(0, 27);
                     return new { id = t.OpenId };
                 case "/v1/openid":
@@ -123,62 +117,39 @@ namespace ServiceStandIn
                 case "/v1/me":
                     if (!tokens.TryGetValue(req.Headers["Authorization"] ?? "", out openid)) return 401;
                     return new { binding = new { wechat = new { basic_info = new {
-                        nickname = "用户" + openid.Substring(openid.Length - 4), avatar_url = host + "v1/avatar/" + openid + ".png" } } } };
+                        nickname = "用户" + openid.Substring(openid.Length - 4), avatar_url = "" } } } };
                 case "/weather/forecast":
                     return Forecast(q["id"] ?? "", q["country"], q["days"], host);
                 case "/files/version.xml":
-                    return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<update><version>" + FeedVersion + "</version><url>" + host +
-                           "files/setup-" + FeedVersion + ".exe</url><notes></notes></update>";
+                    return "<update><version>" + FeedVersion + "</version></update>";
             }
-            if (path.StartsWith("/v1/avatar/") && path.EndsWith(".png"))
-                return unionIds.ContainsKey(Path.GetFileNameWithoutExtension(path)) ? Png(path, 8, null) : (object)404;
-            if (path.StartsWith("/weather/icons/") && path.EndsWith(".png"))
-                return Png(path, 1, IconColor(Path.GetFileNameWithoutExtension(path)));
-            return 404;
+            return path.StartsWith("/weather/icons/") ? Png(path, 4) : (object)404;
         }
 
         object Forecast(string id, string country, string days, string host)
         {
-            if (!cities.TryGetValue(id, out City city) || (country != null && country != city.Country)) return 404;
-            int n = int.TryParse(days, out int nd) ? Math.Max(1, Math.Min(nd, 15)) : 7;
+            if (!countries.TryGetValue(id, out string c) || (country != null && country != c)) return 404;
+            int n = int.TryParse(days, out int nd) ? nd : 7;
             if (!forecasts.TryGetValue(id, out var kept)) forecasts[id] = kept = new Dictionary<DateTime, Day>();
             var list = new List<object>();
             for (int i = 0; i < n; i++)
             {
                 DateTime date = DateTime.Today.AddDays(i);
-                if (!kept.TryGetValue(date, out Day d)) kept[date] = d = MakeDay(city, date);
+                if (!kept.TryGetValue(date, out Day d)) kept[date] = d = MakeDay();
                 list.Add(new { date = date.ToString("yyyy-MM-dd"), low = d.Low, high = d.High, icon = host + "weather/icons/" + d.Icon + ".png" });
             }
-            return new { city = city.District, days = list };
+            return new { days = list };
         }
 
-        /// <summary>A plausible day: the mean falls with latitude, the seasons swing more in the north; coldest mid-January.</summary>
-        static Day MakeDay(City c, DateTime date)
+        /// <summary>A new day: a random low, a high above it and one of the icons.</summary>
+        Day MakeDay()
         {
-            var rnd = new Random(c.ID.GetHashCode() ^ date.DayOfYear * 7919 ^ date.Year);
-            double season = Math.Cos(2 * Math.PI * (date.DayOfYear - 15) / 365.0);
-            double mean = 26 - 0.55 * (c.Latitude - 18) - (3 + 0.55 * (c.Latitude - 18)) * season + rnd.Next(-3, 4);
-            int low = (int)Math.Round(mean - 3 - rnd.Next(0, 4)), high = (int)Math.Round(mean + 3 + rnd.Next(0, 4));
-            string[] icons = { "01d", "02d", "03d", "04d", "09d", "10d" };
-            string icon = icons[rnd.Next(icons.Length)];
-            if ((icon == "09d" || icon == "10d") && high <= 0) icon = "13d";
-            return new Day { Low = low, High = high, Icon = icon };
+            int low = rnd.Next(-10, 26);
+            return new Day { Low = low, High = low + rnd.Next(2, 12), Icon = new[] { "sun", "cloud", "rain", "snow" }[rnd.Next(4)] };
         }
 
-        static Color IconColor(string name)
-        {
-            switch (name.Substring(0, Math.Min(2, name.Length)))
-            {
-                case "01": return Color.Gold;
-                case "02": return Color.Khaki;
-                case "03": case "04": return Color.LightGray;
-                case "13": return Color.White;
-                default: return Color.SteelBlue;
-            }
-        }
-
-        /// <summary>A PNG of n×n cells drawn from a hash of the key (a solid square when a colour is given).</summary>
-        static byte[] Png(string key, int n, Color? solid)
+        /// <summary>A PNG of n×n cells drawn from a hash of the key.</summary>
+        static byte[] Png(string key, int n)
         {
             byte[] hash;
             using (var sha = SHA256.Create()) hash = sha.ComputeHash(Encoding.UTF8.GetBytes(key));
@@ -187,8 +158,8 @@ namespace ServiceStandIn
             using (var g = Graphics.FromImage(bmp))
             using (var ms = new MemoryStream())
             {
-                g.Clear(solid ?? Color.White);
-                for (int i = 0; i < n * n && solid == null; i++)
+                g.Clear(Color.White);
+                for (int i = 0; i < n * n; i++)
                     if ((hash[(i / 8) % hash.Length] >> (i % 8) & 1) == 1)
                         g.FillRectangle(Brushes.Black, i % n * cell, i / n * cell, cell, cell);
                 bmp.Save(ms, ImageFormat.Png);
