@@ -4,20 +4,14 @@ using System.Windows.Forms;
 namespace DesktopiCalendar.Control
 {
     /// <summary>
-    /// A DateTimePicker whose Value is typed object, as FormEventEdit reads and writes it; a null value leaves the picker as it is.
+    /// A DateTimePicker whose Value is typed object, as FormEventEdit reads and writes it.
     /// </summary>
     public class NullableDateTimePicker : DateTimePicker
     {
         public new object Value
         {
             get { return base.Value; }
-            set
-            {
-                if (value != null)
-                {
-                    base.Value = (DateTime)value;
-                }
-            }
+            set { base.Value = (DateTime)value; }
         }
     }
 }
