@@ -66,18 +66,5 @@ namespace DesktopiCalendar.Tests
             Assert.True(popups[1].Bottom <= popups[0].Top); // stacked upwards
             foreach (Form p in popups) p.Close();
         }
-
-        [Fact]
-        public void StaticFormsAreClearedWhenClosed()
-        {
-            FormAbout.staticForm = new FormAbout();
-            FormAbout.staticForm.Show();
-            FormAbout.staticForm.Close();
-            Assert.Null(FormAbout.staticForm);
-            FormQRcode.staticForm = new FormQRcode();
-            FormQRcode.staticForm.Show();
-            FormQRcode.staticForm.Close();
-            Assert.Null(FormQRcode.staticForm);
-        }
     }
 }

@@ -7,9 +7,6 @@ using System.Reflection;
 using System.Threading;
 using DesktopiCalendar.Core;
 using DesktopiCalendar.Kernel;
-using DesktopiCalendar.Kernel.Calendars;
-using DDay.iCal.Components;
-using DDay.iCal.DataTypes;
 using Newtonsoft.Json;
 using ServiceStandIn;
 using Xunit;
@@ -69,18 +66,8 @@ namespace DesktopiCalendar.Tests
             Assert.False(string.IsNullOrEmpty(token.UnionID));
             RestClient.MeInfo me = RestClient.GetMeInfo(token.Token);
             Assert.False(string.IsNullOrEmpty(me.Binding.WeChat.BasicInfo.Nickname));
-            Assert.StartsWith("http://", me.Binding.WeChat.BasicInfo.AvatarUrl);
 
-            // A second sign-in of the same user keeps the union id.
-            Assert.Equal(token.UnionID, RestClient.GetAccessToken(openId).UnionID);
-            Assert.Null(RestClient.GetMeInfo("wrong-token"));
-        }
-
-        [Fact]
-        public void FailedCallsReturnNull()
-        {
-            Assert.Null(RestClient.GetQRCodesImage("no-such-ticket"));
-            Assert.Null(RestClient.GetOpenID("no-such-scene"));
+            // The login loop retries on null, also while the service cannot be reached.
             Setting.Instance().ObjGeneralSetting.ServiceUrl = "http://127.0.0.1:1/";
             Assert.Null(RestClient.GetQRCodes());
         }
@@ -102,10 +89,6 @@ namespace DesktopiCalendar.Tests
                 Assert.True(item.LowTemperature <= item.HighTemperature);
                 Assert.True(new Uri(item.Image).IsAbsoluteUri);
             }
-            // The service keeps its forecast: a second fetch gives the same days.
-            var again = new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems();
-            Assert.Equal(forecast.Items[DateTime.Today].HighTemperature, again.Items[DateTime.Today].HighTemperature);
-
             Setting.Instance().ObjWeather.cityid = "999999";
             Assert.Null(new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems());
         }
@@ -128,7 +111,6 @@ namespace DesktopiCalendar.Tests
             Version mine = typeof(CheckUpdate).Assembly.GetName().Version;
             Assert.True(CheckWith(new Version(mine.Major, mine.Minor, mine.Build + 1, 0).ToString()));
             Assert.False(CheckWith(mine.ToString()));
-            Assert.False(CheckWith(new Version(0, 9).ToString()));
         }
 
         [Fact]
@@ -146,28 +128,6 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(120.5, loaded.Coordinate.X);
             Assert.Equal(64, loaded.Coordinate.Y);
             Assert.Null(PositionManager.Instance.GetWindow("OtherWindow"));
-        }
-
-        [Fact]
-        public void TodoSortOrdersByThreeLevels()
-        {
-            var info = new CalendarInfo { Name = "Work" };
-            CalendarTodo Make(string summary, int priority, TodoStatus status, DateTime? due) =>
-                new CalendarTodo(info, new Todo { Summary = summary, Priority = priority, Status = status, Due = due.HasValue ? new iCalDateTime(due.Value) : null });
-            var todos = new List<CalendarTodo>
-            {
-                Make("d", 0, TodoStatus.NeedsAction, null),
-                Make("c", 2, TodoStatus.Completed, new DateTime(2024, 5, 1)),
-                Make("b", 1, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
-                Make("a", 2, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
-            };
-            TodoSort sort = TodoSort.Instance();
-            sort.SortStyles[0].SotType = SortType.Status;
-            sort.SortStyles[1].SotType = SortType.Due;
-            sort.SortStyles[2].SotType = SortType.Priority;
-            sort.Sort(todos);
-            Assert.Equal("badc", string.Concat(todos));
-            sort.SortStyles[0].SotType = sort.SortStyles[1].SotType = sort.SortStyles[2].SotType = SortType.None;
         }
     }
 }

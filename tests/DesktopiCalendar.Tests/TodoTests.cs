@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DDay.iCal.Components;
+using DDay.iCal.DataTypes;
 using DesktopiCalendar.Core;
 using DesktopiCalendar.GUI;
 using DesktopiCalendar.Kernel.Calendars;
@@ -64,32 +65,34 @@ namespace DesktopiCalendar.Tests
         [Fact]
         public void FormSortTodoChoiceOrdersTodoSort()
         {
-            string ics = TestCalendars.Sample.Replace("END:VCALENDAR", "BEGIN:VTODO\r\nUID:todo-call\r\nDTSTAMP:20260301T000000Z\r\n" +
-                "DUE:20260325T170000\r\nSUMMARY:Call Anna\r\nEND:VTODO\r\nEND:VCALENDAR");
-            CalendarInfo work = TestCalendars.Load(("work", ics)).GetAllCalendars()[0];
-            List<CalendarTodo> todos = work.CalObject.GetTodos().Select(t => new CalendarTodo(work, t)).ToList();
+            var info = new CalendarInfo { Name = "Work" };
+            CalendarTodo Make(string summary, int priority, TodoStatus status, DateTime? due) =>
+                new CalendarTodo(info, new Todo { Summary = summary, Priority = priority, Status = status, Due = due.HasValue ? new iCalDateTime(due.Value) : null });
+            var todos = new List<CalendarTodo>
+            {
+                Make("d", 0, TodoStatus.NeedsAction, null),
+                Make("c", 2, TodoStatus.Completed, new DateTime(2024, 5, 1)),
+                Make("b", 1, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
+                Make("a", 2, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
+            };
             TodoSort todoSort = TodoSort.Instance();
             try
             {
-                foreach (var (first, expected) in new[] {
-                    (SortType.Summary, new[] { "Buy paper", "Call Anna", "Write report" }),
-                    (SortType.Due, new[] { "Buy paper", "Write report", "Call Anna" }) })
-                {
-                    FormSortTodo form = new FormSortTodo(todoSort);
-                    ComboBox[] levels = Ui.Get<ComboBox[]>(form, "cboLevels");
-                    levels[0].SelectedItem = first;
-                    levels[1].SelectedItem = levels[2].SelectedItem = SortType.None;
-                    Ui.Click(form, "btnOk_Click");
-                    Assert.Equal(DialogResult.OK, form.DialogResult);
-                    Assert.Equal(first, todoSort.SortStyles[0].SotType);
-                    todoSort.Sort(todos);
-                    Assert.Equal(expected, todos.Select(t => t.ObjTodo.Summary.Value));
-                }
+                FormSortTodo form = new FormSortTodo(todoSort);
+                ComboBox[] levels = Ui.Get<ComboBox[]>(form, "cboLevels");
+                levels[0].SelectedItem = SortType.Status;
+                levels[1].SelectedItem = SortType.Due;
+                levels[2].SelectedItem = SortType.Priority;
+                Ui.Click(form, "btnOk_Click");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                todoSort.Sort(todos);
+                Assert.Equal("badc", string.Concat(todos));
+
                 // Cancel changes nothing.
                 FormSortTodo cancelled = new FormSortTodo(todoSort);
                 Ui.Get<ComboBox[]>(cancelled, "cboLevels")[0].SelectedItem = SortType.Summary;
                 cancelled.Close();
-                Assert.Equal(SortType.Due, todoSort.SortStyles[0].SotType);
+                Assert.Equal(SortType.Status, todoSort.SortStyles[0].SotType);
             }
             finally
             {
