@@ -443,7 +443,7 @@ namespace DDay.iCal.Components
 
         internal override void WriteProperties(IcsWriter w)
         {
-            if (DTStart != null) w.Line("DTSTART", DTStart.Value.ToString("yyyyMMdd'T'HHmmss"));
+            w.Date("DTSTART", DTStart);
             w.Line("TZOFFSETFROM", FormatOffset(OffsetFrom));
             w.Line("TZOFFSETTO", FormatOffset(OffsetTo));
             if (RRule != null) w.Line("RRULE", RRule.ToString());

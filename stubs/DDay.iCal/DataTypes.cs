@@ -181,8 +181,7 @@ namespace DDay.iCal.DataTypes
         {
             var p = new List<string> { "FREQ=" + Frequency.ToString().ToUpperInvariant() };
             if (Until != null)
-                p.Add("UNTIL=" + (Until.IsUniversalTime ? DateTime.SpecifyKind(Until.UTC, DateTimeKind.Utc).ToString("yyyyMMdd'T'HHmmss'Z'")
-                    : Until.HasTime && Until.Value.TimeOfDay != TimeSpan.Zero ? Until.Value.ToString("yyyyMMdd'T'HHmmss") : Until.Value.ToString("yyyyMMdd")));
+                p.Add("UNTIL=" + (Until.IsUniversalTime || Until.Value.TimeOfDay != TimeSpan.Zero ? Until.ToString() : Until.Value.ToString("yyyyMMdd")));
             if (Count > 0) p.Add("COUNT=" + Count);
             if (Interval != 1) p.Add("INTERVAL=" + Interval);
             if (ByMonth.Count > 0) p.Add("BYMONTH=" + string.Join(",", ByMonth));
