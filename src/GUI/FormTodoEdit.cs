@@ -23,7 +23,7 @@ namespace DesktopiCalendar.GUI
         int option;
         string reminderSound = "";
         bool reminderSoundChecked = false;
-        List<CalendarInfo> calendarsShow = new List<CalendarInfo>();
+        List<CalendarInfo> calendarsShow;
 
         ComboBox cboBoxCalendar;
         TextBox txtBoxSummary, txtBoxDescription;
@@ -82,14 +82,11 @@ namespace DesktopiCalendar.GUI
 
         private void FormTodoEdit_Load(object sender, EventArgs e)
         {
-            foreach (CalendarInfo cal in CalendarManager.Instance().GetAllCalendars())
+            // An edited to-do stays in its own calendar.
+            calendarsShow = calTodo != null ? new List<CalendarInfo> { calendar } : CalendarManager.Instance().GetTodoCalendars();
+            foreach (CalendarInfo cal in calendarsShow)
             {
-                // The to-do's own calendar is listed even when it cannot take new to-dos.
-                if (cal == calendar || (calTodo == null && cal.CanCreateTodo))
-                {
-                    cboBoxCalendar.Items.Add(cal.Name);
-                    calendarsShow.Add(cal);
-                }
+                cboBoxCalendar.Items.Add(cal.Name);
             }
             int index = calendarsShow.IndexOf(calendar);
             if (index < 0) index = calendarsShow.FindIndex(c => c.AsDefault);
