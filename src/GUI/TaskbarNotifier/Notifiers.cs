@@ -13,7 +13,7 @@ namespace DesktopiCalendar.GUI.TaskbarNotifier
     public class Notifiers
     {
         const int ShowSeconds = 10;
-        List<Form> popups = new List<Form>();
+        static List<Form> popups = new List<Form>();
 
         public void AddNotifier(string title, string text, string soundFile)
         {
