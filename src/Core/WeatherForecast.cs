@@ -39,7 +39,7 @@ namespace DesktopiCalendar.Core
         /// <summary>Null when no city is chosen or the service cannot be read.</summary>
         public Forecast GetWeatherItems()
         {
-            if (string.IsNullOrEmpty(cityId) || string.IsNullOrEmpty(serviceUrl))
+            if (string.IsNullOrEmpty(cityId))
                 return null;
             try
             {
