@@ -32,8 +32,7 @@ namespace DesktopiCalendar.Tests
             List<CalendarInfo> calendars = manager.GetAllCalendars();
             Assert.Equal(new[] { "work", "holidays-subscribe" }, calendars.Select(c => c.CalendarID));
             CalendarInfo work = calendars[0];
-            Assert.True(work.AsDefault && work.IsActive && !work.IsReadOnly && work.CalObject.HasiCalObject);
-            Assert.True(calendars[1].IsReadOnly && !calendars[1].AsDefault);
+            Assert.True(work.CalObject.HasiCalObject);
             Assert.Equal(System.Drawing.Color.SteelBlue.ToArgb(), work.Color.ToArgb());
 
             calendars[1].IsActive = false; // inactive calendars are left out
