@@ -288,8 +288,6 @@ namespace DDay.iCal.Components
         /// <summary>1 (highest) to 9; 0 = undefined.</summary>
         public int Priority { get; set; }
 
-        protected override TimeSpan OccurrenceLength() => Due != null && DTStart != null ? Between(DTStart, Due) : TimeSpan.Zero;
-
         internal override bool ReadProperty(ContentLine l)
         {
             switch (l.Name)
