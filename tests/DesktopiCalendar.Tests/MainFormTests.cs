@@ -21,12 +21,15 @@ namespace DesktopiCalendar.Tests
         static List<string> Listed(MainForm form) =>
             ((ListView)form.Controls.Find("listEvents", true)[0]).Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).ToList();
 
+        static void View(MainForm form, ViewType view) => ((ComboBox)form.Controls.Find("comboView", true)[0]).SelectedIndex = (int)view;
+
         [Fact]
         public void ListsTheEventsOfItsView()
         {
             TestCalendars.Load(("cal-1", TestCalendars.Sample));
             using (MainForm form = new MainForm(false))
             {
+                form.Show();
                 form.SelectedDate = new DateTime(2026, 3, 10);
                 List<string> month = Listed(form);
                 Assert.Equal(6, month.Count);
@@ -35,18 +38,18 @@ namespace DesktopiCalendar.Tests
                 Assert.Equal(4, month.Count(s => s == "Weekly standup"));
                 Assert.Equal(2, ((ListBox)form.Controls.Find("listTodos", true)[0]).Items.Count);
 
-                form.CurrentView = ViewType.Week;
+                View(form, ViewType.Week);
                 List<string> week = Listed(form);
                 Assert.Contains("Team meeting", week);
                 Assert.Equal(1, week.Count(s => s == "Weekly standup"));
 
-                form.CurrentView = ViewType.Day;
+                View(form, ViewType.Day);
                 form.SelectedDate = new DateTime(2026, 3, 15);
                 Assert.Equal(new[] { "Holiday" }, Listed(form));
-                form.SelectedDate = new DateTime(2026, 3, 16);
-                Assert.Empty(Listed(form));
+                form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == ">").PerformClick();
+                Assert.Empty(Listed(form)); // Monday 16 March
 
-                form.CurrentView = ViewType.List;
+                View(form, ViewType.List);
                 form.SelectedDate = new DateTime(2026, 3, 20);
                 Assert.Equal(new[] { "Weekly standup", "Weekly standup" }, Listed(form));
             }
@@ -56,27 +59,18 @@ namespace DesktopiCalendar.Tests
         public void ShowsANewEventAfterRefreshDataAndOnComponentChanged()
         {
             TestCalendars.Load(("cal-1", TestCalendars.Sample));
-            using (MainForm form = new MainForm(false))
-            {
-                form.SelectedDate = new DateTime(2026, 3, 10);
-                Assert.DoesNotContain("Dentist", Listed(form));
-                TestCalendars.Load(("cal-1", WithDentist));
-                form.RefreshData();
-                Assert.Contains("Dentist", Listed(form));
+            MainForm form = MainForm.MooCalendar = new MainForm(false);
+            form.Show();
+            form.SelectedDate = new DateTime(2026, 3, 10);
+            Assert.DoesNotContain("Dentist", Listed(form));
+            TestCalendars.Load(("cal-1", WithDentist));
+            MainForm.MooCalendar.RefreshData();
+            Assert.Contains("Dentist", Listed(form));
 
-                TestCalendars.Load(("cal-1", TestCalendars.Sample));
-                XEventHandler.OnComponentChanged();
-                Assert.DoesNotContain("Dentist", Listed(form));
-            }
-        }
-
-        [Fact]
-        public void MooCalendarIsClearedOnClose()
-        {
             TestCalendars.Load(("cal-1", TestCalendars.Sample));
-            MainForm.MooCalendar = new MainForm(false);
-            MainForm.MooCalendar.Show();
-            MainForm.MooCalendar.Close();
+            XEventHandler.OnComponentChanged();
+            Assert.DoesNotContain("Dentist", Listed(form));
+            form.Close();
             Assert.Null(MainForm.MooCalendar);
         }
     }

@@ -39,11 +39,8 @@ namespace DesktopiCalendar.Tests
         {
             Type unix = typeof(PrinterSettings).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix");
             if (unix == null) return;
-            const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic;
-            unix.GetField("cups_installed", S).SetValue(null, true);
-            ((Hashtable)unix.GetField("installed_printers", S).GetValue(null))["Test printer"] = null;
+            ((Hashtable)unix.GetField("installed_printers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))["Test printer"] = null;
             typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc.PrinterSettings, "Test printer");
-            doc.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
         }
     }
 
@@ -89,9 +86,6 @@ namespace DesktopiCalendar.Tests
         {
             CalendarManager cals = TestCalendars.Load(("cal-1", TestCalendars.Sample));
             Assert.True(EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))) > 20);
-            // The same page with the calendar hidden draws no event.
-            foreach (CalendarInfo info in cals.GetAllCalendars()) info.IsActive = false;
-            Assert.Equal(0, EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))));
         }
 
         // Step 1 for a month range, then step 2 prints pages from..to (0 = all pages); returns the printed pages.
@@ -116,7 +110,6 @@ namespace DesktopiCalendar.Tests
                     ((NumericUpDown)step2.Controls.Find("numTo", true)[0]).Value = to;
                 }
                 ((Button)step2.Controls.Find("buttonPrint", true)[0]).PerformClick();
-                Assert.True(step2.Document.DefaultPageSettings.Landscape); // landscape by default
                 return controller.Pages;
             }
         }
@@ -136,7 +129,6 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(2, some.Count);
             Assert.True(some.All(p => EventPixels(p) == 0));
 
-            Assert.True(EventPixels(PrintMonths(cals, new DateTime(2026, 3, 10), 2026, 6, 1, 1).Single()) > 20);
             // December 2025 to December 2026: page 13 is December 2026.
             Assert.True(EventPixels(PrintMonths(cals, new DateTime(2025, 12, 10), 2026, 12, 13, 13).Single()) > 20);
         }

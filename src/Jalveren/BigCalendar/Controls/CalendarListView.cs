@@ -18,7 +18,7 @@ namespace Jalveren.BigCalendar.Controls
             labelTitle.Visible = false;
             tree.Dock = DockStyle.Fill;
             tree.CheckBoxes = checkBoxes;
-            tree.AfterCheck += new TreeViewEventHandler(tree_AfterCheck);
+            tree.AfterCheck += delegate { if (CheckedChanged != null) CheckedChanged(this, EventArgs.Empty); };
             Controls.Add(tree);
             Controls.Add(labelTitle);
             CalendarManager cals = CalendarManager.Instance();
@@ -40,7 +40,6 @@ namespace Jalveren.BigCalendar.Controls
 
         public string Title
         {
-            get { return labelTitle.Text; }
             set { labelTitle.Text = value; labelTitle.Visible = !string.IsNullOrEmpty(value); }
         }
 
@@ -49,11 +48,9 @@ namespace Jalveren.BigCalendar.Controls
         /// </summary>
         public object SelectedNodeItem
         {
-            get { return tree.SelectedNode == null ? null : tree.SelectedNode.Tag; }
             set
             {
                 tree.SelectedNode = null;
-                if (value == null) return;
                 foreach (TreeNode node in tree.Nodes)
                 {
                     if (node.Tag == value) tree.SelectedNode = node;
@@ -61,14 +58,6 @@ namespace Jalveren.BigCalendar.Controls
                         if (item.Tag == value) tree.SelectedNode = item;
                 }
             }
-        }
-
-        private void tree_AfterCheck(object sender, TreeViewEventArgs e)
-        {
-            // 用户勾选分类时，分类下的日历跟着勾选；代码设置的勾选不发出事件
-            if (e.Action == TreeViewAction.Unknown) return;
-            foreach (TreeNode item in e.Node.Nodes) item.Checked = e.Node.Checked;
-            if (CheckedChanged != null) CheckedChanged(this, EventArgs.Empty);
         }
     }
 }

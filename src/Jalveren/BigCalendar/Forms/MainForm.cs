@@ -52,7 +52,6 @@ namespace Jalveren.BigCalendar.Forms
             bar.Controls.Add(NewButton("打开", delegate { if (SelectedEvent != null) EditEvent(SelectedEvent); }));
             bar.Controls.Add(NewButton("删除", delegate { DeleteEvent(); }));
             bar.Controls.Add(NewButton("打印", delegate { new PrintPage1(selectedDate, viewType, CalendarManager.Instance()).ShowDialog(this); }));
-            labelRange.Name = "labelRange";
             labelRange.AutoSize = true;
             labelRange.Margin = new Padding(10, 6, 0, 0);
             bar.Controls.Add(labelRange);
@@ -67,7 +66,6 @@ namespace Jalveren.BigCalendar.Forms
             listEvents.Columns.Add("时间", 110);
             listEvents.Columns.Add("主题", 260);
             listEvents.Columns.Add("日历", 110);
-            listEvents.DoubleClick += delegate { if (SelectedEvent != null) EditEvent(SelectedEvent); };
             listTodos.Name = "listTodos";
             listTodos.Dock = DockStyle.Right;
             listTodos.Width = 200;
@@ -76,11 +74,8 @@ namespace Jalveren.BigCalendar.Forms
             Controls.Add(bar);
 
             XEventHandler.ComponentChanged += OnComponentChanged;
-            FormClosed += delegate
-            {
-                XEventHandler.ComponentChanged -= OnComponentChanged;
-                if (MooCalendar == this) MooCalendar = null;
-            };
+            Disposed += delegate { XEventHandler.ComponentChanged -= OnComponentChanged; };
+            FormClosed += delegate { if (MooCalendar == this) MooCalendar = null; };
             RefreshData();
         }
 
@@ -91,15 +86,6 @@ namespace Jalveren.BigCalendar.Forms
         {
             get { return selectedDate; }
             set { selectedDate = value.Date; RefreshData(); }
-        }
-
-        /// <summary>
-        /// 当前的视图方式
-        /// </summary>
-        public ViewType CurrentView
-        {
-            get { return viewType; }
-            set { comboView.SelectedIndex = (int)value; }
         }
 
         private CalendarEvent SelectedEvent
@@ -161,7 +147,6 @@ namespace Jalveren.BigCalendar.Forms
             listEvents.Items.Clear();
             foreach (CalendarEvent ev in events)
             {
-                if (ev.ObjOccurrence == null || ev.ObjOccurrence.Period == null) continue;
                 DateTime s, e;
                 PrintCommon.Span(ev, out s, out e);
                 ListViewItem item = new ListViewItem(s.ToString("yyyy-MM-dd ") + PrintCommon.DayName(s));
@@ -180,7 +165,6 @@ namespace Jalveren.BigCalendar.Forms
 
         private void OnComponentChanged()
         {
-            if (IsDisposed) return;
             if (InvokeRequired) BeginInvoke(new Action(RefreshData));
             else RefreshData();
         }

@@ -20,7 +20,7 @@ namespace Jalveren.BigCalendar.Print
         /// <summary>
         /// 要打印的文档
         /// </summary>
-        public PrintDocument Document { get { return printPage.printDocument; } }
+        internal PrintDocument Document { get { return printPage.printDocument; } }
 
         public PrintPage2()
         {
@@ -30,36 +30,33 @@ namespace Jalveren.BigCalendar.Print
             MaximizeBox = MinimizeBox = false;
             ClientSize = new Size(380, 250);
             Add(new Label { Text = "打印机", AutoSize = true }, 12, 15);
-            comboPrinter.Name = "comboPrinter";
             comboPrinter.DropDownStyle = ComboBoxStyle.DropDownList;
             comboPrinter.Width = 270;
             Add(comboPrinter, 95, 12);
             foreach (string name in PrinterSettings.InstalledPrinters) comboPrinter.Items.Add(name);
             if (comboPrinter.Items.Contains(Document.PrinterSettings.PrinterName)) comboPrinter.SelectedItem = Document.PrinterSettings.PrinterName;
 
-            GroupBox range = new GroupBox { Text = "页码范围", Bounds = new Rectangle(12, 50, 356, 80), Name = "groupRange" };
-            radioAll.Text = "全部"; radioAll.Name = "radioAll"; radioAll.Checked = true; radioAll.Bounds = new Rectangle(10, 20, 80, 24);
+            GroupBox range = new GroupBox { Text = "页码范围", Bounds = new Rectangle(12, 50, 356, 80) };
+            radioAll.Text = "全部"; radioAll.Checked = true; radioAll.Bounds = new Rectangle(10, 20, 80, 24);
             radioSome.Text = "页码"; radioSome.Name = "radioSome"; radioSome.Bounds = new Rectangle(10, 48, 70, 24);
             numFrom.Name = "numFrom"; numTo.Name = "numTo";
             numFrom.Minimum = numTo.Minimum = 1;
             numFrom.Maximum = numTo.Maximum = 9999;
             numFrom.Bounds = new Rectangle(85, 48, 70, 24);
             numTo.Bounds = new Rectangle(195, 48, 70, 24);
-            numFrom.ValueChanged += delegate { radioSome.Checked = true; };
-            numTo.ValueChanged += delegate { radioSome.Checked = true; };
             range.Controls.AddRange(new System.Windows.Forms.Control[] { radioAll, radioSome, numFrom, new Label { Text = "至", Bounds = new Rectangle(165, 50, 25, 20) }, numTo });
             Controls.Add(range);
 
             GroupBox orientation = new GroupBox { Text = "方向", Bounds = new Rectangle(12, 135, 356, 55) };
-            radioPortrait.Text = "纵向"; radioPortrait.Name = "radioPortrait"; radioPortrait.Bounds = new Rectangle(10, 22, 80, 24);
-            radioLandscape.Text = "横向"; radioLandscape.Name = "radioLandscape"; radioLandscape.Bounds = new Rectangle(100, 22, 80, 24);
+            radioPortrait.Text = "纵向"; radioPortrait.Bounds = new Rectangle(10, 22, 80, 24);
+            radioLandscape.Text = "横向"; radioLandscape.Bounds = new Rectangle(100, 22, 80, 24);
             radioLandscape.Checked = true;
             orientation.Controls.AddRange(new System.Windows.Forms.Control[] { radioPortrait, radioLandscape });
             Controls.Add(orientation);
 
-            buttonPreview.Text = "预览"; buttonPreview.Name = "buttonPreview";
+            buttonPreview.Text = "预览";
             buttonPrint.Text = "打印"; buttonPrint.Name = "buttonPrint";
-            buttonCancel.Text = "取消"; buttonCancel.Name = "buttonCancel";
+            buttonCancel.Text = "取消";
             Add(buttonPreview, 106, 205);
             Add(buttonPrint, 194, 205);
             Add(buttonCancel, 282, 205);
@@ -68,7 +65,6 @@ namespace Jalveren.BigCalendar.Print
             buttonCancel.Click += delegate { Close(); };
             AcceptButton = buttonPrint;
             CancelButton = buttonCancel;
-            FormClosed += delegate { printPage.Dispose(); };
         }
 
         private void Add(System.Windows.Forms.Control c, int x, int y)
@@ -83,7 +79,7 @@ namespace Jalveren.BigCalendar.Print
         private void ApplySettings()
         {
             PrinterSettings settings = Document.PrinterSettings;
-            if (comboPrinter.SelectedItem != null && settings.PrinterName != comboPrinter.Text) settings.PrinterName = comboPrinter.Text;
+            if (comboPrinter.SelectedItem != null) settings.PrinterName = comboPrinter.Text;
             Document.DefaultPageSettings.Landscape = radioLandscape.Checked;
             settings.PrintRange = radioSome.Checked ? PrintRange.SomePages : PrintRange.AllPages;
             settings.FromPage = (int)numFrom.Value;
