@@ -67,7 +67,7 @@ namespace Jalveren.BigCalendar.Print
         public static List<CalendarEvent> GetEvents(CalendarManager cals, DateTime from, DateTime to)
         {
             List<CalendarEvent> list = new List<CalendarEvent>();
-            (cals ?? PrintPage1.objPrintCalendars ?? CalendarManager.Instance()).GetEvents(list, from, to);
+            (cals ?? PrintPage1.objPrintCalendars).GetEvents(list, from, to);
             return list;
         }
 
