@@ -41,15 +41,16 @@ namespace DesktopiCalendar.Tests
         public void StoreDisplayKeysComeBackFromTheFile()
         {
             Setting.Instance().StoreDisplay("DisplayAppointment", false);
-            Setting.Instance().StoreDisplay("DisplayTask", false);
+            Setting.Instance().StoreDisplay("DisplayTask", true);
             Setting.Instance().StoreDisplay("DisplayMotto", false);
             Setting.Reload();
             GeneralSetting stored = Setting.Instance().ObjGeneralSetting;
             Assert.False(stored.DisplayEvent);
-            Assert.False(stored.DisplayTodo);
+            Assert.True(stored.DisplayTodo);
             Assert.False(stored.DisplayMotto);
 
             Setting.Instance().StoreDisplay("DisplayAppointment", true);
+            Setting.Instance().StoreDisplay("DisplayTask", false);
             Setting.Reload();
             Assert.True(Setting.Instance().ObjGeneralSetting.DisplayEvent);
             Assert.False(Setting.Instance().ObjGeneralSetting.DisplayTodo);
