@@ -171,7 +171,7 @@ namespace DesktopiCalendar.Tests
             {
                 RecurrencePattern rp = new RecurrencePattern(rule);
                 init(rp);
-                rp = new RecurrencePattern(rule + ";BYMONTH=2");
+                rp = new RecurrencePattern(rule.Split(';')[0] + ";INTERVAL=9;BYMONTH=2"); // an older rule: each value must be written
                 save(rp);
                 return rp.ToString();
             }
@@ -181,7 +181,7 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(weekdays, Round(weekdays, daily.InitPageDaily, r => { r.Frequency = FrequencyType.Daily; daily.SavePageDaily(ref r); }));
             PageWeekly weekly = new PageWeekly();
             weekly.TickWeek(DayOfWeek.Wednesday); // as FormEventEdit does before InitPageWeekly
-            Assert.Equal("FREQ=WEEKLY;INTERVAL=2;BYDAY=MO,FR", Round("FREQ=WEEKLY;INTERVAL=2;BYDAY=FR,MO", weekly.InitPageWeekly, r => weekly.SavePageWeekly(ref r)));
+            Assert.Equal("FREQ=WEEKLY;INTERVAL=2;BYDAY=MO,FR,SU", Round("FREQ=WEEKLY;INTERVAL=2;BYDAY=SU,FR,MO", weekly.InitPageWeekly, r => weekly.SavePageWeekly(ref r)));
             PageMonthly monthly = new PageMonthly();
             Assert.Equal("FREQ=MONTHLY;BYMONTHDAY=15", Round("FREQ=MONTHLY;BYMONTHDAY=15", monthly.InitPageMonthly, r => monthly.SavePageMonthly(ref r)));
             Assert.Equal("FREQ=MONTHLY;BYDAY=-1FR", Round("FREQ=MONTHLY;BYDAY=-1FR", monthly.InitPageMonthly, r => monthly.SavePageMonthly(ref r)));
