@@ -24,11 +24,12 @@ namespace DesktopiCalendar.Tests
         [Fact]
         public void FormTodoEditSavesANewTodoWithItsAlarm()
         {
-            TestCalendars.Load(("work", TestCalendars.Sample), ("home", EventEditTests.Empty));
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample), ("home", EventEditTests.Empty), ("club", EventEditTests.Empty));
+            manager.SetDefaultCalendar(manager.GetAllCalendars()[2]);
             FormTodoEdit form = new FormTodoEdit((CalendarInfo)null, false, 0);
             form.Show();
             ComboBox calendars = Ui.Get<ComboBox>(form, "cboBoxCalendar");
-            Assert.Equal("work", calendars.SelectedItem); // the default calendar
+            Assert.Equal("club", calendars.SelectedItem); // the default calendar
             calendars.SelectedIndex = calendars.Items.IndexOf("home");
             Ui.Get<TextBox>(form, "txtBoxSummary").Text = "Renew passport";
             Ui.Get<TextBox>(form, "txtBoxDescription").Text = "Photos\r\nForm";
@@ -72,8 +73,8 @@ namespace DesktopiCalendar.Tests
             {
                 Make("d", 0, TodoStatus.NeedsAction, null),
                 Make("c", 2, TodoStatus.Completed, new DateTime(2024, 5, 1)),
+                Make("a", 0, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)), // no priority: after b
                 Make("b", 1, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
-                Make("a", 2, TodoStatus.NeedsAction, new DateTime(2024, 6, 1)),
             };
             TodoSort todoSort = TodoSort.Instance();
             try
