@@ -52,6 +52,7 @@ namespace DesktopiCalendar.Tests
                 List<CalendarEvent> events = March(manager);
                 CalendarEvent single = events.First(e => e.ToString().EndsWith("Team meeting"));
                 single.ObjCalendarInfo.CalObject.DeleteEvent((Event)single.ObjOccurrence.Component);
+                Assert.DoesNotContain("Team meeting", System.IO.File.ReadAllText(single.ObjCalendarInfo.LocalPath));
 
                 // As eventUC deletes only the clicked occurrence (9 March) of a series.
                 CalendarEvent old = events[1];

@@ -80,6 +80,7 @@ namespace DesktopiCalendar.Tests
                 cities = JsonSerializer.Create().Deserialize<List<Location>>(new JsonTextReader(sr));
             Location city = cities.Find(c => c.AddressComponent.District == "浦东新区");
             Setting.Instance().StoreLocation(city.AddressComponent.District, city.ID.ToString(), city.Country);
+            Setting.Reload(); // the city as the next start reads it
 
             WeatherForecast.Forecast forecast = new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems();
             Assert.Equal(7, forecast.Items.Count);

@@ -26,6 +26,8 @@ namespace DesktopiCalendar.Tests
             Directory.CreateDirectory(dir);
             foreach (string file in Directory.GetFiles(root + "Glass"))
                 File.Copy(file, dir + Path.GetFileName(file), true);
+            string skinXml = File.ReadAllText(dir + "skin.xml").Replace("Microsoft YaHei", "Test Sans"); // not the default font
+            File.WriteAllText(dir + "skin.xml", skinXml);
             try
             {
                 using (var form = new FormSkinEdit("TestGlass"))
@@ -40,7 +42,7 @@ namespace DesktopiCalendar.Tests
                     Assert.Equal(321, stored.ObjGeneralForm.Width);
                     Assert.Equal("$12345678", stored.ObjGeneralForm.Background);
                     Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56, 0x78), stored.ObjGeneralForm.BackgroundColor());
-                    Assert.Equal("today.png", stored.ObjCalendarForm.TodayImg);
+                    Assert.StartsWith(skinXml.Substring(0, skinXml.IndexOf("<ObjGeneralForm>")), File.ReadAllText(dir + "skin.xml")); // the other sections kept
 
                     Find<Button>(form, "buttonDefault").PerformClick();
                     Assert.Equal(new GeneralForm().Width, Skin.LoadSkin(dir + "skin.xml").ObjGeneralForm.Width);
@@ -53,7 +55,9 @@ namespace DesktopiCalendar.Tests
         [Fact]
         public void TrayIconHasFourLoginFrames()
         {
-            Assert.Equal(4, ImageProcessing.DrawIcons(Setting.Instance().AppIconFile, 14).Count);
+            var frames = ImageProcessing.DrawIcons(Setting.Instance().AppIconFile, 14);
+            Assert.Equal(4, frames.Count);
+            Assert.NotEqual(frames[0].ToBitmap().GetPixel(3, 3), frames[1].ToBitmap().GetPixel(3, 3));
             Assert.Equal(32, ImageProcessing.DrawIcon(Setting.Instance().AppIconFile, 31).Width);
         }
 
@@ -65,7 +69,7 @@ namespace DesktopiCalendar.Tests
             AppearenceSetting a0 = s.ObjAppearenceSetting;
             bool motto = g0.DisplayMotto, update = g0.CheckUpdate, anti = a0.AntiAlias, normal = a0.Normal, sidebar = a0.Sidebar;
             int interval = g0.SyncGoogleInterval;
-            g0.DisplayMotto = !motto; g0.SyncGoogleInterval = 45; a0.AntiAlias = !anti;
+            g0.DisplayMotto = false; g0.SyncGoogleInterval = 45; a0.AntiAlias = false; // not the defaults
             try
             {
                 using (var form = FormSetting.staticForm = new FormSetting())
@@ -84,9 +88,9 @@ namespace DesktopiCalendar.Tests
                 Setting r = Setting.Instance();
                 Assert.Equal(!update, r.ObjGeneralSetting.CheckUpdate);
                 Assert.True(r.ObjAppearenceSetting.Normal);
-                Assert.Equal(!motto, r.ObjGeneralSetting.DisplayMotto);
+                Assert.False(r.ObjGeneralSetting.DisplayMotto);
                 Assert.Equal(45, r.ObjGeneralSetting.SyncGoogleInterval);
-                Assert.Equal(!anti, r.ObjAppearenceSetting.AntiAlias);
+                Assert.False(r.ObjAppearenceSetting.AntiAlias);
                 Assert.Equal("Glass", r.ObjAppearenceSetting.StyleName);
             }
             finally
