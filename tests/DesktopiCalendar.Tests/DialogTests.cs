@@ -41,11 +41,12 @@ namespace DesktopiCalendar.Tests
         [Fact]
         public void FormCommonSavesTheCalendarsInUse()
         {
-            TestCalendars.Load(("work", EventEditTests.Empty), ("home", EventEditTests.Empty));
+            TestCalendars.Load(("work", EventEditTests.Empty), ("home", EventEditTests.Empty)).GetAllCalendars()[0].IsActive = false;
             FormCommon form = new FormCommon();
             form.Show();
             CheckedListBox list = Ui.Get<CheckedListBox>(form, "lstCalendars");
-            Assert.True(list.GetItemChecked(0) && list.GetItemChecked(1));
+            Assert.True(!list.GetItemChecked(0) && list.GetItemChecked(1));
+            list.SetItemChecked(0, true);
             list.SetItemChecked(1, false);
             Ui.Click(form, "btnOk_Click");
 
