@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DesktopiCalendar.Core;
+using DesktopiCalendar.Kernel;
 using Jalveren.BigCalendar.Core;
 using Jalveren.BigCalendar.Forms;
 using Xunit;
@@ -38,16 +39,15 @@ namespace DesktopiCalendar.Tests
                 Assert.Equal(4, month.Count(s => s == "Weekly standup"));
                 Assert.Equal(2, ((ListBox)form.Controls.Find("listTodos", true)[0]).Items.Count);
 
+                Setting.Instance().ObjGeneralSetting.IsStartFromSunday = true; // Sunday 8 to Saturday 14 March
                 View(form, ViewType.Week);
-                List<string> week = Listed(form);
-                Assert.Contains("Team meeting", week);
-                Assert.Equal(1, week.Count(s => s == "Weekly standup"));
+                Assert.Equal(new[] { "Team meeting", "Weekly standup" }, Listed(form).OrderBy(s => s));
 
                 View(form, ViewType.Day);
-                form.SelectedDate = new DateTime(2026, 3, 15);
-                Assert.Equal(new[] { "Holiday" }, Listed(form));
+                form.SelectedDate = new DateTime(2026, 3, 9);
+                Assert.Equal(new[] { "Weekly standup" }, Listed(form));
                 form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == ">").PerformClick();
-                Assert.Empty(Listed(form)); // Monday 16 March
+                Assert.Equal(new[] { "Team meeting" }, Listed(form)); // Tuesday 10 March
 
                 View(form, ViewType.List);
                 form.SelectedDate = new DateTime(2026, 3, 20);
