@@ -51,6 +51,10 @@ namespace DesktopiCalendar.Tests
             "BEGIN:VEVENT\r\nUID:dec-1\r\nDTSTAMP:20260301T000000Z\r\nDTSTART:20261208T190000\r\nDTEND:20261208T220000\r\n" +
             "SUMMARY:December party\r\nEND:VEVENT\r\nEND:VCALENDAR");
 
+        // Only the meeting of Tuesday 10 March: a view of another month, week or day draws no event.
+        static readonly string Meeting = EventEditTests.Empty.Replace("END:VCALENDAR", "BEGIN:VEVENT\r\nUID:single-1\r\nDTSTAMP:20260301T000000Z\r\n" +
+            "DTSTART:20260310T090000\r\nDTEND:20260310T100000\r\nSUMMARY:Team meeting\r\nEND:VEVENT\r\nEND:VCALENDAR");
+
         public PrintTests() { TestEnvironment.Init(); }
 
         // Pixels near the calendar colour (TestCalendars gives every calendar SteelBlue): event text in colour printing.
@@ -84,7 +88,7 @@ namespace DesktopiCalendar.Tests
         [InlineData(ViewType.List)]
         public void PreviewDrawsTheEventsOfTheView(ViewType view)
         {
-            CalendarManager cals = TestCalendars.Load(("cal-1", TestCalendars.Sample));
+            CalendarManager cals = TestCalendars.Load(("cal-1", Meeting));
             Assert.True(EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))) > 20);
         }
 
