@@ -87,6 +87,7 @@ namespace DesktopiCalendar.GUI
 			InitObj();
 			fromMooCalendar = fromMoo;
 			this.cldEvent = cldEvent;
+			fromDate = cldEvent.ObjOccurrence.Period.StartTime.UTC.ToLocalTime();
 		}
 
 		/// <summary>
@@ -714,13 +715,17 @@ namespace DesktopiCalendar.GUI
 				objPageNone.Visible = cboBoxPeriod.SelectedIndex == 0 ? true : false;
 				objPageDaily.Visible = cboBoxPeriod.SelectedIndex == 1 ? true : false;
                 objPageWeekly.Visible = cboBoxPeriod.SelectedIndex == 2 ? true : false;
-                if ( objPageWeekly.Visible )
+                if ( cboBoxPeriod.SelectedIndex == 2 )
                 {
-                    // Ticks the weekday of the date the dialog opened with.
+                    // Ticks the weekday of the date the dialog opened with, also while the page is not
+                    // shown yet (an existing weekly event being loaded).
                     objPageWeekly.TickWeek(this.fromDate.DayOfWeek);
                 }
 				objPageMonthly.Visible = cboBoxPeriod.SelectedIndex == 3 ? true : false;
 				objPageYearly.Visible = cboBoxPeriod.SelectedIndex == 4 ? true : false;
+				// The monthly and yearly pages propose the date the dialog opened with, too.
+				objPageMonthly.ProposeDate(this.fromDate);
+				objPageYearly.ProposeDate(this.fromDate);
 			}
 		}
 
@@ -1244,10 +1249,10 @@ namespace DesktopiCalendar.GUI
 				else
 				{
 					rp.Until.IsUniversalTime = true;
-					DateTime t = evet.Start.Value;
-                    // UNTIL takes the chosen end date combined with the event's start time of day,
-                    // then converts to UTC. For example, start 09:00 local and end 30 June give 30
-                    // June 09:00 local in UTC. evet.Start was set just before, in
+					DateTime t = evet.Start.UTC.ToLocalTime();
+                    // UNTIL takes the chosen end date combined with the event's local start time of
+                    // day, then converts to UTC. For example, start 09:00 local and end 30 June give
+                    // 30 June 09:00 local in UTC. evet.Start was set just before, in UTC, in
                     // SaveEditEventProperties.
                     DateTime tmpEnd = new DateTime(((DateTime)dtPickerEnd.Value).Date.Year, ((DateTime)dtPickerEnd.Value).Date.Month
                                                 , ((DateTime)dtPickerEnd.Value).Date.Day, t.Hour, t.Minute, t.Second);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DesktopiCalendar.Core;
+using DesktopiCalendar.Kernel;
 
 namespace DesktopiCalendar.GUI
 {
@@ -25,7 +26,8 @@ namespace DesktopiCalendar.GUI
             for (int i = 0; i < 3; i++)
             {
                 Controls.Add(new Label { Text = labels[i], AutoSize = true, Location = new Point(15, 18 + i * 34) });
-                ComboBox cbo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(90, 15 + i * 34), Width = 170 };
+                ComboBox cbo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(90, 15 + i * 34), Width = 170, FormattingEnabled = true };
+                cbo.Format += (s, e) => e.Value = Languages.FmtResString("SortType" + e.ListItem);
                 foreach (SortType t in Enum.GetValues(typeof(SortType)))
                 {
                     cbo.Items.Add(t);

@@ -23,6 +23,7 @@ namespace DesktopiCalendar.GUI
         int option;
         string reminderSound = "";
         bool reminderSoundChecked = false;
+        bool alarmNotShown = false;
         List<CalendarInfo> calendarsShow;
 
         ComboBox cboBoxCalendar;
@@ -109,6 +110,7 @@ namespace DesktopiCalendar.GUI
                     ckBoxAlarm.Checked = true;
                     alarm = todo.Alarms[0].Trigger.DateTime.UTC.ToLocalTime();
                 }
+                alarmNotShown = todo.Alarms != null && todo.Alarms.Count > 0 && !ckBoxAlarm.Checked;
                 if (todo.Properties.ContainsKey("IsSoundReminder"))
                 {
                     reminderSoundChecked = bool.Parse(todo.Properties["IsSoundReminder"].Value);
@@ -160,7 +162,8 @@ namespace DesktopiCalendar.GUI
                 todo.Due = ckBoxDue.Checked ? ToUtc(dtPickerDue.Value) : null;
                 todo.Last_Modified = ToUtc(DateTime.Now);
 
-                while (todo.Alarms != null && todo.Alarms.Count > 0)
+                // An alarm the form did not show (a relative trigger) stays while the reminder is left unticked.
+                while (todo.Alarms != null && todo.Alarms.Count > 0 && !(alarmNotShown && !ckBoxAlarm.Checked))
                 {
                     todo.RemoveChild(todo.Alarms[0]);
                 }

@@ -18,13 +18,17 @@ namespace DesktopiCalendar.GUI
             numMonths = Number(1, 99);
             rdoDay = new RadioButton { Text = "第", Checked = true };
             numDay = Number(1, 31);
-            numDay.Value = DateTime.Today.Day;
             rdoWeekday = new RadioButton { Text = "第" };
             cboOrdinal = Combo("一个", "二个", "三个", "四个", "最后一个");
             cboWeekday = Combo(WeekNames);
             Row(new Label { Text = "每" }, numMonths, new Label { Text = "个月" });
             Row(rdoDay, numDay, new Label { Text = "天" });
             Row(rdoWeekday, cboOrdinal, cboWeekday);
+        }
+
+        public void ProposeDate(DateTime date)
+        {
+            numDay.Value = date.Day;
         }
 
         public void InitPageMonthly(RecurrencePattern rp)

@@ -40,7 +40,11 @@ namespace DesktopiCalendar.GUI
         public void InitPageWeekly(RecurrencePattern rp)
         {
             numWeeks.Value = Math.Max(1, Math.Min(99, rp.Interval));
-            ClearAllChecked();
+            // Without BYDAY the rule repeats on the start's weekday, which the form has ticked.
+            if (rp.ByDay.Count > 0)
+            {
+                ClearAllChecked();
+            }
             foreach (DaySpecifier ds in rp.ByDay)
             {
                 TickWeek(ds.DayOfWeek);

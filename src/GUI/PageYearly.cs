@@ -18,8 +18,12 @@ namespace DesktopiCalendar.GUI
             numDay = Number(1, 31);
             Row(new Label { Text = "每" }, numYears, new Label { Text = "年的" });
             Row(numMonth, new Label { Text = "月" }, numDay, new Label { Text = "日" });
-            numMonth.Value = DateTime.Today.Month;
-            numDay.Value = DateTime.Today.Day;
+        }
+
+        public void ProposeDate(DateTime date)
+        {
+            numMonth.Value = date.Month;
+            numDay.Value = date.Day;
         }
 
         public void InitPageYearly(RecurrencePattern rp, iCalDateTime start)

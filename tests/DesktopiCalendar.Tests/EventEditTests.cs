@@ -79,6 +79,16 @@ namespace DesktopiCalendar.Tests
 
         static CalendarManager Reload() { TestCalendars.Reset(); return CalendarManager.Instance(); }
 
+        // Runs action with the machine's time zone set to tz (Mono reads TZ), then restores it.
+        static void InZone(string tz, Action action)
+        {
+            string old = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+            try { action(); }
+            finally { Environment.SetEnvironmentVariable("TZ", old); TimeZoneInfo.ClearCachedData(); }
+        }
+
         // A new event form opened on the given day, loaded, with the summary typed in and the calendar chosen.
         static FormEventEdit NewEvent(DateTime day, string summary, string calendarName)
         {
@@ -122,8 +132,9 @@ namespace DesktopiCalendar.Tests
             Assert.Equal(before, Reload().GetAllCalendars()[0].CalObject.Events.Count);
         }
 
+        // In the users' zone (UTC+8), so an UNTIL built from the UTC start time would lose the last day, 12 March.
         [Fact]
-        public void WeeklyRuleFromPageWeeklyGivesTheWeeklyOccurrences()
+        public void WeeklyRuleFromPageWeeklyGivesTheWeeklyOccurrences() => InZone("Asia/Shanghai", () =>
         {
             CalendarManager manager = TestCalendars.Load(("work", Empty));
             FormEventEdit form = NewEvent(new DateTime(2026, 3, 2), "Gym", "work"); // a Monday
@@ -131,7 +142,7 @@ namespace DesktopiCalendar.Tests
             Ui.Get<ComboBox>(form, "cboBoxPeriod").SelectedIndex = 2; // weekly: ticks Monday, the day the form opened on
             Ui.Get<PageWeekly>(form, "objPageWeekly").TickWeek(DayOfWeek.Thursday);
             Ui.Get<RadioButton>(form, "rdoBtnUntil").Checked = true;
-            Ui.Get<DateTimePicker>(form, "dtPickerEnd").Value = new DateTime(2026, 3, 15);
+            Ui.Get<DateTimePicker>(form, "dtPickerEnd").Value = new DateTime(2026, 3, 12);
             Ui.Click(form, "btnOk_Click");
 
             foreach (CalendarManager m in new[] { manager, Reload() })
@@ -139,6 +150,34 @@ namespace DesktopiCalendar.Tests
                 Assert.Equal(new[] { 2, 5, 9, 12 }, March(m).Select(e => e.ObjOccurrence.Period.StartTime.UTC.ToLocalTime())
                     .Select(t => { Assert.Equal(8, t.Hour); return t.Day; }));
             }
+        });
+
+        // The recurrence pages propose the date the form opened with: an edited event's own date (Tuesday 10 March),
+        // the start's weekday for a weekly rule without BYDAY (the Monday standup), a new event's day.
+        [Fact]
+        public void RecurrencePagesProposeTheDateTheFormOpenedWith()
+        {
+            List<CalendarEvent> march = March(TestCalendars.Load(("work", TestCalendars.Sample)));
+            int[] TickedDays(string summary)
+            {
+                FormEventEdit edit = new FormEventEdit(march.First(e => ((Event)e.ObjOccurrence.Component).Summary.Value == summary));
+                edit.Show();
+                Ui.Get<ComboBox>(edit, "cboBoxPeriod").SelectedIndex = 2;
+                CheckBox[] days = Ui.Get<CheckBox[]>(Ui.Get<PageWeekly>(edit, "objPageWeekly"), "days");
+                edit.Close();
+                return Enumerable.Range(0, 7).Where(d => days[d].Checked).ToArray();
+            }
+            Assert.Equal(new[] { (int)DayOfWeek.Tuesday }, TickedDays("Team meeting"));
+            Assert.Equal(new[] { (int)DayOfWeek.Monday }, TickedDays("Weekly standup"));
+
+            FormEventEdit form = NewEvent(new DateTime(2026, 5, 20), "Anniversary", "work");
+            ComboBox period = Ui.Get<ComboBox>(form, "cboBoxPeriod");
+            period.SelectedIndex = 3;
+            Assert.Equal(20, Ui.Get<NumericUpDown>(Ui.Get<PageMonthly>(form, "objPageMonthly"), "numDay").Value);
+            period.SelectedIndex = 4;
+            PageYearly yearly = Ui.Get<PageYearly>(form, "objPageYearly");
+            Assert.Equal(new[] { 5m, 20m }, new[] { Ui.Get<NumericUpDown>(yearly, "numMonth").Value, Ui.Get<NumericUpDown>(yearly, "numDay").Value });
+            form.Close();
         }
 
         [Fact]

@@ -63,6 +63,47 @@ namespace DesktopiCalendar.Tests
                 Reloaded("work").CalObject.GetTodos().Select(t => t.Summary.Value).OrderBy(s => s));
         }
 
+        // An alarm the form does not show (relative to the due time) stays when only the description is edited.
+        [Fact]
+        public void FormTodoEditKeepsAnAlarmItDoesNotShow()
+        {
+            string ics = TestCalendars.Sample.Replace("STATUS:NEEDS-ACTION\r\n",
+                "STATUS:NEEDS-ACTION\r\nBEGIN:VALARM\r\nACTION:DISPLAY\r\nDESCRIPTION:Due\r\nTRIGGER;RELATED=END:-PT30M\r\nEND:VALARM\r\n");
+            CalendarInfo work = TestCalendars.Load(("work", ics)).GetAllCalendars()[0];
+            FormTodoEdit form = new FormTodoEdit(new CalendarTodo(work, work.CalObject.GetTodos().Single(t => t.Summary.Value == "Write report")), false);
+            form.Show();
+            Assert.False(Ui.Get<CheckBox>(form, "ckBoxAlarm").Checked);
+            Ui.Get<TextBox>(form, "txtBoxDescription").Text = "Two pages";
+            Ui.Click(form, "btnOk_Click");
+
+            Todo report = Reloaded("work").CalObject.GetTodos().Single(t => t.Summary.Value == "Write report");
+            Assert.Equal("Two pages", report.Description.Value);
+            Assert.Equal("END", report.Alarms.Single().Trigger.Related);
+        }
+
+        // The list's check box: completing a to-do stores STATUS:COMPLETED with its time, unticking takes both back;
+        // a read-only calendar's to-do is not changed.
+        [Fact]
+        public void IsCompletedMarksTheTodoOnDisk()
+        {
+            TestCalendars.Load(("work", TestCalendars.Sample), ("holidays-subscribe", TestCalendars.Sample));
+            CalendarTodo Report(string id)
+            {
+                CalendarInfo cal = Reloaded(id);
+                return new CalendarTodo(cal, cal.CalObject.GetTodos().Single(t => t.Summary.Value == "Write report"));
+            }
+            Report("work").IsCompleted = true;
+            CalendarTodo done = Report("work");
+            Assert.True(done.IsCompleted);
+            Assert.True(done.ObjTodo.Properties.ContainsKey("COMPLETED"));
+            done.IsCompleted = false;
+            Assert.Equal(TodoStatus.NeedsAction, Report("work").ObjTodo.Status);
+            Assert.False(Report("work").ObjTodo.Properties.ContainsKey("COMPLETED"));
+
+            Report("holidays-subscribe").IsCompleted = true;
+            Assert.False(Report("holidays-subscribe").IsCompleted);
+        }
+
         [Fact]
         public void FormSortTodoChoiceOrdersTodoSort()
         {
@@ -82,6 +123,7 @@ namespace DesktopiCalendar.Tests
                 FormSortTodo form = new FormSortTodo(todoSort);
                 ComboBox[] levels = Ui.Get<ComboBox[]>(form, "cboLevels");
                 levels[0].SelectedItem = SortType.Status;
+                Assert.Equal("状态", levels[0].Text); // shown by its Chinese label
                 levels[1].SelectedItem = SortType.Due;
                 levels[2].SelectedItem = SortType.Priority;
                 Ui.Click(form, "btnOk_Click");

@@ -1,5 +1,9 @@
+using System;
 using System.ComponentModel;
 using DDay.iCal.Components;
+using DDay.iCal.DataTypes;
+using DesktopiCalendar.Core;
+using DesktopiCalendar.GUI;
 
 namespace DesktopiCalendar.Kernel.Calendars
 {
@@ -34,6 +38,26 @@ namespace DesktopiCalendar.Kernel.Calendars
                 if (ckbVisibility == (int)value) return;
                 ckbVisibility = (int)value;
                 if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("CkbVisibility"));
+            }
+        }
+
+        /// <summary>
+        /// Whether the to-do is completed (the list's check box). Setting it marks the to-do completed, with its
+        /// completion time, or back to needs-action, saves it into its calendar and asks the views to refresh.
+        /// A read-only calendar's to-do is not changed.
+        /// </summary>
+        public bool IsCompleted
+        {
+            get { return ObjTodo.Status == TodoStatus.Completed; }
+            set
+            {
+                if (IsReadOnly || value == IsCompleted) return;
+                ObjTodo.Status = value ? TodoStatus.Completed : TodoStatus.NeedsAction;
+                ObjTodo.Properties.Remove(ObjTodo.Properties["COMPLETED"]);
+                if (value) new Property(ObjTodo, "COMPLETED", DateTime.UtcNow.ToString("yyyyMMdd'T'HHmmss'Z'", System.Globalization.CultureInfo.InvariantCulture));
+                ObjTodo.Last_Modified = new iCalDateTime(DateTime.UtcNow);
+                ObjCalendarInfo.CalObject.SaveTodo(ObjTodo);
+                XEventHandler.ShouldRefresh(RefreshType.Task | RefreshType.DayList);
             }
         }
 
