@@ -77,12 +77,12 @@ namespace DesktopiCalendar.GUI
         {
             if (this.style == "calendar")
             {
-                objForm.CalendarAttrChanged(FormSkinEdit.CalendarPropertyType.Month);
+                objForm.CalendarAttrChanged(FormSkinEdit.CalendarPropertyType.Year);
             }
 
             else if (this.style == "singleRow")
             {
-                objForm.CalendarAttrChanged(FormSkinEdit.CalendarPropertyType.Year);
+                objForm.SingleRowCalendarAttrChanged(FormSkinEdit.SingleRowPropertyType.Year);
             }
         }
     }

@@ -18,14 +18,20 @@ namespace DesktopiCalendar.Tests
             TypeDescriptor.GetProperties(grid.SelectedObject)[name].SetValue(grid.SelectedObject, value);
         }
 
-        [Fact]
-        public void SkinEditorApplyWritesTheSkinFileAndDefaultRestoresIt()
+        // A copy of the shipped Glass skin in the output folder, opened by style name "TestGlass"; returns its folder.
+        static string CopyGlass()
         {
-            // A copy of the shipped Glass skin in the output folder, opened by style name.
             string root = Setting.Instance().AppSkinRootPath, dir = root + "TestGlass" + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir);
             foreach (string file in Directory.GetFiles(root + "Glass"))
                 File.Copy(file, dir + Path.GetFileName(file), true);
+            return dir;
+        }
+
+        [Fact]
+        public void SkinEditorApplyWritesTheSkinFileAndDefaultRestoresIt()
+        {
+            string dir = CopyGlass();
             string skinXml = File.ReadAllText(dir + "skin.xml").Replace("Microsoft YaHei", "Test Sans"); // not the default font
             File.WriteAllText(dir + "skin.xml", skinXml);
             try
@@ -47,6 +53,24 @@ namespace DesktopiCalendar.Tests
                     Find<Button>(form, "buttonDefault").PerformClick();
                     Assert.Equal(new GeneralForm().Width, Skin.LoadSkin(dir + "skin.xml").ObjGeneralForm.Width);
                     Assert.Equal(new GeneralForm().Width, TypeDescriptor.GetProperties(grid.SelectedObject)["宽度"].GetValue(grid.SelectedObject));
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void SingleRowYearColourEditIsStored()
+        {
+            string dir = CopyGlass();
+            try
+            {
+                using (var form = new FormSkinEdit("TestGlass"))
+                {
+                    form.Show();
+                    Find<ListBox>(form, "lstBoxSingleRow").SelectedIndex = 1; // the year
+                    SetRow(Find<PropertyGrid>(form, "propertyGridSingleRow"), "颜色", Color.FromArgb(255, 0x12, 0x34, 0x56));
+                    Find<Button>(form, "btnApply").PerformClick();
+                    Assert.Equal("$FF123456", Skin.LoadSkin(dir + "skin.xml").ObjSingleRowForm.ObjYear.Font.Color);
                 }
             }
             finally { Directory.Delete(dir, true); }
