@@ -2500,10 +2500,20 @@ namespace DesktopiCalendar.GUI
 			}
 		}
 		/// <summary>
-		/// Nothing is drawn for the sidebar, so its preview box stays empty.
+		/// Fills the sidebar preview with the background colour and draws a dividing line across
+		/// its middle in the lines colour.
 		/// </summary>
 		private void DisplayGeneralSamples(FormSkinEdit.GeneralPropertyType type)
 		{
+			if (type == FormSkinEdit.GeneralPropertyType.Basic)
+			{
+				Bitmap bitmap = new Bitmap(this.pictureBoxGeneral.Width, this.pictureBoxGeneral.Height);
+				Graphics graphics = Graphics.FromImage(bitmap);
+				graphics.Clear(this.customerGeneral.Background);
+				graphics.DrawLine(new Pen(this.customerGeneral.Lines), 0, bitmap.Height / 2, bitmap.Width, bitmap.Height / 2);
+				graphics.Dispose();
+				this.pictureBoxGeneral.Image = bitmap;
+			}
 		}
 		public void GeneralAttrChanged(FormSkinEdit.GeneralPropertyType type)
 		{
