@@ -81,15 +81,17 @@ namespace DesktopiCalendar.Tests
             }
         }
 
+        // The meeting moved to the given day, previewed with the editor on that day.
         [Theory]
-        [InlineData(ViewType.Month)]
-        [InlineData(ViewType.Week)]
-        [InlineData(ViewType.Day)]
-        [InlineData(ViewType.List)]
-        public void PreviewDrawsTheEventsOfTheView(ViewType view)
+        [InlineData(ViewType.Month, "20260310")]
+        [InlineData(ViewType.Week, "20260310")]
+        [InlineData(ViewType.Week, "20270101")] // Friday 1 January, in the week of 28 December
+        [InlineData(ViewType.Day, "20260310")]
+        [InlineData(ViewType.List, "20260310")]
+        public void PreviewDrawsTheEventsOfTheView(ViewType view, string day)
         {
-            CalendarManager cals = TestCalendars.Load(("cal-1", Meeting));
-            Assert.True(EventPixels(Preview(view, cals, new DateTime(2026, 3, 10))) > 20);
+            CalendarManager cals = TestCalendars.Load(("cal-1", Meeting.Replace("20260310", day)));
+            Assert.True(EventPixels(Preview(view, cals, DateTime.ParseExact(day, "yyyyMMdd", null))) > 20);
         }
 
         // Step 1 for a month range, then step 2 prints pages from..to (0 = all pages); returns the printed pages.

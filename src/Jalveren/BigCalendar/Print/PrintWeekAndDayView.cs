@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using DesktopiCalendar.Kernel.Calendars;
 namespace Jalveren.BigCalendar.Print
 {
@@ -31,14 +32,15 @@ namespace Jalveren.BigCalendar.Print
         }
 
         /// <summary>
-        /// weekNo为startDate所在年份的周数（FirstFourDayWeek），超过年末时顺延到下一年
+        /// weekNo与PrintPage1的周数相同（FirstFourDayWeek），从startDate所在那一周的周数数起，超过年末时顺延到下一年；
+        /// 标题的周数取该周第四天的周数，跨年的周也按它所属的年份编号
         /// </summary>
         public void PrintWeekView(Graphics g, PrintPageEventArgs e, int weekNo)
         {
-            DateTime weekStart = PrintCommon.FirstOfWeek(new DateTime(startDate.Year, 1, 4), sundayFirst).AddDays(7 * (weekNo - 1));
+            DateTime weekStart = PrintCommon.FirstOfWeek(startDate, sundayFirst).AddDays(7 * (weekNo - WeekOfYear(startDate)));
             Rectangle area = e.MarginBounds;
             List<CalendarEvent> events = PrintCommon.GetEvents(null, weekStart, weekStart.AddDays(7));
-            int top = Header(g, area, weekStart.ToString("yyyy年M月d日") + " - " + weekStart.AddDays(6).ToString("M月d日") + "  第" + weekNo + "周", weekStart);
+            int top = Header(g, area, weekStart.ToString("yyyy年M月d日") + " - " + weekStart.AddDays(6).ToString("M月d日") + "  第" + WeekOfYear(weekStart.AddDays(3)) + "周", weekStart);
             int bottom = area.Bottom - (int)PrintCommon.TextFont.GetHeight(g) - 4;
             float cw = area.Width / 7f, hh = PrintCommon.TextFont.GetHeight(g) + 4;
             StringFormat center = new StringFormat { Alignment = StringAlignment.Center };
@@ -86,6 +88,11 @@ namespace Jalveren.BigCalendar.Print
                 PrintCommon.DrawEventLines(g, new RectangleF(area.Left + 60, y + 1, area.Width - 62, rh - 1), inHour, blackWhite);
             }
             PrintCommon.DrawPageNumber(g, area, (day - startDate).Days + 1);
+        }
+
+        private int WeekOfYear(DateTime d)
+        {
+            return CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(d, CalendarWeekRule.FirstFourDayWeek, sundayFirst ? DayOfWeek.Sunday : DayOfWeek.Monday);
         }
 
         private int Header(Graphics g, Rectangle area, string text, DateTime d)
