@@ -69,10 +69,11 @@ namespace DesktopiCalendar.Tests
         }
 
         // PrintPage1's own preview path (printPrieviewDoc with OnPrintPreviewPage), drawn onto a bitmap.
-        static Bitmap Preview(ViewType view, CalendarManager cals, DateTime date)
+        static Bitmap Preview(ViewType view, CalendarManager cals, DateTime date, Action<PrintPage1> change = null)
         {
             using (PrintPage1 page = new PrintPage1(date, view, cals))
             {
+                change?.Invoke(page);
                 BitmapPrintController controller = new BitmapPrintController();
                 FakePrinter.Use(page.printPrieviewDoc);
                 page.printPrieviewDoc.PrintController = controller;
@@ -92,6 +93,15 @@ namespace DesktopiCalendar.Tests
         {
             CalendarManager cals = TestCalendars.Load(("cal-1", Meeting.Replace("20260310", day)));
             Assert.True(EventPixels(Preview(view, cals, DateTime.ParseExact(day, "yyyyMMdd", null))) > 20);
+        }
+
+        [Fact]
+        public void UntickedCalendarIsLeftOutOfThePreview()
+        {
+            CalendarManager cals = TestCalendars.Load(("cal-1", Meeting));
+            Assert.Equal(0, EventPixels(Preview(ViewType.Month, cals, new DateTime(2026, 3, 10), page =>
+                page.Controls.Find("calendarListView1", true)[0].Controls.OfType<TreeView>().Single().Nodes[0].Nodes[0].Checked = false)));
+            Assert.True(cals.ListCategory[0].ListItem[0].IsActive); // still in use elsewhere
         }
 
         // Step 1 for a month range, then step 2 prints pages from..to (0 = all pages); returns the printed pages.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DesktopiCalendar.Kernel.Calendars;
 namespace Jalveren.BigCalendar.Controls
@@ -41,6 +42,21 @@ namespace Jalveren.BigCalendar.Controls
         public string Title
         {
             set { labelTitle.Text = value; labelTitle.Visible = !string.IsNullOrEmpty(value); }
+        }
+
+        /// <summary>
+        /// 勾选的日历（日历和它的分类都勾选）
+        /// </summary>
+        public List<CalendarInfo> CheckedCalendars
+        {
+            get
+            {
+                List<CalendarInfo> list = new List<CalendarInfo>();
+                foreach (TreeNode node in tree.Nodes)
+                    foreach (TreeNode item in node.Nodes)
+                        if (node.Checked && item.Checked) list.Add((CalendarInfo)item.Tag);
+                return list;
+            }
         }
 
         /// <summary>

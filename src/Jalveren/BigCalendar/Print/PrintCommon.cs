@@ -64,10 +64,14 @@ namespace Jalveren.BigCalendar.Print
             return start.ToString("HH:mm") + " " + Summary(ev);
         }
 
+        /// <summary>
+        /// 时间段内的事件，只留PrintPage1日历列表中勾选的日历的
+        /// </summary>
         public static List<CalendarEvent> GetEvents(CalendarManager cals, DateTime from, DateTime to)
         {
             List<CalendarEvent> list = new List<CalendarEvent>();
             (cals ?? PrintPage1.objPrintCalendars).GetEvents(list, from, to);
+            list.RemoveAll(ev => !PrintPage1.checkedCalendars.Contains(ev.ObjCalendarInfo));
             return list;
         }
 

@@ -81,6 +81,10 @@ namespace Jalveren.BigCalendar.Print
         /// </summary>
 
         public static CalendarManager objPrintCalendars;
+        /// <summary>
+        /// 日历列表中勾选的日历，预览和打印只画它们的事件
+        /// </summary>
+        public static List<CalendarInfo> checkedCalendars;
         public PrintDocument printPrieviewDoc = new PrintDocument();
         /// <summary>
         /// printDocument is replaced by a new instance inside InitializeComponent. Only the
@@ -127,6 +131,7 @@ namespace Jalveren.BigCalendar.Print
             this.Controls.Add(calendarListView2);
 
             objPrintCalendars = objCalendars;
+            checkedCalendars = calendarListView2.CheckedCalendars;
             this.selectDate = selectedDate;
             startYear = this.selectDate.Date.Year;
 
@@ -1136,6 +1141,7 @@ namespace Jalveren.BigCalendar.Print
 
         private void CheckedChanged(object sender, EventArgs e)
         {
+            checkedCalendars = calendarListView2.CheckedCalendars;
             RefreshPreview();
         }
         #endregion Print相关处理
