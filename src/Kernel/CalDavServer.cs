@@ -342,7 +342,7 @@ namespace DesktopiCalendar.Kernel
 
         /// <summary>
         /// Creates a calendar collection that accepts both VEVENT and VTODO. It returns true only
-        /// on 200 OK.
+        /// on 200 OK or 201 Created.
         /// </summary>
         public bool CreateCollection(string collection,string name, string color)
         {
@@ -371,7 +371,7 @@ namespace DesktopiCalendar.Kernel
             try
             {
                 response = (HttpWebResponse) _http_request.GetResponse();
-                if (response.StatusCode != HttpStatusCode.OK)
+                if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Created)
                 {
                     return false;
                 }

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace DesktopiCalendar.Tests
 {
-    // A CalDAV collection on https://127.0.0.1:<port> with a self-signed certificate: PUT (If-None-Match: * only creates),
+    // A CalDAV collection on https://127.0.0.1:<port> with a self-signed certificate: MKCOL (201), PUT (If-None-Match: * only creates),
     // DELETE and the calendar-query REPORT on resources "<path>/<UID>.ics"; every request is logged as "METHOD path".
     sealed class CalDavDouble : IDisposable
     {
@@ -57,6 +57,7 @@ namespace DesktopiCalendar.Tests
                     Log.Add(line[0] + " " + line[1]);
                     if (line[0] == "PUT" && head.Contains("If-None-Match: *") && Resources.ContainsKey(line[1])) status = "412 Precondition Failed";
                     else if (line[0] == "PUT") { status = Resources.ContainsKey(line[1]) ? "204 No Content" : "201 Created"; Resources[line[1]] = text; }
+                    else if (line[0] == "MKCOL") status = "201 Created";
                     else if (line[0] == "DELETE") status = Resources.Remove(line[1]) ? "200 OK" : "404 Not Found";
                     else if (line[0] == "REPORT")
                     {
@@ -123,6 +124,22 @@ namespace DesktopiCalendar.Tests
                     Assert.Equal(onServer, Uids(ics));
                     Assert.Contains("Holiday (changed)", ics);
                 }
+            }
+        }
+
+        [Fact]
+        public void NewCalendarOnAServerAnswering201IsAddedAtOnce()
+        {
+            TestCalendars.Load(("work", EventEditTests.Empty));
+            using (new CalDavDouble())
+            {
+                LoginWindow.AccessToken = new RestClient.AccessToken { Token = "token" };
+                GUI.FormCalendarManagement form = new GUI.FormCalendarManagement(Setting.Instance().AppCalendarFile);
+                form.Show();
+                Ui.Get<System.Windows.Forms.TextBox>(form, "txtBoxName").Text = "家庭";
+                Assert.Empty(Ui.CloseMessageBoxes(() => Ui.Click(form, "btnNew_Click")));
+                Assert.Contains("家庭", Ui.Get<System.Windows.Forms.ListBox>(form, "lstCalendars").Items.Cast<string>());
+                form.Close();
             }
         }
     }
