@@ -1,15 +1,17 @@
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DesktopiCalendar.Kernel;
 
 namespace DesktopiCalendar.Core
 {
     /// <summary>
-    /// Reads the version feed (&lt;update&gt;&lt;version&gt;1.2.3.0&lt;/version&gt;...&lt;/update&gt;) in the background and
-    /// raises OnResult with the result boxed in sender: true when the feed names a newer version than this program's.
-    /// Nothing is raised when the feed cannot be read.
+    /// Reads the version feed (&lt;update&gt;&lt;version&gt;1.2.3.0&lt;/version&gt;...&lt;/update&gt;) in the background.
+    /// When the feed names a newer version than this program's, a message box names it and asks whether to go on checking
+    /// at startup; OnResult is raised with that answer boxed in sender. Nothing is raised when there is no newer version
+    /// or the feed cannot be read.
     /// </summary>
     public class CheckUpdate
     {
@@ -19,7 +21,7 @@ namespace DesktopiCalendar.Core
 
         public CheckUpdate(string url, bool interactive)
         {
-            // interactive: no dialog is shown here; the caller stores the result.
+            // interactive is not read: the message box is shown on a newer version either way; the caller stores the answer.
             this.url = url;
         }
 
@@ -27,14 +29,13 @@ namespace DesktopiCalendar.Core
         {
             Task.Run(() =>
             {
-                bool newer;
+                Version remote;
                 try
                 {
                     using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
                     {
                         XDocument doc = XDocument.Parse(client.GetStringAsync(url).Result);
-                        Version remote = new Version(doc.Root.Element("version").Value.Trim());
-                        newer = remote > typeof(CheckUpdate).Assembly.GetName().Version;
+                        remote = new Version(doc.Root.Element("version").Value.Trim());
                     }
                 }
                 catch (Exception ex)
@@ -42,7 +43,10 @@ namespace DesktopiCalendar.Core
                     SysLog.AddLog("Check update: " + ex.Message);
                     return;
                 }
-                OnResult?.Invoke(newer, EventArgs.Empty);
+                if (remote <= typeof(CheckUpdate).Assembly.GetName().Version) return;
+                bool again = MessageBox.Show("发现新版本 " + remote + "。\n是否继续在启动时检查更新?", "检查更新",
+                    MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes;
+                OnResult?.Invoke(again, EventArgs.Empty);
             });
         }
     }

@@ -94,24 +94,30 @@ namespace DesktopiCalendar.Tests
             Assert.Null(new WeatherForecast(Setting.Instance().ObjWeather).GetWeatherItems());
         }
 
-        bool? CheckWith(string feedVersion)
+        // Runs the update check against the feed and returns the message boxes it showed and the result it raised.
+        (List<string> shown, bool? result) CheckWith(string feedVersion)
         {
             service.FeedVersion = feedVersion;
             bool? result = null;
             var done = new ManualResetEventSlim();
             var check = new CheckUpdate(service.BaseUrl + "files/version.xml", false);
             check.OnResult += (sender, e) => { result = (bool)sender; done.Set(); };
-            check.Start();
-            done.Wait(TimeSpan.FromSeconds(30));
-            return result;
+            DateTime end = DateTime.Now.AddSeconds(3);
+            List<string> shown = Ui.CloseMessageBoxes(() => { check.Start(); while (!done.Wait(50) && DateTime.Now < end) System.Windows.Forms.Application.DoEvents(); });
+            return (shown, result);
         }
 
         [Fact]
-        public void CheckUpdateReportsANewerVersionOnly()
+        public void CheckUpdateAsksOnANewerVersionOnly()
         {
             Version mine = typeof(CheckUpdate).Assembly.GetName().Version;
-            Assert.True(CheckWith(new Version(mine.Major, mine.Minor, mine.Build + 1, 0).ToString()));
-            Assert.False(CheckWith(mine.ToString()));
+            var same = CheckWith(mine.ToString());
+            Assert.Empty(same.shown);
+            Assert.Null(same.result);
+            // The box is closed without 是: the answer raised is "do not check again".
+            var newer = CheckWith(new Version(mine.Major, mine.Minor, mine.Build + 1, 0).ToString());
+            Assert.Equal(new[] { "检查更新" }, newer.shown);
+            Assert.False(newer.result);
         }
 
         [Fact]
