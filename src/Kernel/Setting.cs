@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
+using Microsoft.Win32;
 
 namespace DesktopiCalendar.Kernel
 {
@@ -86,7 +87,8 @@ namespace DesktopiCalendar.Kernel
         public string AppCalendarFile => UserDataPath + "Calendars.xml";
         public string AppCalendarData => UserDataPath + "Data" + Path.DirectorySeparatorChar;
 
-        /// <summary>A null section is left as it is.</summary>
+        /// <summary>A null section is left as it is. Storing the general section registers the program to start with
+        /// Windows for this user (HKCU Run value "DesktopiCalendar") when RunAtStartup is set, and removes it when not.</summary>
         public void StoreSettings(GeneralSetting general, AppearenceSetting appearence, WeatherSetting weather,
             AppointmentSetting appointment, TodoTaskSetting todo, MottoConfig motto)
         {
@@ -97,6 +99,12 @@ namespace DesktopiCalendar.Kernel
             if (todo != null) ObjTodoTask = todo;
             if (motto != null) ObjMottoConfig = motto;
             Save();
+            if (general != null)
+                using (RegistryKey run = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+                {
+                    if (general.RunAtStartup) run.SetValue("DesktopiCalendar", "\"" + System.Windows.Forms.Application.ExecutablePath + "\"");
+                    else run.DeleteValue("DesktopiCalendar", false);
+                }
         }
 
         public void StoreDisplay(string key, bool value)

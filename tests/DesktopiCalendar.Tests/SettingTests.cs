@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Microsoft.Win32;
 using DesktopiCalendar.GUI;
 using DesktopiCalendar.Kernel;
 using Xunit;
@@ -35,6 +36,20 @@ namespace DesktopiCalendar.Tests
             Assert.False(stored.DisplayTodo);
             Assert.Equal(@"C:\Sounds\chime.wav", stored.ReminderWav);
             Assert.Equal("Glass", Setting.Instance().ObjAppearenceSetting.StyleName);
+        }
+
+        [Fact]
+        public void RunAtStartupWritesAndRemovesTheRunValue()
+        {
+            var page = new UctrlGeneralSetting();
+            page.SetAttribute(Setting.Instance().ObjGeneralSetting);
+            foreach (bool run in new[] { true, false })
+            {
+                Find<CheckBox>(page, "ckBoxRunAtStartup").Checked = run;
+                Setting.Instance().StoreSettings(page.GetAttribute(), null, null, null, null, null);
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+                    Assert.Equal(run ? "\"" + Application.ExecutablePath + "\"" : null, key?.GetValue("DesktopiCalendar"));
+            }
         }
 
         [Fact]
