@@ -450,11 +450,16 @@ namespace DesktopiCalendar
             InitializeComponent();
             SetWindowLocation();
 
+            // Refreshed only while loaded: a window CalendarWindow has closed stays subscribed, and
+            // setting its Visibility would throw.
             XEventHandler.MottoChanged += () =>
             {
                 this.Dispatcher.Invoke(() =>
                 {
-                    this.Refresh();
+                    if (this.IsLoaded)
+                    {
+                        this.Refresh();
+                    }
                 });
             };
         }
