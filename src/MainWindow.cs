@@ -197,7 +197,7 @@ namespace DesktopiCalendar
         #region 自动检查更新
         private void StartCheckUpdate()
         {
-            CheckUpdate checkUpdate = new CheckUpdate(@"http://www.update-host.example/files/version.xml", false);
+            CheckUpdate checkUpdate = new CheckUpdate(Setting.Instance().ObjGeneralSetting.UpdateUrl, false);
             checkUpdate.OnResult += new EventHandler(SetCheckUpdateSetting);
             checkUpdate.Start();
         }

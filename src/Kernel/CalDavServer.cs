@@ -67,6 +67,7 @@ namespace DesktopiCalendar.Kernel
                 </A:prop>
                 </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -114,6 +115,7 @@ namespace DesktopiCalendar.Kernel
                     </A:prop>
                     </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -227,6 +229,7 @@ namespace DesktopiCalendar.Kernel
             "PRODID:-//Jalveren Inc//Desktop iCalendar//EN\r\nVERSION:2.0\r\n";
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -241,6 +244,7 @@ namespace DesktopiCalendar.Kernel
                 // The to-do request body is written while the first response is still open. Its
                 // response is read only after that response is disposed.
                 byte[] requestbuffer2 = Encoding.UTF8.GetBytes(requestString2);
+                _http_request2.ContentLength = requestbuffer2.Length;
                 Stream str2 = _http_request2.GetRequestStream();
                 str2.Write(requestbuffer2, 0, requestbuffer2.Length);
                 str2.Close();
@@ -293,6 +297,7 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -328,6 +333,7 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -360,6 +366,7 @@ namespace DesktopiCalendar.Kernel
             string requestString = "<mkcol xmlns=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\" xmlns:CR=\"urn:ietf:params:xml:ns:carddav\" xmlns:I=\"http://apple.com/ns/ical/\" xmlns:INF=\"http://inf-it.com/ns/ab/\">\n  <set>\n    <prop>\n      <resourcetype>\n        <collection/>\n        <C:calendar/>\n      </resourcetype>\n      <C:supported-calendar-component-set>\n        <C:comp name=\"VEVENT\"/>\n        <C:comp name=\"VTODO\"/>\n      </C:supported-calendar-component-set>\n      <displayname>" + System.Security.SecurityElement.Escape(name) + "</displayname>\n      <I:calendar-color>" + System.Security.SecurityElement.Escape(color) + "</I:calendar-color>\n      <C:calendar-description></C:calendar-description>\n    </prop>\n  </set>\n</mkcol>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -421,6 +428,7 @@ namespace DesktopiCalendar.Kernel
                             </propfind>";
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -522,6 +530,7 @@ namespace DesktopiCalendar.Kernel
             // A bare "P" duration is rewritten to "PT0S", an explicit zero offset, before upload.
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();
@@ -617,6 +626,7 @@ namespace DesktopiCalendar.Kernel
             string requestString = ParseUniqueComponentToString(obj);
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
+            _http_request.ContentLength = requestbuffer.Length;
             Stream str = _http_request.GetRequestStream();
             str.Write(requestbuffer, 0, requestbuffer.Length);
             str.Close();

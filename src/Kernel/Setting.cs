@@ -156,6 +156,8 @@ namespace DesktopiCalendar.Kernel
         public int SyncGoogleInterval { get; set; } = 30;
         /// <summary>Base address of the QR sign-in service.</summary>
         public string ServiceUrl { get; set; } = "https://bridanex.cytetra.example";
+        /// <summary>The update feed read at start when CheckUpdate is set.</summary>
+        public string UpdateUrl { get; set; } = "http://www.update-host.example/files/version.xml";
     }
 
     public class AppearenceSetting

@@ -1,7 +1,10 @@
 // ServiceStandIn: a small local HTTP stand-in (HttpListener) for the servers DesktopiCalendar talks to that can't be
 // had here: the QR sign-in service (GeneralSetting.ServiceUrl), the weather service (WeatherSetting.ServiceUrl) and
 // the update feed (version.xml). All state (tickets, scans, tokens, forecasts) is kept in memory.
-// Start: mono ServiceStandIn.exe [port] [feed version]. A scan is simulated with /v1/qrcode/scan?ticket=T.
+// It is also the front of the calendar server: requests under /v1/radicale/ carrying a token it issued go on to a
+// Radicale (CalDAV) with the token's union id as X-Remote-User and the prefix stripped; DELETE /v1/subscribe/<c>
+// deletes that user's collection there. Start: mono ServiceStandIn.exe [port] [feed version]
+// [--https port] [--radicale http://127.0.0.1:5232/]. A scan is simulated with /v1/qrcode/scan?ticket=T.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -32,14 +35,18 @@ namespace ServiceStandIn
         readonly Dictionary<string, Dictionary<DateTime, Day>> forecasts = new Dictionary<string, Dictionary<DateTime, Day>>();
 
         public string BaseUrl { get; }
+        readonly string radicale;
         /// <summary>The version the update feed announces.</summary>
         public string FeedVersion { get; set; } = "1.0.0.0";
         const int ExpireSeconds = 300;
 
-        public StandIn(int port)
+        /// <summary>httpsPort 0 serves http only; radicale is the calendar server's base address, or null.</summary>
+        public StandIn(int port, int httpsPort = 0, string radicale = null)
         {
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
+            if (httpsPort != 0) listener.Prefixes.Add("https://127.0.0.1:" + httpsPort + "/");
+            this.radicale = radicale?.TrimEnd('/');
             foreach (JObject o in JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cn.cities.json"))))
                 countries[(string)o["ID"]] = (string)o["Country"];
         }
@@ -67,11 +74,13 @@ namespace ServiceStandIn
             try
             {
                 string path = req.Url.AbsolutePath.TrimEnd('/');
-                string host = "http://" + req.Url.Authority + "/";
+                string host = req.Url.Scheme + "://" + req.Url.Authority + "/";
                 object reply;
-                lock (sync) reply = Route(path, req, host);
+                if (path.StartsWith("/v1/radicale") || (path.StartsWith("/v1/subscribe/") && req.HttpMethod == "DELETE"))
+                    reply = Forward(req, res);
+                else lock (sync) reply = Route(path, req, host);
                 if (reply is int status) res.StatusCode = status;
-                else
+                else if (reply != null)
                 {
                     byte[] body = reply as byte[];
                     if (body != null) res.ContentType = "image/png";
@@ -126,6 +135,52 @@ namespace ServiceStandIn
             return path.StartsWith("/weather/icons/") ? Png(path, 4) : (object)404;
         }
 
+        /// <summary>
+        /// Passes a CalDAV request on to Radicale as the token's user and writes its answer to res (null is returned),
+        /// or returns 401 for a token not issued here. DELETE /v1/subscribe/c deletes /user/c/ and answers 204.
+        /// </summary>
+        object Forward(HttpListenerRequest req, HttpListenerResponse res)
+        {
+            string openid, user;
+            lock (sync)
+                if (!tokens.TryGetValue(req.Headers["Authorization"] ?? "", out openid)) return 401;
+                else user = unionIds[openid];
+            if (radicale == null) return 502;
+            bool subscribe = req.RawUrl.StartsWith("/v1/subscribe/");
+            string rest = subscribe ? "/" + user + "/" + req.RawUrl.Substring("/v1/subscribe/".Length).Trim('/') + "/"
+                : req.RawUrl.Substring("/v1/radicale".Length);
+            var fwd = (HttpWebRequest)WebRequest.Create(radicale + (rest == "" ? "/" : rest));
+            fwd.Method = req.HttpMethod;
+            fwd.Headers["X-Remote-User"] = user;
+            foreach (string h in new[] { "Depth", "If-Match", "If-None-Match" })
+                if (req.Headers[h] != null) fwd.Headers[h] = req.Headers[h];
+            if (req.ContentType != null) fwd.ContentType = req.ContentType;
+            byte[] body;
+            using (var ms = new MemoryStream()) { req.InputStream.CopyTo(ms); body = ms.ToArray(); }
+            if (body.Length > 0)
+            {
+                fwd.ContentLength = body.Length;
+                using (Stream s = fwd.GetRequestStream()) s.Write(body, 0, body.Length);
+            }
+            HttpWebResponse answer;
+            try { answer = (HttpWebResponse)fwd.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { answer = (HttpWebResponse)e.Response; }
+            using (answer)
+            {
+                if (subscribe) return (int)answer.StatusCode < 300 ? 204 : (int)answer.StatusCode;
+                res.StatusCode = (int)answer.StatusCode;
+                if (answer.Headers["ETag"] != null) res.AddHeader("ETag", answer.Headers["ETag"]);
+                if (!string.IsNullOrEmpty(answer.ContentType)) res.ContentType = answer.ContentType;
+                using (var ms = new MemoryStream())
+                {
+                    answer.GetResponseStream().CopyTo(ms);
+                    res.ContentLength64 = ms.Length;
+                    ms.WriteTo(res.OutputStream);
+                }
+            }
+            return null;
+        }
+
         object Forecast(string id, string country, string days, string host)
         {
             if (!countries.TryGetValue(id, out string c) || (country != null && country != c)) return 404;
@@ -174,12 +229,20 @@ namespace ServiceStandIn
     {
         static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
-            using (var s = new StandIn(port))
+            var plain = new List<string>();
+            int httpsPort = 0;
+            string radicale = null;
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == "--https") httpsPort = int.Parse(args[++i]);
+                else if (args[i] == "--radicale") radicale = args[++i];
+                else plain.Add(args[i]);
+            int port = plain.Count > 0 ? int.Parse(plain[0]) : 8080;
+            using (var s = new StandIn(port, httpsPort, radicale))
             {
-                if (args.Length > 1) s.FeedVersion = args[1];
+                if (plain.Count > 1) s.FeedVersion = plain[1];
                 s.Start();
-                Console.WriteLine("Service stand-in at " + s.BaseUrl + " (Ctrl+C to stop)");
+                Console.WriteLine("Service stand-in at " + s.BaseUrl + (httpsPort != 0 ? " and https://127.0.0.1:" + httpsPort + "/" : "")
+                    + (radicale != null ? ", calendars at " + radicale : "") + " (Ctrl+C to stop)");
                 Thread.Sleep(Timeout.Infinite);
             }
         }

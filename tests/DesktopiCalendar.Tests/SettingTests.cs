@@ -39,6 +39,20 @@ namespace DesktopiCalendar.Tests
         }
 
         [Fact]
+        public void ApplyKeepsTheServerAddressesThePageDoesNotShow()
+        {
+            GeneralSetting general = Setting.Instance().ObjGeneralSetting;
+            general.ServiceUrl = "https://127.0.0.1:8443/";
+            general.UpdateUrl = "https://127.0.0.1:8443/files/version.xml";
+            var form = new FormSetting();
+            Find<CheckBox>(form, "ckBoxDisplayTodo").Checked ^= true;
+            Ui.Click(form, "btnApply_Click");
+            Setting.Reload();
+            Assert.Equal("https://127.0.0.1:8443/", Setting.Instance().ObjGeneralSetting.ServiceUrl);
+            Assert.Equal("https://127.0.0.1:8443/files/version.xml", Setting.Instance().ObjGeneralSetting.UpdateUrl);
+        }
+
+        [Fact]
         public void RunAtStartupWritesAndRemovesTheRunValue()
         {
             var page = new UctrlGeneralSetting();
