@@ -104,7 +104,7 @@ namespace ServiceStandIn
                 case "/v1/qrcode":
                     string ticket = NewId(), scene = NewId().Substring(0, 16);
                     tickets[ticket] = new Ticket { Scene = scene, Expires = DateTime.UtcNow.AddSeconds(ExpireSeconds) };
-                    Console.WriteLine("QR ticket issued; to scan it: curl -d '' '" + host + "v1/qrcode/scan?ticket=" + ticket + "'");
+                    Console.WriteLine("QR ticket issued; to scan it: curl -d '' '" + BaseUrl + "v1/qrcode/scan?ticket=" + ticket + "'");
                     return new { ticket, expire_seconds = ExpireSeconds.ToString(), scene_id = scene };
                 case "/v1/qrcode/image":
                     return tickets.ContainsKey(q["ticket"] ?? "") ? Png(q["ticket"], 25) : (object)404;
