@@ -35,7 +35,7 @@ namespace DesktopiCalendar
             catch (Exception ex)
             {
                 SysLog.AddLog("Start app failed : " + ex.Message);
-                Application.Current.MainWindow.Close();
+                Application.Current?.MainWindow?.Close();
                 FormBugReport fb = new FormBugReport();
                 fb.ShowDialog();
             }
@@ -43,14 +43,15 @@ namespace DesktopiCalendar
 
         /// <summary>
         /// Logs the exception and whether the runtime will terminate, then closes the main window
-        /// and shows the bug report modally.
+        /// (only on its own thread, if there is one) and shows the bug report modally.
         /// </summary>
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             SysLog.AddLog("UnhandledException: " + e.ExceptionObject);
             SysLog.AddLog("IsTerminating: " + e.IsTerminating);
 
-            Application.Current.MainWindow.Close();
+            if (Application.Current != null && Application.Current.Dispatcher.CheckAccess())
+                Application.Current.MainWindow?.Close();
             FormBugReport fb = new FormBugReport();
             fb.ShowDialog();
         }
