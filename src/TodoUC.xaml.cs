@@ -23,6 +23,9 @@ namespace DesktopiCalendar
     {
         private TodoSort todoSort = TodoSort.Instance();
         static List<Todo> todoAlarmList = new List<Todo>();
+        // The last minute NotifyTimer_Tick checked. Static like the list, so the minute is checked
+        // once whichever instance ticks first.
+        static DateTime checkedMinute;
         public bool ShowCloseBtn { get; set; }
 
         protected DispatcherTimer timer;
@@ -82,21 +85,22 @@ namespace DesktopiCalendar
 
         private void NotifyTimer_Tick(object sender, EventArgs e)
         {
-            // The timer ticks every second but acts only on second zero, so each alarm minute is
-            // matched at most once per minute.
-            if (DateTime.Now.Second != 0)
+            // The current time truncated to the minute, e.g. 14:30:27 becomes 14:30:00, to compare
+            // against alarm times truncated the same way.
+            DateTime myStart = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
+            // The timer ticks every second but acts only on the first tick of each minute, so each
+            // alarm minute is matched once, even when no tick falls on second zero.
+            if (myStart == checkedMinute)
             {
                 return;
             }
+            checkedMinute = myStart;
 
             if (todoAlarmList.Count == 0)
             {
                 return;
             }
 
-            // The current time truncated to the minute, e.g. 14:30:27 becomes 14:30:00, to compare
-            // against alarm times truncated the same way.
-            DateTime myStart = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
             foreach (var todo in todoAlarmList)
             {
                 if ((todo.Alarms != null) && todo.Alarms.Count > 0)
@@ -167,6 +171,7 @@ namespace DesktopiCalendar
             base.OnMouseEnter(e);
 
             this.btnAdd.Visibility = Visibility.Visible;
+            this.btnMenu.Visibility = Visibility.Visible;
             // The close button is shown only when the host sets ShowCloseBtn.
             if (ShowCloseBtn)
             {
@@ -179,6 +184,7 @@ namespace DesktopiCalendar
             base.OnMouseLeave(e);
 
             this.btnAdd.Visibility = Visibility.Hidden;
+            this.btnMenu.Visibility = Visibility.Hidden;
             this.btnClose.Visibility = Visibility.Hidden;
         }
 

@@ -24,6 +24,11 @@ namespace DesktopiCalendar {
         /// GetAlarmEvents, and NotifyTimer_Tick reads it.
         /// </summary>
         static private List<Occurrence> eventAlarmList = new List<Occurrence>();
+        /// <summary>
+        /// The last minute NotifyTimer_Tick checked. Static like the list, so the minute is checked
+        /// once whichever instance ticks first.
+        /// </summary>
+        static private DateTime checkedMinute;
        
         private DateTime selectedDate = Control.UcCalendarDate.SelectedDate;
         public bool ShowCloseBtn { get;set; }
@@ -72,16 +77,17 @@ namespace DesktopiCalendar {
         DispatcherTimer notifyTimer;
         // 事件提醒
         private void NotifyTimer_Tick(object sender, EventArgs e) {
-            // The timer ticks every second, but reminders are checked only on ticks that fall on
-            // second zero, so each minute is checked at most once.
-            if(DateTime.Now.Second != 0)
-                return;
-            if(eventAlarmList.Count == 0)
-                return;
-
             // This is the current time cut to the minute, so it can be compared exactly with the
             // alarm time below.
             DateTime time = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
+            // The timer ticks every second, but reminders are checked only on the first tick of
+            // each minute, so a tick that slips past second zero still checks its minute once.
+            if(time == checkedMinute)
+                return;
+            checkedMinute = time;
+            if(eventAlarmList.Count == 0)
+                return;
+
             foreach(Occurrence o in eventAlarmList) {
                 Event evt = (Event)o.Component;
                 if(evt.Alarms.Count == 0) continue;
@@ -143,6 +149,7 @@ namespace DesktopiCalendar {
         protected override void OnMouseEnter(MouseEventArgs e) {
             base.OnMouseEnter(e);
             btnAdd.Visibility = Visibility.Visible;
+            btnMenu.Visibility = Visibility.Visible;
             if(this.ShowCloseBtn) 
                 btnClose.Visibility = Visibility.Visible;
         }
@@ -150,6 +157,7 @@ namespace DesktopiCalendar {
         protected override void OnMouseLeave(MouseEventArgs e) {
             base.OnMouseLeave(e);
             btnAdd.Visibility = Visibility.Hidden;
+            btnMenu.Visibility = Visibility.Hidden;
             btnClose.Visibility = Visibility.Hidden;
         }
 
@@ -175,9 +183,9 @@ namespace DesktopiCalendar {
 
             Dictionary<DateTime, DateItem> dictionary = new Dictionary<DateTime, DateItem>();
             List<CalendarEvent> evts = new List<CalendarEvent>();
-            // Events are fetched from the selected day's midnight to five days later. Each one is
+            // Events are fetched from the selected day's midnight to Maxday days later. Each one is
             // then placed under each day it covers.
-            CalendarManager.Instance().GetEvents(evts, this.selectedDate.Date, this.selectedDate.Date.AddDays(5));
+            CalendarManager.Instance().GetEvents(evts, this.selectedDate.Date, this.selectedDate.Date.AddDays(setting.ObjAppointment.Maxday));
             CalendarManager.Instance().GetAlarmEvents(eventAlarmList);
             for(int i = 0; i < setting.ObjAppointment.Maxday; i++) {
                 // Day keys keep the selected date's time of day, so the checks below compare
@@ -189,8 +197,8 @@ namespace DesktopiCalendar {
                 Utils.SetFont(item, eventForm.ObjEventDay.Font);
             }
 
-            try {
-                foreach(CalendarEvent data in evts) {
+            foreach(CalendarEvent data in evts) {
+                try {
                     if (data.ObjOccurrence == null) continue;
                     if (data.ObjOccurrence.Period == null) continue;
                     Event evt = (Event)data.ObjOccurrence.Component;
@@ -229,8 +237,8 @@ namespace DesktopiCalendar {
                         dictionary[d].Components.Add(data);
                     }
                 }
+                catch { }
             }
-            catch { }
 
             this.dateItems.Clear();
             foreach(KeyValuePair<DateTime, DateItem> item in dictionary) {
