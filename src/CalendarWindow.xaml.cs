@@ -24,6 +24,7 @@ namespace DesktopiCalendar
         EventWindow eventWindow = null;
         TodoWindow todoWindow = null;
         MottoWindow mottoWindow = null;
+        Action visibleChanged, autoAlign;
 
         public CalendarWindow(bool isMain = false)
         {
@@ -74,7 +75,7 @@ namespace DesktopiCalendar
                         }
                     })
                 );
-                XEventHandler.VisibleChanged += () =>
+                XEventHandler.VisibleChanged += visibleChanged = () =>
                 {
                     // Dispatcher.Invoke runs Refresh on this window's UI thread, whichever thread
                     // raised VisibleChanged.
@@ -86,7 +87,7 @@ namespace DesktopiCalendar
                         }
                     }));
                 };
-                XEventHandler.AutoAlign += () =>
+                XEventHandler.AutoAlign += autoAlign = () =>
                 {
                     if (this.IsLoaded)
                     {
@@ -262,6 +263,8 @@ namespace DesktopiCalendar
                 // Only the main window owns the sync thread and the tray icon.
                 if (Application.Current.MainWindow == this) CalendarManager.Instance().StopSyncThread();
                 trayIcon.Dispose();
+                XEventHandler.VisibleChanged -= visibleChanged;
+                XEventHandler.AutoAlign -= autoAlign;
             }
         }
 

@@ -38,6 +38,8 @@ namespace DesktopiCalendar
         private DispatcherTimer timer;
         private readonly double Interval = 5000;
         private System.Windows.Forms.Timer timerHourly = new System.Windows.Forms.Timer();
+        private DateTime announcedHour;
+        private Action visibleChanged;
 
         public MainWindow()
         {
@@ -77,7 +79,7 @@ namespace DesktopiCalendar
                 mainGrid.RowDefinitions[1].Height = new GridLength(270, GridUnitType.Pixel);
             }
 
-            XEventHandler.VisibleChanged += () =>
+            XEventHandler.VisibleChanged += visibleChanged = () =>
             {
                 // The handler is marshalled onto this window's dispatcher so the event can be
                 // raised from any thread. Refresh runs only once loaded, because its screen and
@@ -155,14 +157,15 @@ namespace DesktopiCalendar
             };
 
             timerHourly.Interval = 1000;
-            timerHourly.Tick += delegate (object sender, EventArgs e)
+            timerHourly.Tick += async delegate (object sender, EventArgs e)
             {
                 Setting setting = Setting.Instance();
                 DateTime date = new DateTime(DateTime.Now.Ticks);
-                // The sound plays only when a one-second tick lands exactly on second 0 of minute
-                // 0.
-                if (setting.ObjGeneralSetting.HourlyTimeAnnouncement && date.Minute == 0 && date.Second == 0)
+                // The sound plays on the first one-second tick of minute 0, once per hour, even when
+                // no tick lands on second 0.
+                if (setting.ObjGeneralSetting.HourlyTimeAnnouncement && date.Minute == 0 && date.Date.AddHours(date.Hour) != announcedHour)
                 {
+                    announcedHour = date.Date.AddHours(date.Hour);
                     try
                     {
                         // A missing file silently skips the announcement. Playback errors are
@@ -173,7 +176,7 @@ namespace DesktopiCalendar
                         simpleSound.SoundLocation = setting.ObjGeneralSetting.ReminderWav;
                         simpleSound.LoadAsync();
                         simpleSound.Play();
-                        Thread.Sleep(3000);
+                        await Task.Delay(3000);
                         simpleSound.Stop();
                     }
                     catch
@@ -239,6 +242,7 @@ namespace DesktopiCalendar
             if (Application.Current.MainWindow == this) CalendarManager.Instance().StopSyncThread();
             trayIcon.Dispose();
             timerHourly.Dispose();
+            XEventHandler.VisibleChanged -= visibleChanged;
             if (singleWindow != null)
             {
                 singleWindow.Close();
