@@ -751,7 +751,7 @@ namespace DesktopiCalendar.GUI
 			// 
 			// openFileCategoryDialog
 			// 
-			this.openFileCategoryDialog.Filter = "Icon files|*.png|*.ico|*.jpg";
+			this.openFileCategoryDialog.Filter = "Icon files|*.png;*.ico;*.jpg";
 			// 
 			// FormEventEdit
 			// 

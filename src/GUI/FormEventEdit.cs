@@ -425,7 +425,7 @@ namespace DesktopiCalendar.GUI
                     }
                 } catch ( System.Exception )
                 {
-                    cboBoxCalendar.SelectedIndex = 0;
+                    cboBoxCategory.SelectedIndex = 0;
                 }
 			}
 		}
@@ -828,7 +828,7 @@ namespace DesktopiCalendar.GUI
 				}
 				// For all-day events toTime already has a day added, so only the dates are
 				// compared. An event may begin and end on the same day.
-				if (!ckBoxAllDay.Checked && fromTime >= toTime || ckBoxAllDay.Checked && fromTime.Date > toTime.Date)
+				if (!ckBoxAllDay.Checked && fromTime >= toTime || ckBoxAllDay.Checked && fromTime.Date >= toTime.Date)
 				{
 					MessageBox.Show(Languages.FmtResString("formEventEditckBoxAllDayText1"),
 						Languages.FmtResString("StringWarning"),
@@ -932,8 +932,8 @@ namespace DesktopiCalendar.GUI
                     new Property(evt, "X-OWNER-AVATAR", LoginWindow.MeInfo.Binding.WeChat.BasicInfo.AvatarUrl);
                 }
 
-				SaveCategory();
-				SaveAlarm();
+				SaveCategory(evt);
+				SaveAlarm(evt);
 
 
 				// Start, end and the rule are rewritten only for a new event or after a date, time
@@ -1019,9 +1019,8 @@ namespace DesktopiCalendar.GUI
 			}
 		}
 
-		private void SaveCategory()
+		private void SaveCategory(Event evt)
 		{
-			Event evt = (Event)(cldEvent.ObjOccurrence.Component) as Event;
             string cat = imageList[cboBoxCategory.SelectedIndex].name;
 			// All earlier categories are dropped, so the event ends up with exactly one, the
 			// selected name. The English name is stored, not the Chinese label.
@@ -1036,9 +1035,8 @@ namespace DesktopiCalendar.GUI
 			}
 		}
 
-		private void SaveAlarm()
+		private void SaveAlarm(Event evt)
 		{
-			Event evt = (Event)(cldEvent.ObjOccurrence.Component) as Event;
 			if (cboBoxAlarm.SelectedIndex >= 1)//弹出窗口，或者邮件
 			{
 				if (evt.Alarms == null)
@@ -1287,6 +1285,7 @@ namespace DesktopiCalendar.GUI
 			ReminderSoundPicker sp = new ReminderSoundPicker(reminderSound, reminderSoundChecked);
 			sp.OnMsgReport += new ReminderSoundPicker.MessageReport(GetSoundInfo);
 			sp.ShowDialog();
+			sp.Dispose();
 		}
 
 		private void GetSoundInfo(string path, bool reminderChecked)
@@ -1301,6 +1300,7 @@ namespace DesktopiCalendar.GUI
 		{
 		    FormMap map = new FormMap(this.latitude, this.longitude);
 		    map.ShowDialog();
+		    map.Dispose();
 		}
 
         private void txtBoxDescription_TextChanged(object sender, EventArgs e)

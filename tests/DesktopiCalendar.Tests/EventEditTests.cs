@@ -180,14 +180,15 @@ namespace DesktopiCalendar.Tests
             form.Close();
         }
 
+        // The location holds one semicolon: a place name, not "name;latitude;longitude".
         [Fact]
         public void EditingAnEventChangesIt()
         {
-            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample));
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample.Replace("Room 1", "Room 1\\;east")));
             CalendarEvent meeting = March(manager).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Team meeting");
             FormEventEdit form = new FormEventEdit(meeting);
             form.Show();
-            Assert.Equal("Room 1", Ui.Get<TextBox>(form, "txtBoxLocation").Text);
+            Assert.Equal("Room 1;east", Ui.Get<TextBox>(form, "txtBoxLocation").Text);
             Ui.Get<TextBox>(form, "txtBoxSummary").Text = "Team meeting (moved)";
             Ui.Get<DateTimePicker>(form, "dtPickerToDate").Value = new DateTime(2026, 3, 11);
             Ui.Get<DateTimePicker>(form, "dtPickerFromDate").Value = new DateTime(2026, 3, 11);
@@ -199,7 +200,33 @@ namespace DesktopiCalendar.Tests
                 CalendarEvent moved = March(m).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Team meeting (moved)");
                 Assert.Equal(new DateTime(2026, 3, 11, 9, 0, 0), moved.ObjOccurrence.Period.StartTime.UTC.ToLocalTime());
                 Assert.Equal(new DateTime(2026, 3, 11, 10, 0, 0), moved.ObjOccurrence.Period.EndTime.UTC.ToLocalTime());
-                Assert.Equal("Room 1", ((Event)moved.ObjOccurrence.Component).Location.Value);
+                Assert.Equal("Room 1;east", ((Event)moved.ObjOccurrence.Component).Location.Value);
+            }
+        }
+
+        // Monday 9 March of the weekly standup edited alone: its category and alarm go to that occurrence, not the series.
+        [Fact]
+        public void EditingOneOccurrenceLeavesTheSeries()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample));
+            bool Ninth(CalendarEvent e) => e.ObjOccurrence.Period.StartTime.UTC.ToLocalTime().Day == 9;
+            FormEventEdit form = new FormEventEdit(March(manager).Single(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Weekly standup" && Ninth(e)));
+            form.IsEditSerial = false;
+            form.Show();
+            Ui.Get<ComboBox>(form, "cboBoxCategory").SelectedItem = "Meeting";
+            Ui.Get<ComboBox>(form, "cboBoxAlarm").SelectedIndex = 1;
+            Ui.Click(form, "btnOk_Click");
+
+            foreach (CalendarManager m in new[] { manager, Reload() })
+            {
+                List<CalendarEvent> standups = March(m).Where(e => ((Event)e.ObjOccurrence.Component).Summary.Value == "Weekly standup").ToList();
+                Assert.Equal(new[] { 2, 9, 23, 30 }, standups.Select(e => e.ObjOccurrence.Period.StartTime.UTC.ToLocalTime().Day).OrderBy(d => d));
+                foreach (CalendarEvent e in standups)
+                {
+                    Event c = (Event)e.ObjOccurrence.Component;
+                    Assert.Equal(Ninth(e) ? "Meeting" : null, c.Categories?[0].Values[0].Value);
+                    Assert.Equal(Ninth(e) ? 1 : 0, c.Alarms?.Count ?? 0);
+                }
             }
         }
         // Each page shows a rule and writes it back (SaveRecurrence sets FREQ itself before Save*, as here).
