@@ -128,9 +128,9 @@ namespace DesktopiCalendar.GUI
             settings.Normal = rdobtnNormal.Checked;
             settings.Sidebar = rdoBtnSidebar.Checked;
             settings.SingleLine = rdoBtnSingleLine.Checked;
-            // Requires a selected skin; if the saved style matched no installed skin, SelectedItem
-            // is null here.
-            settings.StyleName = cboBoxChooseskin.SelectedItem.ToString();
+            // If the saved style matched no installed skin, nothing is selected and the saved style
+            // name is kept.
+            settings.StyleName = cboBoxChooseskin.SelectedItem != null ? cboBoxChooseskin.SelectedItem.ToString() : styleName;
             settings.Transparent = trackBar1.Value;
             settings.Movable = movable;
             if (comboBoxScreen.SelectedIndex >= 0)
@@ -177,7 +177,7 @@ namespace DesktopiCalendar.GUI
         {
             // Only the skin currently in use shares the single editor window; any other skin opens
             // its own modal editor by name.
-            if (cboBoxChooseskin.SelectedItem.ToString() == styleName)
+            if (cboBoxChooseskin.SelectedItem == null || cboBoxChooseskin.SelectedItem.ToString() == styleName)
             {
                 if (FormSkinEdit.staticForm == null)
                 {

@@ -146,6 +146,7 @@ namespace DesktopiCalendar.GUI
                 // changed.
                 this.txtBoxReminderWav.Text = dialog.FileName;
             }
+            dialog.Dispose();
         }
     }
 }

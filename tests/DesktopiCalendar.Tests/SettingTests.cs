@@ -38,6 +38,15 @@ namespace DesktopiCalendar.Tests
             Assert.Equal("Glass", Setting.Instance().ObjAppearenceSetting.StyleName);
         }
 
+        // The saved style names a skin folder no longer installed, so no skin is selected: the page keeps the name.
+        [Fact]
+        public void StyleOfARemovedSkinIsKept()
+        {
+            var page = new UctrlAppearanceSetting();
+            page.SetAttribute(new AppearenceSetting { StyleName = "Removed" }, "");
+            Assert.Equal("Removed", page.GetAttribute(false).StyleName);
+        }
+
         [Fact]
         public void ApplyKeepsTheServerAddressesThePageDoesNotShow()
         {
