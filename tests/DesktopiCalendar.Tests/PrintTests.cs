@@ -104,19 +104,19 @@ namespace DesktopiCalendar.Tests
             Assert.True(cals.ListCategory[0].ListItem[0].IsActive); // still in use elsewhere
         }
 
-        // Step 1 for a month range, then step 2 prints pages from..to (0 = all pages); returns the printed pages.
-        static List<Bitmap> PrintMonths(CalendarManager cals, DateTime start, int endYear, int endMonth, int from, int to)
+        // Step 1 for the view, left by step1 as "Next" leaves it, then step 2 prints pages from..to (0 = all pages);
+        // returns the printed pages.
+        static List<Bitmap> Print(CalendarManager cals, DateTime start, ViewType view, Action<PrintPage1> step1, int from, int to)
         {
-            using (PrintPage1 step1 = new PrintPage1(start, ViewType.Month, cals))
+            using (PrintPage1 page = new PrintPage1(start, view, cals))
             {
-                // What "Next" leaves for step 2 with the end "N months on".
-                PrintPage1.endYear = endYear;
-                PrintPage1.endMonth = endMonth;
+                step1(page);
             }
             using (PrintPage2 step2 = new PrintPage2())
             {
                 BitmapPrintController controller = new BitmapPrintController();
                 FakePrinter.Use(step2.Document);
+                FakePrinter.Use(Ui.Get<PrintPage1>(step2, "printPage").printPrieviewDoc); // week and day pages read its margins
                 step2.Document.PrintController = controller;
                 step2.Show();
                 if (from > 0)
@@ -129,6 +129,10 @@ namespace DesktopiCalendar.Tests
                 return controller.Pages;
             }
         }
+
+        // What "Next" leaves for step 2 with the end "N months on".
+        static List<Bitmap> PrintMonths(CalendarManager cals, DateTime start, int endYear, int endMonth, int from, int to) =>
+            Print(cals, start, ViewType.Month, page => { PrintPage1.endYear = endYear; PrintPage1.endMonth = endMonth; }, from, to);
 
         [Fact]
         public void PrintPage2PrintsTheChosenPages()
@@ -147,6 +151,22 @@ namespace DesktopiCalendar.Tests
 
             // December 2025 to December 2026: page 13 is December 2026.
             Assert.True(EventPixels(PrintMonths(cals, new DateTime(2025, 12, 10), 2026, 12, 13, 13).Single()) > 20);
+        }
+
+        // Weeks from 10 December 2026 to 20 January 2027 (the end year the range's own): the pages go on past the
+        // year end, seven weeks, the first with the December party.
+        [Fact]
+        public void WeekRangeIntoTheNextYearPrintsEveryWeek()
+        {
+            CalendarManager cals = TestCalendars.Load(("cal-1", WithDecember));
+            List<Bitmap> pages = Print(cals, new DateTime(2026, 12, 10), ViewType.Week, page =>
+            {
+                ((ComboBox)page.Controls.Find("comboBox_EndTime", true)[0]).SelectedIndex = 3; // by date
+                ((DateTimePicker)page.Controls.Find("dateTimePicker2", true)[0]).Value = new DateTime(2027, 1, 20);
+                PrintPage1.endYear = 2027;
+            }, 0, 0);
+            Assert.Equal(7, pages.Count);
+            Assert.True(EventPixels(pages[0]) > 20);
         }
     }
 }

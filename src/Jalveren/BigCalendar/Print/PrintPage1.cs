@@ -419,8 +419,10 @@ namespace Jalveren.BigCalendar.Print
                     }
                     else
                     {
-                        // Moves paging into the next year, with startWeek set to 2.
-                        startWeek = 2;
+                        // Moves paging into the next year, where the weeks go on counting up to
+                        // endWeek.
+                        e.HasMorePages = weekNo < endWeek;
+                        weekNo++;
                         tempStartYear++;
                         stYear++;
                         countPage++;
@@ -517,12 +519,16 @@ namespace Jalveren.BigCalendar.Print
             if (!IsIncludeData())
             {
                 graphics.FillRectangle(Brushes.Gray, e.PageBounds);
-                graphics.DrawString("There is no data for Printing.", new Font("Microsoft YaHei", 25, FontStyle.Bold | FontStyle.Italic), Brushes.White, e.PageBounds, format);
+                Font font = new Font("Microsoft YaHei", 25, FontStyle.Bold | FontStyle.Italic);
+                graphics.DrawString("There is no data for Printing.", font, Brushes.White, e.PageBounds, format);
+                font.Dispose();
+                format.Dispose();
                 trackBar_Zoom.Visible = false;
                 button_Print1_Next.Enabled = false;
                 graphics.Dispose();
                 return;
             }
+            format.Dispose();
             if (displayType == Languages.GetResString("CCalendarPrint1DisplayMonth"))
             {
                 // The preview always starts from the chosen start month. It also resets the paging
@@ -628,6 +634,7 @@ namespace Jalveren.BigCalendar.Print
             PrintPage2 printPage2 = new PrintPage2();
             printPage2.StartPosition = FormStartPosition.CenterScreen;
             printPage2.ShowDialog();
+            printPage2.Dispose();
             Close();
         }
         /// <summary>
@@ -1255,18 +1262,18 @@ namespace Jalveren.BigCalendar.Print
                 if (endOfWeek.Value <= (GetWeekOfCurrDate(new System.DateTime(selectDate.Year, 12, 30)) - 1) && endOfWeek.Value > 0)
                 {
                     endWeek = Convert.ToInt32(endOfWeek.Value);
-                    tempStartYear = selectDate.Year;
+                    tempEndYear = selectDate.Year;
                 }
                 if (endOfWeek.Value > (GetWeekOfCurrDate(new System.DateTime(selectDate.Year, 12, 30))-1))
                 {
                     endOfWeek.Value = endWeek;
                     endWeek = GetWeekOfCurrDate(new System.DateTime(selectDate.Year, 12, 30)) - 1;
-                    tempStartYear = selectDate.Year;
+                    tempEndYear = selectDate.Year;
                 }
                 if (endOfWeek.Value <= 0)
                 {
                     endWeek = 1;
-                    tempStartYear = selectDate.Year;
+                    tempEndYear = selectDate.Year;
                 }
             }
         }
