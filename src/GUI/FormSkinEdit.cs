@@ -1457,7 +1457,9 @@ namespace DesktopiCalendar.GUI
 			{
 				graphics.DrawString(text, font, Brushes.Black, pointF.X - 1.5f, pointF.Y - 1f);
 			}
-			graphics.DrawString(text, font, new SolidBrush(color), pointF);
+			SolidBrush brush = new SolidBrush(color);
+			graphics.DrawString(text, font, brush, pointF);
+			brush.Dispose();
 			graphics.Dispose();
 			box.Image = bitmap;
 		}
@@ -2326,8 +2328,8 @@ namespace DesktopiCalendar.GUI
 		}
 		private void cboBoxEvent_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.propertyGridEvent.SelectedObject = this.customerTextDate.GetProperties();
-			this.DrawFontSamples(this.pictureBoxEvent, this.customerTxtHeader.Font, this.customerTxtHeader.Color, false);
+			this.DisplayEventProperty((FormSkinEdit.EventPropertyType)this.lstBoxEvent.SelectedIndex);
+			this.DisplayEventSamples((FormSkinEdit.EventPropertyType)this.lstBoxEvent.SelectedIndex);
 		}
 		/// <summary>
 		/// The header preview follows the same combo rule: sample text for index 1, otherwise the
@@ -2489,8 +2491,8 @@ namespace DesktopiCalendar.GUI
 		}
 		private void listBoxGeneral_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.DisplayGeneralProperty((FormSkinEdit.GeneralPropertyType)this.listBoxWeather.SelectedIndex);
-			this.DisplayGeneralSamples((FormSkinEdit.GeneralPropertyType)this.listBoxWeather.SelectedIndex);
+			this.DisplayGeneralProperty((FormSkinEdit.GeneralPropertyType)this.listBoxGeneral.SelectedIndex);
+			this.DisplayGeneralSamples((FormSkinEdit.GeneralPropertyType)this.listBoxGeneral.SelectedIndex);
 		}
 		private void DisplayGeneralProperty(FormSkinEdit.GeneralPropertyType type)
 		{
@@ -2510,7 +2512,9 @@ namespace DesktopiCalendar.GUI
 				Bitmap bitmap = new Bitmap(this.pictureBoxGeneral.Width, this.pictureBoxGeneral.Height);
 				Graphics graphics = Graphics.FromImage(bitmap);
 				graphics.Clear(this.customerGeneral.Background);
-				graphics.DrawLine(new Pen(this.customerGeneral.Lines), 0, bitmap.Height / 2, bitmap.Width, bitmap.Height / 2);
+				Pen pen = new Pen(this.customerGeneral.Lines);
+				graphics.DrawLine(pen, 0, bitmap.Height / 2, bitmap.Width, bitmap.Height / 2);
+				pen.Dispose();
 				graphics.Dispose();
 				this.pictureBoxGeneral.Image = bitmap;
 			}
@@ -2543,8 +2547,8 @@ namespace DesktopiCalendar.GUI
 		}
 		private void listBoxMotto_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.DisplayMottoProperty((FormSkinEdit.MottoPropertyType)this.listBoxWeather.SelectedIndex);
-			this.DisplayMottoSamples((FormSkinEdit.MottoPropertyType)this.listBoxWeather.SelectedIndex);
+			this.DisplayMottoProperty((FormSkinEdit.MottoPropertyType)this.listBoxMotto.SelectedIndex);
+			this.DisplayMottoSamples((FormSkinEdit.MottoPropertyType)this.listBoxMotto.SelectedIndex);
 		}
 		private void DisplayMottoProperty(FormSkinEdit.MottoPropertyType type)
 		{
@@ -2641,8 +2645,8 @@ namespace DesktopiCalendar.GUI
 		}
 		private void cboBoxTodo_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.propertyGridTodo.SelectedObject = this.customerTextDate.GetProperties();
-			this.DrawFontSamples(this.pictureBoxTodo, this.customerTxtHeaderTodo.Font, this.customerTxtHeaderTodo.Color, false);
+			this.DisplayTodoProperty((FormSkinEdit.TodoPropertyType)this.lstBoxTodo.SelectedIndex);
+			this.DisplayTodoSamples((FormSkinEdit.TodoPropertyType)this.lstBoxTodo.SelectedIndex);
 		}
 		private void DisplayTodoSamples(FormSkinEdit.TodoPropertyType type)
 		{
@@ -2784,7 +2788,7 @@ namespace DesktopiCalendar.GUI
 			}
 			TodoForm todoForm = new TodoForm();
 			todoForm.ObjHeader.Bitmap = this.customerPicHeaderTodo.Picture;
-			if (this.cboBoxEvent.SelectedIndex == 0)
+			if (this.cboBoxTodo.SelectedIndex == 0)
 			{
 				todoForm.ObjHeader.Offset = this.customerPicHeaderTodo.Location;
 			}
