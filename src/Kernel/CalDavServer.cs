@@ -272,7 +272,7 @@ namespace DesktopiCalendar.Kernel
             }
 
             //set the Http Reqeust header including useragent, credentials
-            HttpWebRequest _http_request = GetHttpWebRequest(urlPath, @"PROPFIND", @"text/xml; charset=utf-8", false, "text/xml", "1");
+            HttpWebRequest _http_request = GetHttpWebRequest(urlPath, @"REPORT", @"text/xml; charset=utf-8", false, "text/xml", "1");
 
             string requestString = @"<?xml version='1.0' encoding='utf-8' ?>
                         <C:calendar-query xmlns:D='DAV:'
@@ -288,12 +288,12 @@ namespace DesktopiCalendar.Kernel
                                 </C:comp-filter>
                             </C:filter>
                         </C:calendar-query>";
-            // Times are formatted without a trailing "Z" and without conversion, so the caller's
-            // DateTime is sent as written. For example, 2:30 pm on the 5th is sent as yyyyMMdd
-            // followed by "T143000".
+            // The time-range takes UTC times with a trailing "Z", so the caller's DateTime is
+            // converted first. For example, 2:30 pm on the 5th at UTC+8 is sent as yyyyMMdd
+            // followed by "T063000Z".
             requestString = string.Format(requestString,
-                  start.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture),
-                  end.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture));
+                  start.ToUniversalTime().ToString("yyyyMMddTHHmmssZ", CultureInfo.InvariantCulture),
+                  end.ToUniversalTime().ToString("yyyyMMddTHHmmssZ", CultureInfo.InvariantCulture));
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
@@ -537,9 +537,9 @@ namespace DesktopiCalendar.Kernel
 
             using (HttpWebResponse response = (HttpWebResponse) _http_request.GetResponse())
             {
-                // Only 200 counts as success, so a 201 or 204 reply returns false. Error statuses
-                // throw from GetResponse.
-                if (response.StatusCode == HttpStatusCode.OK)
+                // 200, 201 and 204 count as success. Error statuses throw from GetResponse.
+                if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.Created
+                    || response.StatusCode == HttpStatusCode.NoContent)
                 {
                      return true;
                 }
@@ -633,7 +633,7 @@ namespace DesktopiCalendar.Kernel
 
             using (HttpWebResponse response = (HttpWebResponse)_http_request.GetResponse())
             {
-                if (response.StatusCode == HttpStatusCode.OK)
+                if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.Created)
                 {
                      return true;
                 }
@@ -642,8 +642,7 @@ namespace DesktopiCalendar.Kernel
         }
 
         /// <summary>
-        /// Fetches by UID directly under the user path, without the collection argument. The
-        /// "Entity" header value becomes the stored tag.
+        /// Fetches collection/UID.ics. The "Entity" header value becomes the stored tag.
         /// </summary>
         public string GetUniqueComponentByUid(string collection, string UID)
         {
@@ -654,7 +653,7 @@ namespace DesktopiCalendar.Kernel
             }
 
             //set the Http Reqeust header including useragent, credentials
-            var url = urlPath + UID + ".ics";
+            var url = urlPath + collection + "/" + UID + ".ics";
             HttpWebRequest _http_request = GetHttpWebRequest(url, @"GET",
                 @"text/calendar; charset=utf-8", false, "text/xml", "1");
 
@@ -825,13 +824,12 @@ CALSCALE:GREGORIAN
         }
 
         /// <summary>
-        /// Returns the first VTIMEZONE block upper-cased, or null when there is none.
+        /// Returns the first VTIMEZONE block, or null when there is none.
         /// </summary>
         private string GetTimeZoneFromString(string pString)
         {
-            // Upper-casing lets the caller's Contains check drop time zones that differ only in
-            // case.
-            string iCalString = pString.Replace('\t', '\r').ToUpper();
+            // Tabs become spaces, so folded continuation lines that start with a tab still unfold.
+            string iCalString = pString.Replace('\t', ' ');
 
             try
             {

@@ -18,7 +18,8 @@ using Xunit;
 namespace DesktopiCalendar.Tests
 {
     // A CalDAV collection on https://127.0.0.1:<port> with a self-signed certificate: MKCOL (201), PUT (If-None-Match: * only creates),
-    // DELETE and the calendar-query REPORT on resources "<path>/<UID>.ics"; every request is logged as "METHOD path".
+    // DELETE, GET and the calendar-query REPORT (calendar-data and the path as getetag of the resources anywhere under the
+    // request's path) on resources "<path>/<UID>.ics"; every request is logged as "METHOD path".
     sealed class CalDavDouble : IDisposable
     {
         public readonly Dictionary<string, string> Resources = new Dictionary<string, string>();
@@ -59,13 +60,14 @@ namespace DesktopiCalendar.Tests
                     else if (line[0] == "PUT") { status = Resources.ContainsKey(line[1]) ? "204 No Content" : "201 Created"; Resources[line[1]] = text; }
                     else if (line[0] == "MKCOL") status = "201 Created";
                     else if (line[0] == "DELETE") status = Resources.Remove(line[1]) ? "200 OK" : "404 Not Found";
+                    else if (line[0] == "GET" && Resources.ContainsKey(line[1])) reply = Resources[line[1]];
                     else if (line[0] == "REPORT")
                     {
                         string comp = Regex.Match(text, "comp-filter name='(VEVENT|VTODO)'").Groups[1].Value;
                         status = "207 Multi-Status";
                         reply = "<D:multistatus xmlns:D='DAV:' xmlns:C='urn:ietf:params:xml:ns:caldav'>" + string.Concat(Resources
-                            .Where(r => r.Key.StartsWith(line[1] + "/") && r.Value.Contains("BEGIN:" + comp))
-                            .Select(r => "<D:response><D:href>" + r.Key + "</D:href><D:propstat><D:prop><C:calendar-data>" +
+                            .Where(r => r.Key.StartsWith(line[1].TrimEnd('/') + "/") && r.Value.Contains("BEGIN:" + comp))
+                            .Select(r => "<D:response><D:href>" + r.Key + "</D:href><D:propstat><D:prop><D:getetag>" + r.Key + "</D:getetag><C:calendar-data>" +
                                 System.Security.SecurityElement.Escape(r.Value) + "</C:calendar-data></D:prop></D:propstat></D:response>")) + "</D:multistatus>";
                     }
                     else status = "405 Method Not Allowed";
@@ -124,6 +126,43 @@ namespace DesktopiCalendar.Tests
                     Assert.Equal(onServer, Uids(ics));
                     Assert.Contains("Holiday (changed)", ics);
                 }
+            }
+        }
+
+        // A VTIMEZONE fetched with a mixed-case TZID folded by a tab keeps both, so the event follows the zone (+03:00).
+        [Fact]
+        public void FetchedTimeZoneKeepsItsTzidAndTabFold()
+        {
+            CalendarInfo work = TestCalendars.Load(("work", EventEditTests.Empty)).GetAllCalendars()[0];
+            using (CalDavDouble server = new CalDavDouble())
+            {
+                server.Resources["/v1/radicale/" + TestCalendars.UnionId + "/work/call.ics"] = "BEGIN:VCALENDAR\r\nVERSION:2.0\r\n" +
+                    "BEGIN:VTIMEZONE\r\nTZID:Test/\r\n\tZone\r\nBEGIN:STANDARD\r\nDTSTART:19700101T000000\r\nTZOFFSETFROM:+0300\r\n" +
+                    "TZOFFSETTO:+0300\r\nEND:STANDARD\r\nEND:VTIMEZONE\r\nBEGIN:VEVENT\r\nUID:call\r\n" +
+                    "DTSTART;TZID=Test/Zone:20260304T100000\r\nSUMMARY:Call\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n";
+                LoginWindow.AccessToken = new RestClient.AccessToken { Token = "token" };
+                Assert.True(work.CalObject.SyncWithRemote());
+                Assert.Equal(new DateTime(2026, 3, 4, 7, 0, 0), work.CalObject.Events.Single().DTStart.UTC);
+                Assert.Contains("TZID:Test/Zone", File.ReadAllText(work.LocalPath));
+            }
+        }
+
+        // Straight calls: PUTs answered 201 Created (add) or 204 No Content (modify) succeed, GET reads the component
+        // from its collection, and the etag query goes as a REPORT whose filter leaves the to-do out.
+        [Fact]
+        public void ComponentCallsAndEtagQuery()
+        {
+            Event meeting = TestCalendars.Load(("work", TestCalendars.Sample)).GetAllCalendars()[0].CalObject.Events[0];
+            using (CalDavDouble dav = new CalDavDouble())
+            {
+                LoginWindow.AccessToken = new RestClient.AccessToken { Token = "token" };
+                CalDavServer server = new CalDavServer(TestCalendars.UnionId);
+                Assert.True(server.AddUniqueComponent("work", meeting));
+                Assert.True(server.ModifyUniqueComponent("work", meeting));
+                Assert.Contains("SUMMARY:Team meeting", server.GetUniqueComponentByUid("work", meeting.UID.Value));
+                string col = "/v1/radicale/" + TestCalendars.UnionId + "/work/";
+                dav.Resources[col + "todo.ics"] = "BEGIN:VCALENDAR\r\nBEGIN:VTODO\r\nUID:todo\r\nEND:VTODO\r\nEND:VCALENDAR\r\n";
+                Assert.Equal(col + meeting.UID.Value + ".ics", server.GetEtag(new DateTime(2026, 3, 1), new DateTime(2026, 4, 1)));
             }
         }
 
