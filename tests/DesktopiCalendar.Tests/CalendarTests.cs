@@ -42,6 +42,23 @@ namespace DesktopiCalendar.Tests
             Assert.True(((Event)March(manager)[3].ObjOccurrence.Component).IsAllDay);
         }
 
+        // A calendar without a path in the state file stops the load (Instance() throws) before the calendars after it are
+        // loaded; the manager handed out next still removes calendars and searches past the unloaded one.
+        [Fact]
+        public void AManagerWhoseLoadFailedStillRemovesAndSearches()
+        {
+            CalendarManager manager = TestCalendars.Load(("work", TestCalendars.Sample), ("lost", TestCalendars.Sample), ("home", TestCalendars.Sample));
+            manager.GetAllCalendars()[1].LocalPath = null;
+            manager.SaveToFile();
+            TestCalendars.Reset();
+            Assert.ThrowsAny<ArgumentException>(() => CalendarManager.Instance());
+            manager = CalendarManager.Instance();
+            List<CalendarEvent> found = new List<CalendarEvent>();
+            manager.GetSearchResult(found, "meeting");
+            Assert.Equal(new[] { "work" }, found.Select(e => e.ObjCalendarInfo.CalendarID));
+            Assert.True(manager.RemoveCalendarInfo(manager.GetAllCalendars()[1], false));
+        }
+
         [Fact]
         public void DeletesAnEventOrOneOccurrenceOfASeries()
         {

@@ -359,6 +359,9 @@ namespace DesktopiCalendar.Kernel.Calendars
                     // starts empty with its sync thread ready.
                     instance = new CalendarManager();
                     instance.ListLock = new object();
+                    // InitColors adds to a static list and runs only once, when the single
+                    // instance is created, so the list holds ten entries.
+                    InitColors();
 
                     // if there is saved information on calendars
                     if (File.Exists(cfgFilename))
@@ -375,10 +378,10 @@ namespace DesktopiCalendar.Kernel.Calendars
                           // again on the new object; the field holds no XML attribute and the new
                           // object gets no lock from the file.
                           instance = (CalendarManager)oXmlSlz.Deserialize(fs);
+                          instance.ListLock = new object();
                           // Loading runs inside the instance lock; if it throws, the stream is
                           // closed in the finally block and the error reaches the caller.
                           instance.LoadCalenar();
-                          instance.ListLock = new object();
                         }
                         finally
                         {
@@ -388,9 +391,6 @@ namespace DesktopiCalendar.Kernel.Calendars
                           }
                         }
                     }
-                    // InitColors adds to a static list and runs only once, when the single
-                    // instance is created, so the list holds ten entries.
-                    InitColors();
                     // SelectedCalendar is worked out after loading, so it matches the deserialized
                     // calendars rather than the empty default.
                     SelectedCalendar = GetSelectedCalendar();
@@ -558,6 +558,7 @@ namespace DesktopiCalendar.Kernel.Calendars
         {
             // lock while searching the right Category and while removing
             lock (ListLock)
+            lock (listMutex)
             {
                 foreach (CalendarCategory objCalCategory in ListCategory)
                 {
@@ -936,7 +937,10 @@ namespace DesktopiCalendar.Kernel.Calendars
             this.GetCalendars(calInfoLst);
             foreach (CalendarInfo objCalInfo in calInfoLst)
             {
-                // CalObject is not checked for null here, unlike in the other queries.
+                if (objCalInfo.CalObject == null)
+                {
+                    continue;
+                }
                 foreach (Event oEvent in objCalInfo.CalObject.Events)
                 {
                     bool isMatching = false;
