@@ -275,8 +275,8 @@ namespace DesktopiCalendar
                 calendarManager.OpenId = OpenId;
                 calendarManager.UnionId = accessToken.UnionID;
 
-                Bridanex nextocal = new Bridanex();
-                nextocal.UnionID = accessToken.UnionID;
+                Bridanex account = new Bridanex();
+                account.UnionID = accessToken.UnionID;
 
                 List<Bridanex> list = new List<Bridanex>();
                 // Entries with this UnionID that have no categories are collected here and removed
@@ -299,7 +299,7 @@ namespace DesktopiCalendar
 
                 if (calendarManager.ListAccount.Count == 0)
                 {
-                    calendarManager.ListAccount.Add(nextocal);
+                    calendarManager.ListAccount.Add(account);
                 }
                 else 
                 {
@@ -308,7 +308,7 @@ namespace DesktopiCalendar
                         if (n.UnionID == accessToken.UnionID) break;
                         if (n == calendarManager.ListAccount.Last())
                         {
-                            calendarManager.ListAccount.Add(nextocal);
+                            calendarManager.ListAccount.Add(account);
                         }
                     }
                 }
