@@ -239,10 +239,10 @@ namespace DesktopiCalendar
                         // centering holds on scaled displays. E.g. at 150%, 1920x1040 becomes
                         // 1280x693.33.
                         System.Windows.Media.Matrix m = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice;
-                        System.Windows.Point dpi = m.Transform(new System.Windows.Point(rect.Right, rect.Bottom));
+                        System.Windows.Point corner = m.Transform(new System.Windows.Point(rect.Right, rect.Bottom));
 
-                        this.Top = (dpi.Y - this.ActualHeight) / 2;
-                        this.Left = (dpi.X - this.ActualWidth) / 2;
+                        this.Top = (corner.Y - this.ActualHeight) / 2;
+                        this.Left = (corner.X - this.ActualWidth) / 2;
                     }));
 
                     // The scan is polled every 2 s until the code's ExpireSeconds has passed.
