@@ -87,14 +87,14 @@ namespace DesktopiCalendar
         {
             // The current time truncated to the minute, e.g. 14:30:27 becomes 14:30:00, to compare
             // against alarm times truncated the same way.
-            DateTime myStart = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
+            DateTime currentMinute = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
             // The timer ticks every second but acts only on the first tick of each minute, so each
             // alarm minute is matched once, even when no tick falls on second zero.
-            if (myStart == checkedMinute)
+            if (currentMinute == checkedMinute)
             {
                 return;
             }
-            checkedMinute = myStart;
+            checkedMinute = currentMinute;
 
             if (todoAlarmList.Count == 0)
             {
@@ -113,13 +113,13 @@ namespace DesktopiCalendar
                         // 14:29:00.
                         DateTime alarmTime = dt.AddSeconds(-dt.Second);
 
-                        if (myStart == alarmTime)
+                        if (currentMinute == alarmTime)
                         {
                             String soundPath = "";
                             if (todo.Properties.ContainsKey("IsSoundReminder"))
                             {
-                                bool value = bool.Parse(todo.Properties["IsSoundReminder"].Value);
-                                if (todo.Properties.ContainsKey("SoundPath") && value)
+                                bool isSoundReminder = bool.Parse(todo.Properties["IsSoundReminder"].Value);
+                                if (todo.Properties.ContainsKey("SoundPath") && isSoundReminder)
                                 {
                                     soundPath = todo.Properties["SoundPath"].Value;
                                 }
