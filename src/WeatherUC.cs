@@ -48,16 +48,16 @@ namespace DesktopiCalendar
         }
 
         /// <summary>
-        /// Background loop that never exits, since flag stays true. It fetches the forecast, then
+        /// Background loop that never exits, since running stays true. It fetches the forecast, then
         /// waits. After a success it waits the configured hours; after a failure it waits one more
         /// minute per consecutive failure, capped at 15, e.g. 1, 2, 3 ... 15, 15 minutes.
         /// </summary>
         private void ThreadFunc()
         {
-            bool flag = true;
+            bool running = true;
             int failedCount = 0;
 
-            while (flag)
+            while (running)
             {
                 // This runs on the worker thread, so the label is set through the dispatcher. The
                 // place is re-read each pass, so a new location shows after the next wake.
