@@ -356,7 +356,7 @@ namespace DesktopiCalendar
         private void AutoAlign()
         {
             //找到窗口所在的显示器
-            var mainDisplay = System.Windows.Forms.Screen.AllScreens[0];
+            var windowScreen = System.Windows.Forms.Screen.AllScreens[0];
             foreach (var item in System.Windows.Forms.Screen.AllScreens)
             {
                 var point = this.PointToScreen(new Point(0, 0));
@@ -365,12 +365,12 @@ namespace DesktopiCalendar
                     point.Y >= item.Bounds.Y &&
                     point.Y < item.Bounds.Height + item.Bounds.Y)
                 {
-                    mainDisplay = item;
+                    windowScreen = item;
                 }
             }
 
             // The working area excludes the taskbar.
-            var displayBounds = mainDisplay.WorkingArea;
+            var displayBounds = windowScreen.WorkingArea;
             // Converts device pixels to WPF units. At 150% scaling, a right edge of 2880 px
             // becomes 1920.
             var trans = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice;
