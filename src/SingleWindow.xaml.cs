@@ -42,7 +42,7 @@ namespace DesktopiCalendar
             timer.Stop();
             Skin skin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             var c = skin.ObjGeneralForm.BackgroundColor();
-            var w = skin.ObjGeneralForm.LinesColor();
+            var lineColor = skin.ObjGeneralForm.LinesColor();
             Color temp = Color.FromArgb(c.A, c.R, c.G, c.B);
             this.Background = new SolidColorBrush(temp);
         }
