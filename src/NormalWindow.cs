@@ -75,7 +75,7 @@ namespace DesktopiCalendar
             // effect on the next hover.
             Skin mSkin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             System.Drawing.Color bkcol = mSkin.ObjGeneralForm.BackgroundColor();
-            System.Drawing.Color fccol = mSkin.ObjGeneralForm.LinesColor();
+            System.Drawing.Color linecol = mSkin.ObjGeneralForm.LinesColor();
             Color ncol = Color.FromArgb(bkcol.A, bkcol.R, bkcol.G, bkcol.B);
             
             this.Background = new SolidColorBrush(ncol);
