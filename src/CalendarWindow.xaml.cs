@@ -46,7 +46,7 @@ namespace DesktopiCalendar
                 {
                     // Alpha 0 makes the background fully transparent again after the hover colour
                     // set in OnMouseEnter.
-                    var toColor = System.Windows.Media.Color.FromArgb((byte)0, (byte)0, (byte)0, (byte)0);
+                    var toColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
                     this.Background = new System.Windows.Media.SolidColorBrush(toColor);
                     timer.Stop();
                 }
