@@ -303,7 +303,7 @@ namespace DesktopiCalendar
             {
                 if (selectedItem != null)
                 {
-                    CalendarTodo calTodo = selectedItem as CalendarTodo;
+                    CalendarTodo calTodo = selectedItem;
                     calTodo.ObjCalendarInfo.CalObject.Remove(calTodo.ObjTodo);
                     XEventHandler.ShouldRefresh(RefreshType.Task | RefreshType.DayList);
                     if (MainForm.MooCalendar != null)

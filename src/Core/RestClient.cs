@@ -60,7 +60,7 @@ namespace DesktopiCalendar.Core
         /// <summary>The QR image as a MemoryStream at position 0.</summary>
         public static Stream GetQRCodesImage(string ticket)
         {
-            byte[] data = Send("v1/qrcode/image?ticket=" + Uri.EscapeDataString(ticket ?? ""), null) as byte[];
+            byte[] data = Send("v1/qrcode/image?ticket=" + Uri.EscapeDataString(ticket ?? ""), null);
             return data == null ? null : new MemoryStream(data);
         }
 
