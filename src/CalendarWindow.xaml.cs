@@ -46,8 +46,7 @@ namespace DesktopiCalendar
                 {
                     // Alpha 0 makes the background fully transparent again after the hover colour
                     // set in OnMouseEnter.
-                    var toColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
-                    this.Background = new System.Windows.Media.SolidColorBrush(toColor);
+                    this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(0, 0, 0, 0));
                     timer.Stop();
                 }
             };
@@ -219,8 +218,7 @@ namespace DesktopiCalendar
             var skin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             var backColor = skin.ObjGeneralForm.BackgroundColor();
             var lineColor = skin.ObjGeneralForm.LinesColor();
-            var toColor = System.Windows.Media.Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B);
-            this.Background = new System.Windows.Media.SolidColorBrush(toColor);
+            this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B));
         }
 
         protected override void OnMouseLeave(System.Windows.Input.MouseEventArgs e)
@@ -295,8 +293,7 @@ namespace DesktopiCalendar
             {
                 // An alpha of 1 out of 255 is practically invisible but still a non-null brush, so
                 // the empty area keeps receiving mouse input.
-                var backColor = System.Windows.Media.Color.FromArgb(1, 32, 32, 32);
-                calendarUC.mainBorder.Background = new System.Windows.Media.SolidColorBrush(backColor);
+                calendarUC.mainBorder.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(1, 32, 32, 32));
                 calendarUC.mainBorder.Image = null;
             }
             //容器设置

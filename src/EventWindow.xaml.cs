@@ -121,8 +121,7 @@ namespace DesktopiCalendar
             {
                 // Alpha 1 of 255 is almost invisible but still a painted brush, so clicks on empty
                 // areas reach the window and can start a drag.
-                Color backgroundColor = Color.FromArgb(1, 32, 32, 32);
-                this.eventUC.mainBorder.Background = new SolidColorBrush(backgroundColor);
+                this.eventUC.mainBorder.Background = new SolidColorBrush(Color.FromArgb(1, 32, 32, 32));
                 this.eventUC.mainBorder.Image = null;
             }
 

@@ -495,8 +495,7 @@ namespace DesktopiCalendar
         {
             // When the mouse leaves, the background goes fully transparent and the border
             // disappears. MouseEnter restores the skin colour and a 1 px border.
-            System.Windows.Media.Color bkClr = System.Windows.Media.Color.FromArgb(0x00, 0x20, 0x20, 0x20);
-            mainBorder.Background = new SolidColorBrush(bkClr);
+            mainBorder.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(0x00, 0x20, 0x20, 0x20));
             mainBorder.BorderThickness = new Thickness(0);
         }
 

@@ -32,8 +32,7 @@ namespace DesktopiCalendar
                 {
                     // Alpha 0 makes the window fully transparent again; the skin colour only
                     // applies while the mouse is over it.
-                    Color ncol = Color.FromArgb(0, 0, 0, 0);
-                    this.Background = new SolidColorBrush(ncol);
+                    this.Background = new SolidColorBrush(Color.FromArgb(0, 0, 0, 0));
                     this.timer.Stop();
                 }
             };
@@ -76,9 +75,8 @@ namespace DesktopiCalendar
             Skin mSkin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             System.Drawing.Color bkcol = mSkin.ObjGeneralForm.BackgroundColor();
             System.Drawing.Color linecol = mSkin.ObjGeneralForm.LinesColor();
-            Color ncol = Color.FromArgb(bkcol.A, bkcol.R, bkcol.G, bkcol.B);
             
-            this.Background = new SolidColorBrush(ncol);
+            this.Background = new SolidColorBrush(Color.FromArgb(bkcol.A, bkcol.R, bkcol.G, bkcol.B));
         }
 
         protected override void OnMouseLeave(MouseEventArgs e)

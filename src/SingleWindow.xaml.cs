@@ -29,8 +29,7 @@ namespace DesktopiCalendar
                 // ticking, so it is checked again every 600 ms until the menu closes.
                 if (!this.calendarUC.contextMenu.IsOpen)
                 {
-                    Color temp = Color.FromArgb(0, 0, 0, 0);
-                    this.Background = new SolidColorBrush(temp);
+                    this.Background = new SolidColorBrush(Color.FromArgb(0, 0, 0, 0));
                     timer.Stop();
                 }
             };
@@ -43,8 +42,7 @@ namespace DesktopiCalendar
             Skin skin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             var c = skin.ObjGeneralForm.BackgroundColor();
             var lineColor = skin.ObjGeneralForm.LinesColor();
-            Color temp = Color.FromArgb(c.A, c.R, c.G, c.B);
-            this.Background = new SolidColorBrush(temp);
+            this.Background = new SolidColorBrush(Color.FromArgb(c.A, c.R, c.G, c.B));
         }
         protected override void OnMouseLeave(MouseEventArgs e)
         {
