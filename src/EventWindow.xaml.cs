@@ -64,8 +64,7 @@ namespace DesktopiCalendar
                 window.Coordinate.Y = this.Top;
                 // Saved on a background task so dragging never waits on file I/O; every move
                 // starts another write.
-                Task t = new Task(() => { PositionManager.Serialize(); });
-                t.Start();
+                new Task(() => { PositionManager.Serialize(); }).Start();
             }
         }
 

@@ -78,11 +78,10 @@ namespace DesktopiCalendar
                 pos.Coordinate.Y = this.Top;
                 // Serialization runs off the UI thread so dragging is not blocked by writing every
                 // position change.
-                Task task = new Task(() =>
+                new Task(() =>
                 {
                     PositionManager.Serialize();
-                });
-                task.Start();
+                }).Start();
             }
         }
 
