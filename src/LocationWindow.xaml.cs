@@ -38,8 +38,7 @@ namespace DesktopiCalendar
             using (StreamReader sr = File.OpenText(Path.Combine(Setting.Instance().AppPath, "Resources/cn.cities.json")))
             using (JsonTextReader jtr = new JsonTextReader(sr))
             {
-                var jcr = new JsonSerializer();
-                List<Location> locations = jcr.Deserialize<List<Location>>(jtr);
+                List<Location> locations = new JsonSerializer().Deserialize<List<Location>>(jtr);
 
                 foreach (var location in locations)
                 {
@@ -48,8 +47,7 @@ namespace DesktopiCalendar
                     // appended to that same group.
                     if (!provinces.ContainsKey(provinceName))
                     {
-                        Province province = new Province(provinceName);
-                        provinces.Add(provinceName, province);
+                        provinces.Add(provinceName, new Province(provinceName));
                     }
                     provinces[provinceName].InsertLocation(location);
                 }
