@@ -15,7 +15,7 @@ namespace DesktopiCalendar
                 bool createdNew;
                 // A named mutex keeps one instance. If another process already owns it, createdNew
                 // is false and this one exits; the using block holds it until app.Run returns.
-                using (System.Threading.Mutex mutex1 = new System.Threading.Mutex(true, "wJalveren iCalendar", out createdNew))
+                using (System.Threading.Mutex mutex = new System.Threading.Mutex(true, "wJalveren iCalendar", out createdNew))
                 {
                     if (createdNew)
                     {
