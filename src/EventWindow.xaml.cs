@@ -64,8 +64,7 @@ namespace DesktopiCalendar
                 window.Coordinate.Y = this.Top;
                 // Saved on a background task so dragging never waits on file I/O; every move
                 // starts another write.
-                Task t = new Task(() => { PositionManager.Serialize(); });
-                t.Start();
+                new Task(() => { PositionManager.Serialize(); }).Start();
             }
         }
 
@@ -121,8 +120,7 @@ namespace DesktopiCalendar
             {
                 // Alpha 1 of 255 is almost invisible but still a painted brush, so clicks on empty
                 // areas reach the window and can start a drag.
-                Color backgroundColor = Color.FromArgb((byte)1, (byte)32, (byte)32, (byte)32);
-                this.eventUC.mainBorder.Background = new SolidColorBrush(backgroundColor);
+                this.eventUC.mainBorder.Background = new SolidColorBrush(Color.FromArgb(1, 32, 32, 32));
                 this.eventUC.mainBorder.Image = null;
             }
 

@@ -29,8 +29,7 @@ namespace DesktopiCalendar
                 // ticking, so it is checked again every 600 ms until the menu closes.
                 if (!this.calendarUC.contextMenu.IsOpen)
                 {
-                    Color temp = Color.FromArgb(0, 0, 0, 0);
-                    this.Background = new SolidColorBrush(temp);
+                    this.Background = new SolidColorBrush(Color.FromArgb(0, 0, 0, 0));
                     timer.Stop();
                 }
             };
@@ -42,9 +41,8 @@ namespace DesktopiCalendar
             timer.Stop();
             Skin skin = Skin.InitSkinObj(Setting.Instance().AppSkinFilename);
             var c = skin.ObjGeneralForm.BackgroundColor();
-            var w = skin.ObjGeneralForm.LinesColor();
-            Color temp = Color.FromArgb(c.A, c.R, c.G, c.B);
-            this.Background = new SolidColorBrush(temp);
+            var lineColor = skin.ObjGeneralForm.LinesColor();
+            this.Background = new SolidColorBrush(Color.FromArgb(c.A, c.R, c.G, c.B));
         }
         protected override void OnMouseLeave(MouseEventArgs e)
         {
@@ -80,11 +78,10 @@ namespace DesktopiCalendar
                 pos.Coordinate.Y = this.Top;
                 // Serialization runs off the UI thread so dragging is not blocked by writing every
                 // position change.
-                Task task = new Task(() =>
+                new Task(() =>
                 {
                     PositionManager.Serialize();
-                });
-                task.Start();
+                }).Start();
             }
         }
 
