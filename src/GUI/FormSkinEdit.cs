@@ -904,9 +904,9 @@ namespace DesktopiCalendar.GUI
 					this.customerTodayImage.Picture = Path.GetFileName(this.customerTodayImage.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -919,9 +919,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtn.Picture = Path.GetFileName(this.customerMenuBtn.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -934,9 +934,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtn.Picture = Path.GetFileName(this.customerExitBtn.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -949,9 +949,9 @@ namespace DesktopiCalendar.GUI
 					this.customerNxtBtn.Picture = Path.GetFileName(this.customerNxtBtn.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -964,9 +964,9 @@ namespace DesktopiCalendar.GUI
 					this.customerPreBtn.Picture = Path.GetFileName(this.customerPreBtn.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			// The nested initializer has no "new", so it sets FontName, Size and Style on the
 			// ObjDay.Font object the CalendarForm already holds rather than replacing it. Size is
@@ -1160,9 +1160,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowTodayImage.Picture = Path.GetFileName(this.singleRowTodayImage.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -1175,9 +1175,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowMenuBtn.Picture = Path.GetFileName(this.singleRowMenuBtn.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -1190,9 +1190,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowExitBtn.Picture = Path.GetFileName(this.singleRowExitBtn.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -1205,9 +1205,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowNxtBtn.Picture = Path.GetFileName(this.singleRowNxtBtn.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -1220,9 +1220,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowPreBtn.Picture = Path.GetFileName(this.singleRowPreBtn.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			SingleRowForm singleRowForm = new SingleRowForm
 			{
@@ -2389,9 +2389,9 @@ namespace DesktopiCalendar.GUI
 					this.customerAddIconEvent.AddButton = Path.GetFileName(this.customerAddIconEvent.AddButton);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2404,9 +2404,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnEvent.Picture = Path.GetFileName(this.customerMenuBtnEvent.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -2419,9 +2419,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnEvent.Picture = Path.GetFileName(this.customerExitBtnEvent.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			// The header gets both the picture name and the text font and offset, so the stored
 			// header keeps both forms whatever the combo shows.
@@ -2714,9 +2714,9 @@ namespace DesktopiCalendar.GUI
 					this.customerNxtBtnt.Disabled = Path.GetFileName(this.customerNxtBtnt.Disabled);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2737,9 +2737,9 @@ namespace DesktopiCalendar.GUI
 					this.customerPreBtnt.Disabled = Path.GetFileName(this.customerPreBtnt.Disabled);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -2752,9 +2752,9 @@ namespace DesktopiCalendar.GUI
 					this.customerAddIconTodo.AddButton = Path.GetFileName(this.customerAddIconTodo.AddButton);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -2767,9 +2767,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnTodo.Picture = Path.GetFileName(this.customerMenuBtnTodo.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -2782,9 +2782,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnTodo.Picture = Path.GetFileName(this.customerExitBtnTodo.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			TodoForm todoForm = new TodoForm();
 			todoForm.ObjHeader.Bitmap = this.customerPicHeaderTodo.Picture;
@@ -2948,9 +2948,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnWether.Picture = Path.GetFileName(this.customerMenuBtnWether.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2963,9 +2963,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnWether.Picture = Path.GetFileName(this.customerExitBtnWether.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			// ObjBackground, ObjMenuBtn and ObjCloseBtn use nested initializers without "new", so
 			// their values are set on the objects the new WeatherForm already holds.
