@@ -1337,12 +1337,12 @@ namespace DesktopiCalendar.GUI
 			// Makes sure the skin folder has today.png by copying the application's copy when
 			// missing. Failures are ignored, so a missing source or a read-only folder does not
 			// stop the dialog from loading.
-			string text = this.StrSkinPath + "today.png";
-			if (!File.Exists(text))
+			string todayImage = this.StrSkinPath + "today.png";
+			if (!File.Exists(todayImage))
 			{
 				try
 				{
-					File.Copy(this.objSetting.AppDataPath + "Img\\today.png", text);
+					File.Copy(this.objSetting.AppDataPath + "Img\\today.png", todayImage);
 				}
 				catch
 				{
@@ -1526,9 +1526,9 @@ namespace DesktopiCalendar.GUI
 		/// </summary>
 		private void btnOk_Click(object sender, EventArgs e)
 		{
-			RefreshType skin = RefreshType.Skin;
-			SingleRowForm objCalendarForm = null;
-			CalendarForm objCalendarForm2 = null;
+			RefreshType refresh = RefreshType.Skin;
+			SingleRowForm objSingleRowForm = null;
+			CalendarForm objCalendarForm = null;
 			EventForm objEventForm = null;
 			TodoForm objTodoForm = null;
 			WeatherForm objWetherForm = null;
@@ -1538,40 +1538,40 @@ namespace DesktopiCalendar.GUI
 			{
 				if (this.SingleRowCalendarChanged)
 				{
-					objCalendarForm = this.GetSingleRowCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objSingleRowForm = this.GetSingleRowCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.CalendarChanged)
 				{
-					objCalendarForm2 = this.GetCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objCalendarForm = this.GetCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.EventChanged)
 				{
 					objEventForm = this.GetEventAttr();
-					skin = (RefreshType.Appointment | skin);
+					refresh = (RefreshType.Appointment | refresh);
 				}
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weather | skin);
+					refresh = (RefreshType.Weather | refresh);
 				}
 				if (this.TodoChanged)
 				{
 					objTodoForm = this.GetTodoAttr();
-					skin = (RefreshType.Task | skin);
+					refresh = (RefreshType.Task | refresh);
 				}
 				if (this.MottoChanged)
 				{
 					objMottoForm = this.GetMottoAttr();
-					skin = (RefreshType.Motto | skin);
+					refresh = (RefreshType.Motto | refresh);
 				}
 				if (this.GeneralChanged)
 				{
 					objGeneralForm = this.GetGeneralAttr();
-					skin = (RefreshType.Calendar | skin);
+					refresh = (RefreshType.Calendar | refresh);
 				}
-				this.objSkin.StoreSkinSettings(objCalendarForm, objCalendarForm2, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
+				this.objSkin.StoreSkinSettings(objSingleRowForm, objCalendarForm, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
 			}
 			catch (Exception ex)
 			{
@@ -1582,7 +1582,7 @@ namespace DesktopiCalendar.GUI
 			// The main window is told to refresh only when this dialog is the registered instance.
 			if (FormSkinEdit.staticForm == this)
 			{
-				XEventHandler.ShouldRefresh(skin);
+				XEventHandler.ShouldRefresh(refresh);
 			}
 			base.Close();
 		}
@@ -1592,9 +1592,9 @@ namespace DesktopiCalendar.GUI
 		/// </summary>
 		private void btnApply_Click(object sender, EventArgs e)
 		{
-			RefreshType skin = RefreshType.Skin;
-			SingleRowForm objCalendarForm = null;
-			CalendarForm objCalendarForm2 = null;
+			RefreshType refresh = RefreshType.Skin;
+			SingleRowForm objSingleRowForm = null;
+			CalendarForm objCalendarForm = null;
 			EventForm objEventForm = null;
 			TodoForm objTodoForm = null;
 			WeatherForm objWetherForm = null;
@@ -1604,40 +1604,40 @@ namespace DesktopiCalendar.GUI
 			{
 				if (this.SingleRowCalendarChanged)
 				{
-					objCalendarForm = this.GetSingleRowCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objSingleRowForm = this.GetSingleRowCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.CalendarChanged)
 				{
-					objCalendarForm2 = this.GetCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objCalendarForm = this.GetCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.EventChanged)
 				{
 					objEventForm = this.GetEventAttr();
-					skin = (RefreshType.Appointment | skin);
+					refresh = (RefreshType.Appointment | refresh);
 				}
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weather | skin);
+					refresh = (RefreshType.Weather | refresh);
 				}
 				if (this.TodoChanged)
 				{
 					objTodoForm = this.GetTodoAttr();
-					skin = (RefreshType.Task | skin);
+					refresh = (RefreshType.Task | refresh);
 				}
 				if (this.MottoChanged)
 				{
 					objMottoForm = this.GetMottoAttr();
-					skin = (RefreshType.Motto | skin);
+					refresh = (RefreshType.Motto | refresh);
 				}
 				if (this.GeneralChanged)
 				{
 					objGeneralForm = this.GetGeneralAttr();
-					skin = (RefreshType.Calendar | skin);
+					refresh = (RefreshType.Calendar | refresh);
 				}
-				this.objSkin.StoreSkinSettings(objCalendarForm, objCalendarForm2, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
+				this.objSkin.StoreSkinSettings(objSingleRowForm, objCalendarForm, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
 			}
 			catch (Exception ex)
 			{
@@ -1647,7 +1647,7 @@ namespace DesktopiCalendar.GUI
 			}
 			if (FormSkinEdit.staticForm == this)
 			{
-				XEventHandler.ShouldRefresh(skin);
+				XEventHandler.ShouldRefresh(refresh);
 			}
 			this.btnApply.Enabled = false;
 		}
