@@ -17,20 +17,20 @@ namespace DesktopiCalendar.GUI
         /// Built from a WeekDay's font. The stored font size is cast to float for the Font
         /// constructor.
         /// </summary>
-        public CustomFont(FormSkinEdit objForm,WeekDay objWeekDay,string flg)
+        public CustomFont(FormSkinEdit objForm,WeekDay objWeekDay,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             font = new Font(objWeekDay.Font.FontName, (float)objWeekDay.Font.Size, (FontStyle)objWeekDay.Font.Style);
             fontColor = ImageProcessing.TransformStringToColor(objWeekDay.Font.Color);
         }
         /// <summary>
         /// Built directly from a CFont. The shadow flag is not carried over.
         /// </summary>
-        public CustomFont(FormSkinEdit objForm,CFont parafont,string flg)
+        public CustomFont(FormSkinEdit objForm,CFont parafont,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             this.font = new Font(parafont.FontName, (float)parafont.Size, (FontStyle)parafont.Style);
             this.fontColor = ImageProcessing.TransformStringToColor(parafont.Color);
         }

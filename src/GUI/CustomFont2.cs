@@ -12,8 +12,8 @@ namespace DesktopiCalendar.GUI
         /// <summary>
         /// The font and colour come from the WeekDay. isShort only seeds UseShort.
         /// </summary>
-        public CustomFont2(FormSkinEdit objForm, WeekDay objWeekDay, string flg,bool isShort)
-            : base(objForm,objWeekDay, flg)
+        public CustomFont2(FormSkinEdit objForm, WeekDay objWeekDay, string style,bool isShort)
+            : base(objForm,objWeekDay, style)
         {
             this.useShort = isShort;
         }

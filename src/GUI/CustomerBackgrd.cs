@@ -24,10 +24,10 @@ namespace DesktopiCalendar.GUI
         /// All values are copied. Width, height and margins are ints taken as stored, with no range
         /// checks.
         /// </summary>
-        public CustomerBackgrd(FormSkinEdit objForm,Background objBackground,string flg)
+        public CustomerBackgrd(FormSkinEdit objForm,Background objBackground,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             // Holds the picture file name as stored, and the picker can replace it with a full
             // path.
             backgrd_picName = objBackground.Bitmap;

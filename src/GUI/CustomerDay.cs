@@ -20,13 +20,13 @@ namespace DesktopiCalendar.GUI
         private Color day_weekendFontColor;
 
         /// <summary>
-        /// flg must be "calendar" or "singleRow" for edits to reach the form. The source Day is
+        /// style must be "calendar" or "singleRow" for edits to reach the form. The source Day is
         /// only read here and is never written back by this class.
         /// </summary>
-        public CustomerDay(FormSkinEdit objForm ,Day objDay,string flg)
+        public CustomerDay(FormSkinEdit objForm ,Day objDay,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             // The stored size is converted to float and the style integer is cast straight to
             // FontStyle, so the style must hold valid FontStyle flag bits.
             day_font = new Font(objDay.Font.FontName, (float)objDay.Font.Size, (FontStyle)objDay.Font.Style);

@@ -10,12 +10,12 @@ namespace DesktopiCalendar.GUI
         private string preButton_picName;
 
         /// <summary>
-        /// flg is stored, but Changed here does not read it.
+        /// style is stored, but Changed here does not read it.
         /// </summary>
-        public CustomerImage(FormSkinEdit objForm,string todayImage,string flg)
+        public CustomerImage(FormSkinEdit objForm,string todayImage,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             this.preButton_picName = todayImage;
         }
         /// <summary>

@@ -16,12 +16,12 @@ namespace DesktopiCalendar.GUI
         private Point month_location;
 
         /// <summary>
-        /// flg must be "calendar" or "singleRow" for edits to trigger a redraw.
+        /// style must be "calendar" or "singleRow" for edits to trigger a redraw.
         /// </summary>
-        public CustomerMonth(FormSkinEdit objForm,Month objMonth,string flg)
+        public CustomerMonth(FormSkinEdit objForm,Month objMonth,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             month_font = new Font(objMonth.Font.FontName, (float)objMonth.Font.Size, (FontStyle)objMonth.Font.Style);
             month_fontColor = ImageProcessing.TransformStringToColor(objMonth.Font.Color);
             month_location = new Point(objMonth.Offset.X, objMonth.Offset.Y);

@@ -7,10 +7,10 @@ namespace DesktopiCalendar.GUI
     /// </summary>
     class CustomerNxtBtn : CustomerBtn
     {
-        public CustomerNxtBtn(FormSkinEdit objForm, NpButton objNxtBtn,string flg)
+        public CustomerNxtBtn(FormSkinEdit objForm, NpButton objNxtBtn,string style)
             : base(objForm, objNxtBtn)
         {
-            this.style = flg;
+            this.style = style;
         }
 
 

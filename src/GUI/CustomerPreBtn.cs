@@ -7,10 +7,10 @@ namespace DesktopiCalendar.GUI
     /// </summary>
     class CustomerPreBtn : CustomerBtn
     {
-        public CustomerPreBtn(FormSkinEdit objForm, NpButton objPreBtn,string flg)
+        public CustomerPreBtn(FormSkinEdit objForm, NpButton objPreBtn,string style)
             : base(objForm, objPreBtn)
         {
-            this.style = flg;
+            this.style = style;
         }
 
 

@@ -16,12 +16,12 @@ namespace DesktopiCalendar.GUI
         private bool weekNum_visible;
 
         /// <summary>
-        /// flg is stored, but Changed in this class does not read it.
+        /// style is stored, but Changed in this class does not read it.
         /// </summary>
-        public CustomerWeekNum(FormSkinEdit objForm,WeekNumber objWeekNumber,string flg)
+        public CustomerWeekNum(FormSkinEdit objForm,WeekNumber objWeekNumber,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             // The style integer is cast to FontStyle, so the stored value must be valid FontStyle
             // bits.
             weekNum_font = new Font(objWeekNumber.Font.FontName, (float)objWeekNumber.Font.Size, (FontStyle)objWeekNumber.Font.Style);

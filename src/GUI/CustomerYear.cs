@@ -14,12 +14,12 @@ namespace DesktopiCalendar.GUI
         private Point year_location;
 
         /// <summary>
-        /// flg decides which preview refresh each edit sends.
+        /// style decides which preview refresh each edit sends.
         /// </summary>
-        public CustomerYear(FormSkinEdit objForm,Year objYear,string flg)
+        public CustomerYear(FormSkinEdit objForm,Year objYear,string style)
         {
             this.objForm = objForm;
-            this.style = flg;
+            this.style = style;
             year_font = new Font(objYear.Font.FontName, (float)objYear.Font.Size, (FontStyle)objYear.Font.Style);
             year_fontColor = ImageProcessing.TransformStringToColor(objYear.Font.Color);
             year_location = new Point(objYear.Offset.X, objYear.Offset.Y);
