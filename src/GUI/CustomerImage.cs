@@ -7,7 +7,7 @@ namespace DesktopiCalendar.GUI
     /// </summary>
     class CustomerImage : CustomerParent
     {
-        private string preButton_picName;
+        private string image_picName;
 
         /// <summary>
         /// style is stored, but Changed here does not read it.
@@ -16,7 +16,7 @@ namespace DesktopiCalendar.GUI
         {
             this.objForm = objForm;
             this.style = style;
-            this.preButton_picName = todayImage;
+            this.image_picName = todayImage;
         }
         /// <summary>
         /// Opens the image-file picker for this property in the grid.
@@ -25,10 +25,10 @@ namespace DesktopiCalendar.GUI
         [System.ComponentModel.Category("Properties")]
         public string Picture
         {
-            get { return preButton_picName; }
+            get { return image_picName; }
             set
             {
-                preButton_picName = value;
+                image_picName = value;
                 Changed();
             }
         }
