@@ -29,11 +29,11 @@ namespace DesktopiCalendar.GUI
             public string name;
             public string chinese;
 
-            public ImagePair(string val1, string val2, Image val3)
+            public ImagePair(string name, string chinese, Image image)
             {
-                image = val3;
-                name = val1;
-                chinese = val2;
+                this.image = image;
+                this.name = name;
+                this.chinese = chinese;
             }
         }
 
