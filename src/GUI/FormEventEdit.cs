@@ -132,7 +132,7 @@ namespace DesktopiCalendar.GUI
 			#region Edit Event
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				newEvent = false;
                 cboBoxCalendar.SelectedIndex = calendarsShow.IndexOf(cldEvent.ObjCalendarInfo);
 				cboBoxCalendar.Enabled = false;
@@ -350,7 +350,7 @@ namespace DesktopiCalendar.GUI
 
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evet.RRule != null && evet.RRule.Length > 0)
 				{
 					// The rule's start picker shows the series start, not the clicked occurrence.
@@ -400,7 +400,7 @@ namespace DesktopiCalendar.GUI
 			{
                 try 
                 {
-                    Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+                    Event evet = (Event)(cldEvent.ObjOccurrence.Component);
                     if (evet.Categories != null && evet.Categories.Length > 0)
                     {
                         if (evet.Categories[evet.Categories.Length - 1].Values != null && evet.Categories[evet.Categories.Length - 1].Values.Count > 0)
@@ -438,7 +438,7 @@ namespace DesktopiCalendar.GUI
 
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evet.Alarms != null && evet.Alarms.Count > 0)
 				{
 					if (evet.Properties.ContainsKey("IsSoundReminder"))
@@ -839,7 +839,7 @@ namespace DesktopiCalendar.GUI
 				if (rdoBtnUntil.Checked)
 				{
 					// Only the dates are compared, so an end on the start day is allowed.
-					if (((DateTime)dtPickerEnd.Value).Date < dtPickerStart.Value.Date)
+					if (dtPickerEnd.Value.Date < dtPickerStart.Value.Date)
 					{
 						MessageBox.Show(Languages.FmtResString("formEventEditrdoBtnUntilText1"),
 							Languages.FmtResString("StringWarning"),
@@ -993,7 +993,7 @@ namespace DesktopiCalendar.GUI
 			// VTIMEZONE with the same standard name exists, and created once if not.
 			if (!ckBoxAllDay.Checked)//非全天
 			{
-				Event evt = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evt = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evt.iCalendar.TimeZones == null)
 				{
 					evt.iCalendar.TimeZones = new List<iCalTimeZone>();
@@ -1242,7 +1242,7 @@ namespace DesktopiCalendar.GUI
 					// For all-day events UNTIL is a plain local date, the counterpart of the check
 					// at 557.
 					rp.Until.IsUniversalTime = false;
-					rp.Until.Value = ((DateTime)dtPickerEnd.Value).Date;
+					rp.Until.Value = dtPickerEnd.Value.Date;
 				}
 				else
 				{
@@ -1252,8 +1252,8 @@ namespace DesktopiCalendar.GUI
                     // day, then converts to UTC. For example, start 09:00 local and end 30 June give
                     // 30 June 09:00 local in UTC. evet.Start was set just before, in UTC, in
                     // SaveEditEventProperties.
-                    DateTime tmpEnd = new DateTime(((DateTime)dtPickerEnd.Value).Date.Year, ((DateTime)dtPickerEnd.Value).Date.Month
-                                                , ((DateTime)dtPickerEnd.Value).Date.Day, t.Hour, t.Minute, t.Second);
+                    DateTime tmpEnd = new DateTime(dtPickerEnd.Value.Date.Year, dtPickerEnd.Value.Date.Month
+                                                , dtPickerEnd.Value.Date.Day, t.Hour, t.Minute, t.Second);
                     rp.Until.Value = tmpEnd.ToUniversalTime();
 				}
 
