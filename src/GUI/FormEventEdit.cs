@@ -560,15 +560,15 @@ namespace DesktopiCalendar.GUI
 						// other weekly rule goes to the weekly page.
 						if (rp.ByDay.Count == 5 && rp.Interval == 1)
 						{
-							bool bl = true;
+							bool mondayToFriday = true;
 							for (int i = 1; i <= 5; i++)
 							{
 								if ((int)rp.ByDay[i - 1].DayOfWeek != i)
 								{
-									bl = false;
+									mondayToFriday = false;
 								}
 							}
-							if (bl)
+							if (mondayToFriday)
 							{
 								InitDaily(rp);
 								break;
@@ -1001,11 +1001,11 @@ namespace DesktopiCalendar.GUI
 				Win32.TimeZoneInformation tzi;
 				Win32.GetTimeZoneInformation(out tzi);
 				bool TZID_Exist = false;
-				foreach (iCalTimeZone zone1 in evt.iCalendar.TimeZones)
+				foreach (iCalTimeZone zone in evt.iCalendar.TimeZones)
 				{
-					if (tzi.standardName == zone1.TZID.ID)
+					if (tzi.standardName == zone.TZID.ID)
 					{
-						icalzone = zone1;
+						icalzone = zone;
 						TZID_Exist = true;
 						break;
 					}
@@ -1195,18 +1195,18 @@ namespace DesktopiCalendar.GUI
 		private void SaveRecurrence(ref Event evet)
 		{
 			RecurrencePattern rp = evet.RRule[0];
-			string tmp = (string)cboBoxPeriod.SelectedItem;
-			if (tmp == Languages.FmtResString("ListItemDaily"))
+			string period = (string)cboBoxPeriod.SelectedItem;
+			if (period == Languages.FmtResString("ListItemDaily"))
 			{
 				rp.Frequency = FrequencyType.Daily;
 				objPageDaily.SavePageDaily(ref rp);
 			}
-			else if (tmp == Languages.FmtResString("ListItemWeekly"))
+			else if (period == Languages.FmtResString("ListItemWeekly"))
 			{
 				rp.Frequency = FrequencyType.Weekly;
 				objPageWeekly.SavePageWeekly(ref rp);
 			}
-			else if (tmp == Languages.FmtResString("ListItemMonthly"))
+			else if (period == Languages.FmtResString("ListItemMonthly"))
 			{
 				rp.Frequency = FrequencyType.Monthly;
 				objPageMonthly.SavePageMonthly(ref rp);
