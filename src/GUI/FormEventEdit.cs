@@ -1305,10 +1305,9 @@ namespace DesktopiCalendar.GUI
 
         private void txtBoxDescription_TextChanged(object sender, EventArgs e)
         {
-            var text = txtBoxDescription.Text;
             // Control characters other than line feed and carriage return (0x0A, 0x0D) are
             // replaced by spaces, so line breaks survive. Tabs are replaced too.
-            txtBoxDescription.Text = Regex.Replace(text, "([\\u0001-\\u0009]|[\\u000B-\\u000C]|[\\u000E-\\u001F]|[\\u007F])", " ");
+            txtBoxDescription.Text = Regex.Replace(txtBoxDescription.Text, "([\\u0001-\\u0009]|[\\u000B-\\u000C]|[\\u000E-\\u001F]|[\\u007F])", " ");
         }
         #endregion
 	}
