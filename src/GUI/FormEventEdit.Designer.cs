@@ -445,7 +445,7 @@ namespace DesktopiCalendar.GUI
 			this.btnMap.TabIndex = 3;
 			this.btnMap.Text = "地图";
 			this.btnMap.UseVisualStyleBackColor = true;
-			this.btnMap.Click += new System.EventHandler(this.button1_Click);
+			this.btnMap.Click += new System.EventHandler(this.btnMap_Click);
 			// 
 			// tabPageRecurrence
 			// 

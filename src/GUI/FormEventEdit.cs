@@ -1296,7 +1296,7 @@ namespace DesktopiCalendar.GUI
 
         string latitude = "";
         string longitude = "";
-		private void button1_Click(object sender, EventArgs e)
+		private void btnMap_Click(object sender, EventArgs e)
 		{
 		    FormMap map = new FormMap(this.latitude, this.longitude);
 		    map.ShowDialog();
