@@ -1267,9 +1267,9 @@ namespace DesktopiCalendar.GUI
 
 		private void FormEventEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			// Enter (key value 13) saves, except in the description box, where it starts a new
+			// Enter saves, except in the description box, where it starts a new
 			// line. Nothing happens while OK is disabled.
-			if (e.KeyValue == 13 && !this.txtBoxDescription.Focused && this.btnOk.Enabled)
+			if (e.KeyValue == (int)Keys.Enter && !this.txtBoxDescription.Focused && this.btnOk.Enabled)
 			{
 				this.btnOk_Click(this.btnOk, null);
 			}
