@@ -118,7 +118,8 @@ namespace DesktopiCalendar.GUI
 				if ((cldEvent != null && cldEvent.ObjCalendarInfo.CalendarID == cal.CalendarID) || cal.CanCreateEvent)
 				{
 					// The combo items and calendarsShow are filled side by side, so a combo index
-					// is also an index into calendarsShow. Lines 132, 590 and 819 depend on this.
+					// is also an index into calendarsShow. The edit branch below,
+					// cboBoxCalendar_SelectedIndexChanged and btnOk_Click depend on this.
 					cboBoxCalendar.Items.Add(cal.Name);
                     calendarsShow.Add(cal);
 					if (cal.AsDefault)
@@ -139,10 +140,10 @@ namespace DesktopiCalendar.GUI
 				if(evet.IsAllDay)
 				{
                     dtPickerFromDate.Value = cldEvent.ObjOccurrence.Period.StartTime.UTC.ToLocalTime();
-                    // All-day events keep an exclusive end at the next midnight (see 758 and
-                    // 1071), so one second is taken off to show the last day itself. For example,
-                    // an event on 3 May is stored as ending 4 May 00:00, and the picker shows 3
-                    // May 23:59:59, which is 3 May.
+                    // All-day events keep an exclusive end at the next midnight (see btnOk_Click
+                    // and SaveEditEventProperties), so one second is taken off to show the last
+                    // day itself. For example, an event on 3 May is stored as ending 4 May 00:00,
+                    // and the picker shows 3 May 23:59:59, which is 3 May.
                     dtPickerToDate.Value = cldEvent.ObjOccurrence.Period.EndTime.UTC.ToLocalTime().AddSeconds(-1);
 					dtPickerFromTime.Value = dtPickerFromDate.Value;
 					dtPickerToTime.Value = cldEvent.ObjOccurrence.Period.EndTime.UTC.ToLocalTime();
@@ -161,7 +162,7 @@ namespace DesktopiCalendar.GUI
 				if(evet.Location != null)
 				{
 				    oldLocation = evet.Location.Value;
-					// Location may hold "name;latitude;longitude", the same form written at 840.
+					// Location may hold "name;latitude;longitude", the same form btnOk_Click writes.
 					// Only then are the coordinates split off and the map button enabled.
 					if(oldLocation.Contains(";") && oldLocation.IndexOf(";") != oldLocation.LastIndexOf(";"))
 					{
@@ -897,7 +898,7 @@ namespace DesktopiCalendar.GUI
                 }
                 else
                 {
-                    // This is the same "name;lat;lng" form that the load step parses back at 155.
+                    // This is the same "name;lat;lng" form that FormEventEdit_Load parses back.
                     evt.Location = txtBoxLocation.Text + ";" + latitude + ";" + longitude;
                 }
 				evt.Description = txtBoxDescription.Text;
@@ -1081,7 +1082,7 @@ namespace DesktopiCalendar.GUI
 						alarm.Trigger = new Trigger(TimeSpan.FromDays(-7));
 						break;
 					default:
-						// Only custom entries added at 458 reach this branch. TrimEnd strips the
+						// Only custom entries added by InitAlarm reach this branch. TrimEnd strips the
 						// unit's characters, and int.Parse allows the trailing space. For example,
 						// "45 minutes" becomes "45 " and parses to 45, giving a trigger of -45
 						// minutes.
@@ -1240,7 +1241,7 @@ namespace DesktopiCalendar.GUI
 				if (evet.IsAllDay)
 				{
 					// For all-day events UNTIL is a plain local date, the counterpart of the check
-					// at 557.
+					// in InitRecurrence.
 					rp.Until.IsUniversalTime = false;
 					rp.Until.Value = dtPickerEnd.Value.Date;
 				}
