@@ -167,7 +167,7 @@ namespace Jalveren.BigCalendar.Print
             colorSetStatus = false;
             sundayAsTheFirstOfWeek = ObjSetting.ObjGeneralSetting.IsStartFromSunday;
             smallMonthView = true;
-            // Setting Text to a listed item raises comboBox1_SelectedIndexChanged. That handler
+            // Setting Text to a listed item raises comboBox_DispType_SelectedIndexChanged. That handler
             // fills the start and end lists and refreshes the preview.
             comboBox_DispType.Text = displayType;
             numericUpDown_StartTimeYear.Value = startYear;
@@ -656,7 +656,7 @@ namespace Jalveren.BigCalendar.Print
         /// <param name="sender"></param>
         /// <param name="e"></param>
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBox_DispType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SetTheControlsValue appends items, so both lists are cleared first to avoid
             // duplicate entries.
@@ -1140,7 +1140,7 @@ namespace Jalveren.BigCalendar.Print
             colorSetStatus = checkBox_ColorOfCalendar.Checked;
             printPreviewControl.InvalidatePreview();
         }
-        void checkBox3_CheckedChanged(object sender, EventArgs e)
+        void checkBox_SmallMonthCalendar_CheckedChanged(object sender, EventArgs e)
         {
             smallMonthView = checkBox_SmallMonthCalendar.Checked;
             printPreviewControl.InvalidatePreview();
@@ -1434,7 +1434,7 @@ namespace Jalveren.BigCalendar.Print
             this.comboBox_DispType.Name = "comboBox_DispType";
             this.comboBox_DispType.Size = new Size(248, 29);
             this.comboBox_DispType.TabIndex = 5;
-            this.comboBox_DispType.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.comboBox_DispType.SelectedIndexChanged += new EventHandler(this.comboBox_DispType_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -1686,7 +1686,7 @@ namespace Jalveren.BigCalendar.Print
             this.checkBox_SmallMonthCalendar.TabIndex = 26;
             this.checkBox_SmallMonthCalendar.Text = "Small month calendar";
             this.checkBox_SmallMonthCalendar.UseVisualStyleBackColor = true;
-            this.checkBox_SmallMonthCalendar.CheckedChanged += new EventHandler(this.checkBox3_CheckedChanged);
+            this.checkBox_SmallMonthCalendar.CheckedChanged += new EventHandler(this.checkBox_SmallMonthCalendar_CheckedChanged);
             // 
             // dateTimePicker1
             // 
