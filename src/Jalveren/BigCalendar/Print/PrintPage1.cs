@@ -67,9 +67,9 @@ namespace Jalveren.BigCalendar.Print
         private int weekNo = startWeek;
         private int stYear;
         private DateTime printDate = startDate;
-        private static int dayW, dayMonth, dayYear;
+        private static int dayOfMonth, dayMonth, dayYear;
         private double zoomChanged, zoomOrg;
-        private CalendarListView calendarListView2;
+        private CalendarListView calendarListView;
         /// <summary>
         /// 日历状态，缺省显示，为打印菜单上的状态值，与日历窗口上的状态值没关系
         /// </summary>
@@ -102,7 +102,7 @@ namespace Jalveren.BigCalendar.Print
             tempEndYear = endYear;
             tempStartMonth = startMonth;
             tempEndMonth = endMonth;
-            dayW = selectDate.Day;
+            dayOfMonth = selectDate.Day;
             printDocument.PrintPage += new PrintPageEventHandler(OnPrintPage);
         }
         private int year = startYear;
@@ -119,19 +119,19 @@ namespace Jalveren.BigCalendar.Print
         {
             // Must run before the list view is placed, because its position is taken from label3.
             InitializeComponent();
-            calendarListView2 = new CalendarListView(true);
-            calendarListView2.Font = new System.Drawing.Font("Microsoft YaHei", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            calendarListView2.Location = label3.Location;
-            calendarListView2.Top += 16;
-            calendarListView2.Name = "calendarListView1";
-            calendarListView2.SelectedNodeItem = null;
-            calendarListView2.Size = new System.Drawing.Size(268, 128);
-            calendarListView2.TabIndex = 27;
-            calendarListView2.Title = "";
-            this.Controls.Add(calendarListView2);
+            calendarListView = new CalendarListView(true);
+            calendarListView.Font = new System.Drawing.Font("Microsoft YaHei", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            calendarListView.Location = label3.Location;
+            calendarListView.Top += 16;
+            calendarListView.Name = "calendarListView1";
+            calendarListView.SelectedNodeItem = null;
+            calendarListView.Size = new System.Drawing.Size(268, 128);
+            calendarListView.TabIndex = 27;
+            calendarListView.Title = "";
+            this.Controls.Add(calendarListView);
 
             objPrintCalendars = objCalendars;
-            checkedCalendars = calendarListView2.CheckedCalendars;
+            checkedCalendars = calendarListView.CheckedCalendars;
             this.selectDate = selectedDate;
             startYear = this.selectDate.Date.Year;
 
@@ -142,7 +142,7 @@ namespace Jalveren.BigCalendar.Print
             startOfweek.Value =  GetWeekOfCurrDate(this.selectDate);
             endOfWeek.Value =  GetWeekOfCurrDate(this.selectDate);
             dateTimePicker1.Value = this.selectDate;
-            dayW = this.selectDate.Day;
+            dayOfMonth = this.selectDate.Day;
             // If viewType is none of the four cases, displayType keeps the enum name. The combo
             // box then finds no matching text.
             displayType = viewType.ToString();
@@ -177,7 +177,7 @@ namespace Jalveren.BigCalendar.Print
             // The zoom from the designer is kept so that zoom bar value 0 can restore it.
             zoomOrg = printPreviewControl.Zoom;
             this.SetStyle(ControlStyles.ResizeRedraw, true);
-            calendarListView2.CheckedChanged += new EventHandler(CheckedChanged);
+            calendarListView.CheckedChanged += new EventHandler(CheckedChanged);
             printPrieviewDoc.PrintPage += new PrintPageEventHandler(OnPrintPreviewPage);
             this.Paint += new PaintEventHandler(this.PrintPage1_Paint);
             this.printPreviewControl.Paint += new PaintEventHandler(this.printPreviewControl_Paint);
@@ -1148,7 +1148,7 @@ namespace Jalveren.BigCalendar.Print
 
         private void CheckedChanged(object sender, EventArgs e)
         {
-            checkedCalendars = calendarListView2.CheckedCalendars;
+            checkedCalendars = calendarListView.CheckedCalendars;
             RefreshPreview();
         }
         #endregion Print相关处理
@@ -1240,11 +1240,11 @@ namespace Jalveren.BigCalendar.Print
         {
             // Returns true at the first calendar item that holds at least one event. Returns false
             // when the category list is empty or every item has no events.
-            foreach (CalendarCategory item1 in objPrintCalendars.ListCategory)
+            foreach (CalendarCategory category in objPrintCalendars.ListCategory)
             {
-                foreach (CalendarInfo item2 in item1.ListItem)
+                foreach (CalendarInfo calendar in category.ListItem)
                 {
-                    if (item2.CalObject.Events.Count != 0)
+                    if (calendar.CalObject.Events.Count != 0)
                     {
                         return true;
                     }
@@ -1288,8 +1288,8 @@ namespace Jalveren.BigCalendar.Print
             if (endDate.Year > startDate.Year)
             {
                  DateTime first=  GetNearestMonday(startDate);
-                TimeSpan vacation = GetNearestMonday(endDate) - first;
-                double i7 = vacation.TotalDays / 7;
+                TimeSpan mondaysApart = GetNearestMonday(endDate) - first;
+                double i7 = mondaysApart.TotalDays / 7;
                 int iweeks = (int)i7;
                 endWeek = startWeek + iweeks;
             }
