@@ -1289,8 +1289,7 @@ namespace Jalveren.BigCalendar.Print
             {
                  DateTime first=  GetNearestMonday(startDate);
                 TimeSpan mondaysApart = GetNearestMonday(endDate) - first;
-                double i7 = mondaysApart.TotalDays / 7;
-                int iweeks = (int)i7;
+                int iweeks = (int)(mondaysApart.TotalDays / 7);
                 endWeek = startWeek + iweeks;
             }
             if (comboBox_DispType.Text == Languages.GetResString("CCalendarPrint1DisplayList"))
