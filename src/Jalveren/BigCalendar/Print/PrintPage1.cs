@@ -1305,7 +1305,7 @@ namespace Jalveren.BigCalendar.Print
         private DateTime GetNearestMonday(DateTime aDate)
         {
             DateTime upDate = aDate;
-            if ((int)aDate.DayOfWeek == 0)
+            if (aDate.DayOfWeek == DayOfWeek.Sunday)
             {
                 upDate = upDate.AddDays(1).Date;
                 return upDate;
