@@ -29,11 +29,11 @@ namespace DesktopiCalendar.GUI
             public string name;
             public string chinese;
 
-            public ImagePair(string val1, string val2, Image val3)
+            public ImagePair(string name, string chinese, Image image)
             {
-                image = val3;
-                name = val1;
-                chinese = val2;
+                this.image = image;
+                this.name = name;
+                this.chinese = chinese;
             }
         }
 
@@ -118,7 +118,8 @@ namespace DesktopiCalendar.GUI
 				if ((cldEvent != null && cldEvent.ObjCalendarInfo.CalendarID == cal.CalendarID) || cal.CanCreateEvent)
 				{
 					// The combo items and calendarsShow are filled side by side, so a combo index
-					// is also an index into calendarsShow. Lines 132, 590 and 819 depend on this.
+					// is also an index into calendarsShow. The edit branch below,
+					// cboBoxCalendar_SelectedIndexChanged and btnOk_Click depend on this.
 					cboBoxCalendar.Items.Add(cal.Name);
                     calendarsShow.Add(cal);
 					if (cal.AsDefault)
@@ -132,17 +133,17 @@ namespace DesktopiCalendar.GUI
 			#region Edit Event
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				newEvent = false;
                 cboBoxCalendar.SelectedIndex = calendarsShow.IndexOf(cldEvent.ObjCalendarInfo);
 				cboBoxCalendar.Enabled = false;
 				if(evet.IsAllDay)
 				{
                     dtPickerFromDate.Value = cldEvent.ObjOccurrence.Period.StartTime.UTC.ToLocalTime();
-                    // All-day events keep an exclusive end at the next midnight (see 758 and
-                    // 1071), so one second is taken off to show the last day itself. For example,
-                    // an event on 3 May is stored as ending 4 May 00:00, and the picker shows 3
-                    // May 23:59:59, which is 3 May.
+                    // All-day events keep an exclusive end at the next midnight (see btnOk_Click
+                    // and SaveEditEventProperties), so one second is taken off to show the last
+                    // day itself. For example, an event on 3 May is stored as ending 4 May 00:00,
+                    // and the picker shows 3 May 23:59:59, which is 3 May.
                     dtPickerToDate.Value = cldEvent.ObjOccurrence.Period.EndTime.UTC.ToLocalTime().AddSeconds(-1);
 					dtPickerFromTime.Value = dtPickerFromDate.Value;
 					dtPickerToTime.Value = cldEvent.ObjOccurrence.Period.EndTime.UTC.ToLocalTime();
@@ -161,7 +162,7 @@ namespace DesktopiCalendar.GUI
 				if(evet.Location != null)
 				{
 				    oldLocation = evet.Location.Value;
-					// Location may hold "name;latitude;longitude", the same form written at 840.
+					// Location may hold "name;latitude;longitude", the same form btnOk_Click writes.
 					// Only then are the coordinates split off and the map button enabled.
 					if(oldLocation.Contains(";") && oldLocation.IndexOf(";") != oldLocation.LastIndexOf(";"))
 					{
@@ -350,7 +351,7 @@ namespace DesktopiCalendar.GUI
 
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evet.RRule != null && evet.RRule.Length > 0)
 				{
 					// The rule's start picker shows the series start, not the clicked occurrence.
@@ -400,7 +401,7 @@ namespace DesktopiCalendar.GUI
 			{
                 try 
                 {
-                    Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+                    Event evet = (Event)(cldEvent.ObjOccurrence.Component);
                     if (evet.Categories != null && evet.Categories.Length > 0)
                     {
                         if (evet.Categories[evet.Categories.Length - 1].Values != null && evet.Categories[evet.Categories.Length - 1].Values.Count > 0)
@@ -438,7 +439,7 @@ namespace DesktopiCalendar.GUI
 
 			if (cldEvent != null)
 			{
-				Event evet = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evet = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evet.Alarms != null && evet.Alarms.Count > 0)
 				{
 					if (evet.Properties.ContainsKey("IsSoundReminder"))
@@ -560,15 +561,15 @@ namespace DesktopiCalendar.GUI
 						// other weekly rule goes to the weekly page.
 						if (rp.ByDay.Count == 5 && rp.Interval == 1)
 						{
-							bool bl = true;
+							bool mondayToFriday = true;
 							for (int i = 1; i <= 5; i++)
 							{
 								if ((int)rp.ByDay[i - 1].DayOfWeek != i)
 								{
-									bl = false;
+									mondayToFriday = false;
 								}
 							}
-							if (bl)
+							if (mondayToFriday)
 							{
 								InitDaily(rp);
 								break;
@@ -839,7 +840,7 @@ namespace DesktopiCalendar.GUI
 				if (rdoBtnUntil.Checked)
 				{
 					// Only the dates are compared, so an end on the start day is allowed.
-					if (((DateTime)dtPickerEnd.Value).Date < dtPickerStart.Value.Date)
+					if (dtPickerEnd.Value.Date < dtPickerStart.Value.Date)
 					{
 						MessageBox.Show(Languages.FmtResString("formEventEditrdoBtnUntilText1"),
 							Languages.FmtResString("StringWarning"),
@@ -897,7 +898,7 @@ namespace DesktopiCalendar.GUI
                 }
                 else
                 {
-                    // This is the same "name;lat;lng" form that the load step parses back at 155.
+                    // This is the same "name;lat;lng" form that FormEventEdit_Load parses back.
                     evt.Location = txtBoxLocation.Text + ";" + latitude + ";" + longitude;
                 }
 				evt.Description = txtBoxDescription.Text;
@@ -993,7 +994,7 @@ namespace DesktopiCalendar.GUI
 			// VTIMEZONE with the same standard name exists, and created once if not.
 			if (!ckBoxAllDay.Checked)//非全天
 			{
-				Event evt = (Event)(cldEvent.ObjOccurrence.Component) as Event;
+				Event evt = (Event)(cldEvent.ObjOccurrence.Component);
 				if (evt.iCalendar.TimeZones == null)
 				{
 					evt.iCalendar.TimeZones = new List<iCalTimeZone>();
@@ -1001,11 +1002,11 @@ namespace DesktopiCalendar.GUI
 				Win32.TimeZoneInformation tzi;
 				Win32.GetTimeZoneInformation(out tzi);
 				bool TZID_Exist = false;
-				foreach (iCalTimeZone zone1 in evt.iCalendar.TimeZones)
+				foreach (iCalTimeZone zone in evt.iCalendar.TimeZones)
 				{
-					if (tzi.standardName == zone1.TZID.ID)
+					if (tzi.standardName == zone.TZID.ID)
 					{
-						icalzone = zone1;
+						icalzone = zone;
 						TZID_Exist = true;
 						break;
 					}
@@ -1081,7 +1082,7 @@ namespace DesktopiCalendar.GUI
 						alarm.Trigger = new Trigger(TimeSpan.FromDays(-7));
 						break;
 					default:
-						// Only custom entries added at 458 reach this branch. TrimEnd strips the
+						// Only custom entries added by InitAlarm reach this branch. TrimEnd strips the
 						// unit's characters, and int.Parse allows the trailing space. For example,
 						// "45 minutes" becomes "45 " and parses to 45, giving a trigger of -45
 						// minutes.
@@ -1195,18 +1196,18 @@ namespace DesktopiCalendar.GUI
 		private void SaveRecurrence(ref Event evet)
 		{
 			RecurrencePattern rp = evet.RRule[0];
-			string tmp = (string)cboBoxPeriod.SelectedItem;
-			if (tmp == Languages.FmtResString("ListItemDaily"))
+			string period = (string)cboBoxPeriod.SelectedItem;
+			if (period == Languages.FmtResString("ListItemDaily"))
 			{
 				rp.Frequency = FrequencyType.Daily;
 				objPageDaily.SavePageDaily(ref rp);
 			}
-			else if (tmp == Languages.FmtResString("ListItemWeekly"))
+			else if (period == Languages.FmtResString("ListItemWeekly"))
 			{
 				rp.Frequency = FrequencyType.Weekly;
 				objPageWeekly.SavePageWeekly(ref rp);
 			}
-			else if (tmp == Languages.FmtResString("ListItemMonthly"))
+			else if (period == Languages.FmtResString("ListItemMonthly"))
 			{
 				rp.Frequency = FrequencyType.Monthly;
 				objPageMonthly.SavePageMonthly(ref rp);
@@ -1240,9 +1241,9 @@ namespace DesktopiCalendar.GUI
 				if (evet.IsAllDay)
 				{
 					// For all-day events UNTIL is a plain local date, the counterpart of the check
-					// at 557.
+					// in InitRecurrence.
 					rp.Until.IsUniversalTime = false;
-					rp.Until.Value = ((DateTime)dtPickerEnd.Value).Date;
+					rp.Until.Value = dtPickerEnd.Value.Date;
 				}
 				else
 				{
@@ -1252,8 +1253,8 @@ namespace DesktopiCalendar.GUI
                     // day, then converts to UTC. For example, start 09:00 local and end 30 June give
                     // 30 June 09:00 local in UTC. evet.Start was set just before, in UTC, in
                     // SaveEditEventProperties.
-                    DateTime tmpEnd = new DateTime(((DateTime)dtPickerEnd.Value).Date.Year, ((DateTime)dtPickerEnd.Value).Date.Month
-                                                , ((DateTime)dtPickerEnd.Value).Date.Day, t.Hour, t.Minute, t.Second);
+                    DateTime tmpEnd = new DateTime(dtPickerEnd.Value.Date.Year, dtPickerEnd.Value.Date.Month
+                                                , dtPickerEnd.Value.Date.Day, t.Hour, t.Minute, t.Second);
                     rp.Until.Value = tmpEnd.ToUniversalTime();
 				}
 
@@ -1267,9 +1268,9 @@ namespace DesktopiCalendar.GUI
 
 		private void FormEventEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			// Enter (key value 13) saves, except in the description box, where it starts a new
+			// Enter saves, except in the description box, where it starts a new
 			// line. Nothing happens while OK is disabled.
-			if (e.KeyValue == 13 && !this.txtBoxDescription.Focused && this.btnOk.Enabled)
+			if (e.KeyValue == (int)Keys.Enter && !this.txtBoxDescription.Focused && this.btnOk.Enabled)
 			{
 				this.btnOk_Click(this.btnOk, null);
 			}
@@ -1296,7 +1297,7 @@ namespace DesktopiCalendar.GUI
 
         string latitude = "";
         string longitude = "";
-		private void button1_Click(object sender, EventArgs e)
+		private void btnMap_Click(object sender, EventArgs e)
 		{
 		    FormMap map = new FormMap(this.latitude, this.longitude);
 		    map.ShowDialog();
@@ -1305,10 +1306,9 @@ namespace DesktopiCalendar.GUI
 
         private void txtBoxDescription_TextChanged(object sender, EventArgs e)
         {
-            var text = txtBoxDescription.Text;
             // Control characters other than line feed and carriage return (0x0A, 0x0D) are
             // replaced by spaces, so line breaks survive. Tabs are replaced too.
-            txtBoxDescription.Text = Regex.Replace(text, "([\\u0001-\\u0009]|[\\u000B-\\u000C]|[\\u000E-\\u001F]|[\\u007F])", " ");
+            txtBoxDescription.Text = Regex.Replace(txtBoxDescription.Text, "([\\u0001-\\u0009]|[\\u000B-\\u000C]|[\\u000E-\\u001F]|[\\u007F])", " ");
         }
         #endregion
 	}

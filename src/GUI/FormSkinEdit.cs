@@ -904,9 +904,9 @@ namespace DesktopiCalendar.GUI
 					this.customerTodayImage.Picture = Path.GetFileName(this.customerTodayImage.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -919,9 +919,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtn.Picture = Path.GetFileName(this.customerMenuBtn.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -934,9 +934,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtn.Picture = Path.GetFileName(this.customerExitBtn.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -949,9 +949,9 @@ namespace DesktopiCalendar.GUI
 					this.customerNxtBtn.Picture = Path.GetFileName(this.customerNxtBtn.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -964,9 +964,9 @@ namespace DesktopiCalendar.GUI
 					this.customerPreBtn.Picture = Path.GetFileName(this.customerPreBtn.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			// The nested initializer has no "new", so it sets FontName, Size and Style on the
 			// ObjDay.Font object the CalendarForm already holds rather than replacing it. Size is
@@ -1160,9 +1160,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowTodayImage.Picture = Path.GetFileName(this.singleRowTodayImage.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -1175,9 +1175,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowMenuBtn.Picture = Path.GetFileName(this.singleRowMenuBtn.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -1190,9 +1190,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowExitBtn.Picture = Path.GetFileName(this.singleRowExitBtn.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -1205,9 +1205,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowNxtBtn.Picture = Path.GetFileName(this.singleRowNxtBtn.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -1220,9 +1220,9 @@ namespace DesktopiCalendar.GUI
 					this.singleRowPreBtn.Picture = Path.GetFileName(this.singleRowPreBtn.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			SingleRowForm singleRowForm = new SingleRowForm
 			{
@@ -1337,12 +1337,12 @@ namespace DesktopiCalendar.GUI
 			// Makes sure the skin folder has today.png by copying the application's copy when
 			// missing. Failures are ignored, so a missing source or a read-only folder does not
 			// stop the dialog from loading.
-			string text = this.StrSkinPath + "today.png";
-			if (!File.Exists(text))
+			string todayImage = this.StrSkinPath + "today.png";
+			if (!File.Exists(todayImage))
 			{
 				try
 				{
-					File.Copy(this.objSetting.AppDataPath + "Img\\today.png", text);
+					File.Copy(this.objSetting.AppDataPath + "Img\\today.png", todayImage);
 				}
 				catch
 				{
@@ -1526,9 +1526,9 @@ namespace DesktopiCalendar.GUI
 		/// </summary>
 		private void btnOk_Click(object sender, EventArgs e)
 		{
-			RefreshType skin = RefreshType.Skin;
-			SingleRowForm objCalendarForm = null;
-			CalendarForm objCalendarForm2 = null;
+			RefreshType refresh = RefreshType.Skin;
+			SingleRowForm objSingleRowForm = null;
+			CalendarForm objCalendarForm = null;
 			EventForm objEventForm = null;
 			TodoForm objTodoForm = null;
 			WeatherForm objWetherForm = null;
@@ -1538,40 +1538,40 @@ namespace DesktopiCalendar.GUI
 			{
 				if (this.SingleRowCalendarChanged)
 				{
-					objCalendarForm = this.GetSingleRowCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objSingleRowForm = this.GetSingleRowCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.CalendarChanged)
 				{
-					objCalendarForm2 = this.GetCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objCalendarForm = this.GetCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.EventChanged)
 				{
 					objEventForm = this.GetEventAttr();
-					skin = (RefreshType.Appointment | skin);
+					refresh = (RefreshType.Appointment | refresh);
 				}
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weather | skin);
+					refresh = (RefreshType.Weather | refresh);
 				}
 				if (this.TodoChanged)
 				{
 					objTodoForm = this.GetTodoAttr();
-					skin = (RefreshType.Task | skin);
+					refresh = (RefreshType.Task | refresh);
 				}
 				if (this.MottoChanged)
 				{
 					objMottoForm = this.GetMottoAttr();
-					skin = (RefreshType.Motto | skin);
+					refresh = (RefreshType.Motto | refresh);
 				}
 				if (this.GeneralChanged)
 				{
 					objGeneralForm = this.GetGeneralAttr();
-					skin = (RefreshType.Calendar | skin);
+					refresh = (RefreshType.Calendar | refresh);
 				}
-				this.objSkin.StoreSkinSettings(objCalendarForm, objCalendarForm2, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
+				this.objSkin.StoreSkinSettings(objSingleRowForm, objCalendarForm, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
 			}
 			catch (Exception ex)
 			{
@@ -1582,7 +1582,7 @@ namespace DesktopiCalendar.GUI
 			// The main window is told to refresh only when this dialog is the registered instance.
 			if (FormSkinEdit.staticForm == this)
 			{
-				XEventHandler.ShouldRefresh(skin);
+				XEventHandler.ShouldRefresh(refresh);
 			}
 			base.Close();
 		}
@@ -1592,9 +1592,9 @@ namespace DesktopiCalendar.GUI
 		/// </summary>
 		private void btnApply_Click(object sender, EventArgs e)
 		{
-			RefreshType skin = RefreshType.Skin;
-			SingleRowForm objCalendarForm = null;
-			CalendarForm objCalendarForm2 = null;
+			RefreshType refresh = RefreshType.Skin;
+			SingleRowForm objSingleRowForm = null;
+			CalendarForm objCalendarForm = null;
 			EventForm objEventForm = null;
 			TodoForm objTodoForm = null;
 			WeatherForm objWetherForm = null;
@@ -1604,40 +1604,40 @@ namespace DesktopiCalendar.GUI
 			{
 				if (this.SingleRowCalendarChanged)
 				{
-					objCalendarForm = this.GetSingleRowCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objSingleRowForm = this.GetSingleRowCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.CalendarChanged)
 				{
-					objCalendarForm2 = this.GetCalendarAttr();
-					skin = (RefreshType.Calendar | skin);
+					objCalendarForm = this.GetCalendarAttr();
+					refresh = (RefreshType.Calendar | refresh);
 				}
 				if (this.EventChanged)
 				{
 					objEventForm = this.GetEventAttr();
-					skin = (RefreshType.Appointment | skin);
+					refresh = (RefreshType.Appointment | refresh);
 				}
 				if (this.WeatherChanged)
 				{
 					objWetherForm = this.GetWeatherAttr();
-					skin = (RefreshType.Weather | skin);
+					refresh = (RefreshType.Weather | refresh);
 				}
 				if (this.TodoChanged)
 				{
 					objTodoForm = this.GetTodoAttr();
-					skin = (RefreshType.Task | skin);
+					refresh = (RefreshType.Task | refresh);
 				}
 				if (this.MottoChanged)
 				{
 					objMottoForm = this.GetMottoAttr();
-					skin = (RefreshType.Motto | skin);
+					refresh = (RefreshType.Motto | refresh);
 				}
 				if (this.GeneralChanged)
 				{
 					objGeneralForm = this.GetGeneralAttr();
-					skin = (RefreshType.Calendar | skin);
+					refresh = (RefreshType.Calendar | refresh);
 				}
-				this.objSkin.StoreSkinSettings(objCalendarForm, objCalendarForm2, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
+				this.objSkin.StoreSkinSettings(objSingleRowForm, objCalendarForm, objEventForm, objWetherForm, objTodoForm, objMottoForm, objGeneralForm);
 			}
 			catch (Exception ex)
 			{
@@ -1647,7 +1647,7 @@ namespace DesktopiCalendar.GUI
 			}
 			if (FormSkinEdit.staticForm == this)
 			{
-				XEventHandler.ShouldRefresh(skin);
+				XEventHandler.ShouldRefresh(refresh);
 			}
 			this.btnApply.Enabled = false;
 		}
@@ -2389,9 +2389,9 @@ namespace DesktopiCalendar.GUI
 					this.customerAddIconEvent.AddButton = Path.GetFileName(this.customerAddIconEvent.AddButton);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2404,9 +2404,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnEvent.Picture = Path.GetFileName(this.customerMenuBtnEvent.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -2419,9 +2419,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnEvent.Picture = Path.GetFileName(this.customerExitBtnEvent.Picture);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			// The header gets both the picture name and the text font and offset, so the stored
 			// header keeps both forms whatever the combo shows.
@@ -2714,9 +2714,9 @@ namespace DesktopiCalendar.GUI
 					this.customerNxtBtnt.Disabled = Path.GetFileName(this.customerNxtBtnt.Disabled);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2737,9 +2737,9 @@ namespace DesktopiCalendar.GUI
 					this.customerPreBtnt.Disabled = Path.GetFileName(this.customerPreBtnt.Disabled);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			try
 			{
@@ -2752,9 +2752,9 @@ namespace DesktopiCalendar.GUI
 					this.customerAddIconTodo.AddButton = Path.GetFileName(this.customerAddIconTodo.AddButton);
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw ex4;
+				throw ex;
 			}
 			try
 			{
@@ -2767,9 +2767,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnTodo.Picture = Path.GetFileName(this.customerMenuBtnTodo.Picture);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw ex5;
+				throw ex;
 			}
 			try
 			{
@@ -2782,9 +2782,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnTodo.Picture = Path.GetFileName(this.customerExitBtnTodo.Picture);
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				throw ex6;
+				throw ex;
 			}
 			TodoForm todoForm = new TodoForm();
 			todoForm.ObjHeader.Bitmap = this.customerPicHeaderTodo.Picture;
@@ -2948,9 +2948,9 @@ namespace DesktopiCalendar.GUI
 					this.customerMenuBtnWether.Picture = Path.GetFileName(this.customerMenuBtnWether.Picture);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw ex2;
+				throw ex;
 			}
 			try
 			{
@@ -2963,9 +2963,9 @@ namespace DesktopiCalendar.GUI
 					this.customerExitBtnWether.Picture = Path.GetFileName(this.customerExitBtnWether.Picture);
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				throw ex3;
+				throw ex;
 			}
 			// ObjBackground, ObjMenuBtn and ObjCloseBtn use nested initializers without "new", so
 			// their values are set on the objects the new WeatherForm already holds.
