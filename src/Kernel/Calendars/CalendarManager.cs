@@ -39,7 +39,7 @@ namespace DesktopiCalendar.Kernel.Calendars
         public String OpenId { get; set; }
 
         /// <summary>
-        /// Bridanex union ID, only unique in Bridanex. When sync with Gooltion, need to update this because Google open id is unique among all Google users.
+        /// Bridanex union ID, only unique in Bridanex. When sync with Google, need to update this because Google open id is unique among all Google users.
         /// Bridanex ID from login, and be the last update from server (from Google) for other type accounts.
         /// </summary>
         [XmlElement("UnionID")]
