@@ -68,9 +68,9 @@ namespace DesktopiCalendar.Kernel
                 </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -116,9 +116,9 @@ namespace DesktopiCalendar.Kernel
                     </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
             string requestRound = Encoding.UTF8.GetString(requestbuffer);
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -230,9 +230,9 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -245,9 +245,9 @@ namespace DesktopiCalendar.Kernel
                 // response is read only after that response is disposed.
                 byte[] requestbuffer2 = Encoding.UTF8.GetBytes(requestString2);
                 _http_request2.ContentLength = requestbuffer2.Length;
-                Stream str2 = _http_request2.GetRequestStream();
-                str2.Write(requestbuffer2, 0, requestbuffer2.Length);
-                str2.Close();
+                Stream requestStream2 = _http_request2.GetRequestStream();
+                requestStream2.Write(requestbuffer2, 0, requestbuffer2.Length);
+                requestStream2.Close();
             }
             
             using (WebResponse response2 = _http_request2.GetResponse())
@@ -298,9 +298,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -334,9 +334,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -367,9 +367,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             HttpWebResponse response = null;
 
@@ -429,9 +429,9 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             HttpWebResponse response = null;
             // Only 200 counts as success. Any exception is logged and turned into false.
@@ -531,9 +531,9 @@ namespace DesktopiCalendar.Kernel
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (HttpWebResponse response = (HttpWebResponse) _http_request.GetResponse())
             {
@@ -627,9 +627,9 @@ namespace DesktopiCalendar.Kernel
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (HttpWebResponse response = (HttpWebResponse)_http_request.GetResponse())
             {
