@@ -747,17 +747,17 @@ namespace DesktopiCalendar.Kernel
         /// Wraps the component in a VCALENDAR together with every time zone of its parent calendar.
         /// Serializer failures are swallowed, leaving that part empty.
         /// </summary>
-        string ParseUniqueComponentToString(DDay.iCal.Components.UniqueComponent UCobject)
+        string ParseUniqueComponentToString(DDay.iCal.Components.UniqueComponent component)
         {
-            DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer serializer = new DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer(UCobject);
-            string Beanstring = "";
+            DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer serializer = new DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer(component);
+            string strTimeZones = "";
             string strResult = "";
             try
             {
-                foreach (DDay.iCal.Components.iCalTimeZone currTimeZone in UCobject.iCalendar.TimeZones)
+                foreach (DDay.iCal.Components.iCalTimeZone currTimeZone in component.iCalendar.TimeZones)
                 {
-                     DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer ss = new DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer(currTimeZone);
-                    Beanstring = Beanstring + ss.SerializeToString();
+                     DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer zoneSerializer = new DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer(currTimeZone);
+                    strTimeZones = strTimeZones + zoneSerializer.SerializeToString();
                 }
             }
             catch { }
@@ -773,7 +773,7 @@ namespace DesktopiCalendar.Kernel
 PRODID:-Bridanex//Desktop iCalendar
 VERSION:2.0
 CALSCALE:GREGORIAN
-" + Beanstring + strResult
+" + strTimeZones + strResult
  + @"END:VCALENDAR
 ";
         }
