@@ -506,13 +506,13 @@ namespace DesktopiCalendar.Kernel
         /// Overwrites an entry with PUT at collection/UID.ics. A null object returns false, while a
         /// blank UID throws.
         /// </summary>
-        public bool ModifyUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool ModifyUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -523,10 +523,10 @@ namespace DesktopiCalendar.Kernel
             }
 
             //set the Http Reqeust header including useragent, credentials
-            var url = urlPath + collection + "/" + obj.UID.Value + ".ics";
+            var url = urlPath + collection + "/" + component.UID.Value + ".ics";
             HttpWebRequest _http_request = GetHttpWebRequest(url, @"PUT", @"text/plain; charset=utf-8", false, "", "1");
 
-            string requestString = ParseUniqueComponentToString(obj);
+            string requestString = ParseUniqueComponentToString(component);
             // A bare "P" duration is rewritten to "PT0S", an explicit zero offset, before upload.
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
@@ -551,13 +551,13 @@ namespace DesktopiCalendar.Kernel
         /// Validates the component and then defers to the UID overload, which repeats the slash
         /// handling.
         /// </summary>
-        public bool DeleteUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool DeleteUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -567,7 +567,7 @@ namespace DesktopiCalendar.Kernel
                 urlPath += "/";
             }
 
-            return DeleteUniqueComponent(collection, obj.UID.Value);
+            return DeleteUniqueComponent(collection, component.UID.Value);
         }
 
         public bool DeleteUniqueComponent(string collection, string UID)
@@ -603,13 +603,13 @@ namespace DesktopiCalendar.Kernel
         /// Sends If-None-Match "*" so the server rejects the PUT when that UID already exists,
         /// rather than overwriting it.
         /// </summary>
-        public bool AddUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool AddUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -620,10 +620,10 @@ namespace DesktopiCalendar.Kernel
             }
             
             //set the Http Reqeust header including useragent, credentials
-            var url = urlPath + collection + "/" + obj.UID.Value + ".ics";
+            var url = urlPath + collection + "/" + component.UID.Value + ".ics";
             HttpWebRequest _http_request = GetHttpWebRequest(url, @"PUT", @"text/plain; charset=utf-8", true, "", "0");
 
-            string requestString = ParseUniqueComponentToString(obj);
+            string requestString = ParseUniqueComponentToString(component);
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
@@ -700,9 +700,9 @@ namespace DesktopiCalendar.Kernel
         /// added to every request.
         /// </summary>
         private HttpWebRequest GetHttpWebRequest(
-            string modifyUrl, string method, string contentType, bool ifNoneMatch, string accept, string depth)
+            string url, string method, string contentType, bool ifNoneMatch, string accept, string depth)
         {
-            HttpWebRequest __http_request = (HttpWebRequest)WebRequest.Create(modifyUrl);
+            HttpWebRequest __http_request = (HttpWebRequest)WebRequest.Create(url);
 
 
             //一定要设置，否则速度特别慢
@@ -861,14 +861,14 @@ CALSCALE:GREGORIAN
             nsm.AddNamespace("D", "DAV:");
 
             XmlNodeList nodeList = doc.SelectNodes("//D:getetag", nsm);
-            string l = "";
+            string etags = "";
             foreach (XmlNode node in nodeList)
             {
 
-                l += node.InnerText;
+                etags += node.InnerText;
             }
 
-            return l;
+            return etags;
         }
 
         private string ParseCTags(XmlDocument doc)
@@ -877,19 +877,19 @@ CALSCALE:GREGORIAN
             nsm.AddNamespace("D", "DAV:");
 
             XmlNode prop = doc.SelectSingleNode("//D:response/D:propstat/D:prop", nsm);
-            string l = "";
+            string ctag = "";
             // Throws NullReferenceException when the response has no prop node. It returns "" when
             // no getctag child is found.
             foreach (XmlNode node in prop.ChildNodes)
             {
                 if (node.Name.Contains("getctag"))
                 {
-                    l = node.InnerText;
+                    ctag = node.InnerText;
                     break;
                 }
             }
 
-            return l;
+            return ctag;
         }
 
         /// <summary>
