@@ -119,7 +119,6 @@ namespace DesktopiCalendar.Kernel
             Stream requestStream = _http_request.GetRequestStream();
             requestStream.Write(requestbuffer, 0, requestbuffer.Length);
             requestStream.Close();
-            string requestRound = Encoding.UTF8.GetString(requestbuffer);
             using (WebResponse response = _http_request.GetResponse())
             {
                 Stream stm = response.GetResponseStream();
