@@ -916,9 +916,9 @@ namespace DesktopiCalendar.Kernel.Calendars
                 {
                     List<Todo> calTodos = objCalInfo.CalObject.GetTodos();
 
-                    foreach (Todo objEvent in calTodos)
+                    foreach (Todo objTodo in calTodos)
                     {
-                        calendarTodos.Add(new CalendarTodo(objCalInfo, objEvent));
+                        calendarTodos.Add(new CalendarTodo(objCalInfo, objTodo));
                     }
                 }
             }
