@@ -871,7 +871,7 @@ namespace DesktopiCalendar.Kernel.Calendars
 
                     foreach (Occurrence oOccur in objEvents)
                     {
-                      Event objEvent = (Event)oOccur.Component as Event;
+                      Event objEvent = oOccur.Component as Event;
 
                       if (objEvent != null && objEvent.IsActive())
                         {
@@ -1049,11 +1049,11 @@ namespace DesktopiCalendar.Kernel.Calendars
           }
           if (tEndTime.IsUniversalTime)
           {
-            tEndTime = (DDay.iCal.DataTypes.iCalDateTime)tStratTime.UTC.AddMonths(1);
+            tEndTime = tStratTime.UTC.AddMonths(1);
           }
           else
           {
-            tEndTime = (DDay.iCal.DataTypes.iCalDateTime)tStratTime.AddMonths(1);
+            tEndTime = tStratTime.AddMonths(1);
           }
 
           alarmEventsList.Clear();
@@ -1068,7 +1068,7 @@ namespace DesktopiCalendar.Kernel.Calendars
 
               foreach (Occurrence oOccur in objEvents)
               {
-                Event objEvent = (Event)oOccur.Component as Event;
+                Event objEvent = oOccur.Component as Event;
 
                 if (objEvent != null)
                 {
