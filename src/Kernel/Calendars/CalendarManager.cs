@@ -1179,9 +1179,7 @@ namespace DesktopiCalendar.Kernel.Calendars
                 {
                   foreach (CalendarInfo calendar in categroy.ListItem)
                   {
-                    string oldCalendarType = calendar.CalendarType;
-
-                    if (oldCalendarType == "CalDAV")
+                    if (calendar.CalendarType == "CalDAV")
                     {
                       SysLog.AddLog("CalDAV calendar: " + calendar.Name);
                       calendar.CalObject = new DavCalendar(calendar, null);
