@@ -1225,18 +1225,18 @@ namespace DesktopiCalendar.Kernel.Calendars
         /// <summary>
         /// get CalendarInfo from object
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="ical"></param>
         /// <returns></returns>
-        public CalendarInfo GetCalendarInfoByObject(DDay.iCal.iCalendar obj)
+        public CalendarInfo GetCalendarInfoByObject(DDay.iCal.iCalendar ical)
         {
           // Only calendars that carry a WISGUID property can be mapped back; its value is compared
           // with CalendarID.
-          if (obj.Properties["WISGUID"] == null)
+          if (ical.Properties["WISGUID"] == null)
           {
             return null;
           }
 
-            string wisGuid = obj.Properties["WISGUID"].Value.ToString();
+            string wisGuid = ical.Properties["WISGUID"].Value.ToString();
             foreach (CalendarCategory objCategory in this.ListCategory)
             {
                 foreach (CalendarInfo calendarInfo in objCategory.ListItem)
@@ -1378,15 +1378,15 @@ namespace DesktopiCalendar.Kernel.Calendars
         {
             string lastUploadTime;
             RegistryKey retkey = null;
-            RegistryKey software = Registry.CurrentUser;
+            RegistryKey currentUser = Registry.CurrentUser;
             DateTime dtLastSync = DateTime.Now;
             try
             {
-                retkey = software.OpenSubKey("Software\\bridanex\\icalendar", true);
+                retkey = currentUser.OpenSubKey("Software\\bridanex\\icalendar", true);
                 // creat the key if it does not exist
                 if (retkey == null)
                 {
-                    retkey = software.CreateSubKey("Software\\bridanex\\icalendar");
+                    retkey = currentUser.CreateSubKey("Software\\bridanex\\icalendar");
                 }
                 DateTime defDay = DateTime.Now.AddDays(-1);
                 // When the registry has no value for the file, a default of one day ago is used,
@@ -1398,7 +1398,7 @@ namespace DesktopiCalendar.Kernel.Calendars
             finally
             {
                 retkey.Close();
-                software.Close();
+                currentUser.Close();
             }
             return dtLastSync;
         }
