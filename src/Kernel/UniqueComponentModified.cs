@@ -23,10 +23,10 @@ namespace DesktopiCalendar.Kernel
         }
 
         public UniqueComponentModified(DDay.iCal.Components.UniqueComponent history,
-            DDay.iCal.Components.UniqueComponent obj, OperateType type)
+            DDay.iCal.Components.UniqueComponent value, OperateType type)
         {
             this.HisValue = history;
-            this.Value = obj;
+            this.Value = value;
             this.Type = type;
         }
     }
