@@ -1092,8 +1092,7 @@ namespace DesktopiCalendar.Kernel.Calendars
             {
                 if (objCalInfo.IsActive && objCalInfo.CalObject != null && objCalInfo.CalObject.HasiCalObject)
                 {
-                    List<Todo> calTodos = objCalInfo.CalObject.GetTodos();
-                    alarmTodosList.AddRange(calTodos);
+                    alarmTodosList.AddRange(objCalInfo.CalObject.GetTodos());
                 }
             }
         }
