@@ -68,9 +68,9 @@ namespace DesktopiCalendar.Kernel
                 </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -116,10 +116,9 @@ namespace DesktopiCalendar.Kernel
                     </A:propfind>";
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
-            string requestRound = Encoding.UTF8.GetString(requestbuffer);
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
             using (WebResponse response = _http_request.GetResponse())
             {
                 Stream stm = response.GetResponseStream();
@@ -230,9 +229,9 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -245,9 +244,9 @@ namespace DesktopiCalendar.Kernel
                 // response is read only after that response is disposed.
                 byte[] requestbuffer2 = Encoding.UTF8.GetBytes(requestString2);
                 _http_request2.ContentLength = requestbuffer2.Length;
-                Stream str2 = _http_request2.GetRequestStream();
-                str2.Write(requestbuffer2, 0, requestbuffer2.Length);
-                str2.Close();
+                Stream requestStream2 = _http_request2.GetRequestStream();
+                requestStream2.Write(requestbuffer2, 0, requestbuffer2.Length);
+                requestStream2.Close();
             }
             
             using (WebResponse response2 = _http_request2.GetResponse())
@@ -298,9 +297,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -334,9 +333,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (WebResponse response = _http_request.GetResponse())
             {
@@ -367,9 +366,9 @@ namespace DesktopiCalendar.Kernel
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
 
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             HttpWebResponse response = null;
 
@@ -429,9 +428,9 @@ namespace DesktopiCalendar.Kernel
 
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             HttpWebResponse response = null;
             // Only 200 counts as success. Any exception is logged and turned into false.
@@ -506,13 +505,13 @@ namespace DesktopiCalendar.Kernel
         /// Overwrites an entry with PUT at collection/UID.ics. A null object returns false, while a
         /// blank UID throws.
         /// </summary>
-        public bool ModifyUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool ModifyUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -523,17 +522,17 @@ namespace DesktopiCalendar.Kernel
             }
 
             //set the Http Reqeust header including useragent, credentials
-            var url = urlPath + collection + "/" + obj.UID.Value + ".ics";
+            var url = urlPath + collection + "/" + component.UID.Value + ".ics";
             HttpWebRequest _http_request = GetHttpWebRequest(url, @"PUT", @"text/plain; charset=utf-8", false, "", "1");
 
-            string requestString = ParseUniqueComponentToString(obj);
+            string requestString = ParseUniqueComponentToString(component);
             // A bare "P" duration is rewritten to "PT0S", an explicit zero offset, before upload.
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (HttpWebResponse response = (HttpWebResponse) _http_request.GetResponse())
             {
@@ -551,13 +550,13 @@ namespace DesktopiCalendar.Kernel
         /// Validates the component and then defers to the UID overload, which repeats the slash
         /// handling.
         /// </summary>
-        public bool DeleteUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool DeleteUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -567,7 +566,7 @@ namespace DesktopiCalendar.Kernel
                 urlPath += "/";
             }
 
-            return DeleteUniqueComponent(collection, obj.UID.Value);
+            return DeleteUniqueComponent(collection, component.UID.Value);
         }
 
         public bool DeleteUniqueComponent(string collection, string UID)
@@ -603,13 +602,13 @@ namespace DesktopiCalendar.Kernel
         /// Sends If-None-Match "*" so the server rejects the PUT when that UID already exists,
         /// rather than overwriting it.
         /// </summary>
-        public bool AddUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent obj)
+        public bool AddUniqueComponent(string collection, DDay.iCal.Components.UniqueComponent component)
         {
-            if (null == obj)
+            if (null == component)
             {
                 return false;
             }
-            if (null == obj.UID.Value || obj.UID.Value.Trim() == "")
+            if (null == component.UID.Value || component.UID.Value.Trim() == "")
             {
                 throw new System.Exception("Invalid UID.");
             }
@@ -620,16 +619,16 @@ namespace DesktopiCalendar.Kernel
             }
             
             //set the Http Reqeust header including useragent, credentials
-            var url = urlPath + collection + "/" + obj.UID.Value + ".ics";
+            var url = urlPath + collection + "/" + component.UID.Value + ".ics";
             HttpWebRequest _http_request = GetHttpWebRequest(url, @"PUT", @"text/plain; charset=utf-8", true, "", "0");
 
-            string requestString = ParseUniqueComponentToString(obj);
+            string requestString = ParseUniqueComponentToString(component);
             requestString = requestString.Replace("TRIGGER:P\r\n", "TRIGGER:PT0S\r\n");
             byte[] requestbuffer = Encoding.UTF8.GetBytes(requestString);
             _http_request.ContentLength = requestbuffer.Length;
-            Stream str = _http_request.GetRequestStream();
-            str.Write(requestbuffer, 0, requestbuffer.Length);
-            str.Close();
+            Stream requestStream = _http_request.GetRequestStream();
+            requestStream.Write(requestbuffer, 0, requestbuffer.Length);
+            requestStream.Close();
 
             using (HttpWebResponse response = (HttpWebResponse)_http_request.GetResponse())
             {
@@ -700,9 +699,9 @@ namespace DesktopiCalendar.Kernel
         /// added to every request.
         /// </summary>
         private HttpWebRequest GetHttpWebRequest(
-            string modifyUrl, string method, string contentType, bool ifNoneMatch, string accept, string depth)
+            string url, string method, string contentType, bool ifNoneMatch, string accept, string depth)
         {
-            HttpWebRequest __http_request = (HttpWebRequest)WebRequest.Create(modifyUrl);
+            HttpWebRequest __http_request = (HttpWebRequest)WebRequest.Create(url);
 
 
             //一定要设置，否则速度特别慢
@@ -747,17 +746,17 @@ namespace DesktopiCalendar.Kernel
         /// Wraps the component in a VCALENDAR together with every time zone of its parent calendar.
         /// Serializer failures are swallowed, leaving that part empty.
         /// </summary>
-        string ParseUniqueComponentToString(DDay.iCal.Components.UniqueComponent UCobject)
+        string ParseUniqueComponentToString(DDay.iCal.Components.UniqueComponent component)
         {
-            DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer serializer = new DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer(UCobject);
-            string Beanstring = "";
+            DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer serializer = new DDay.iCal.Serialization.iCalendar.Components.UniqueComponentSerializer(component);
+            string strTimeZones = "";
             string strResult = "";
             try
             {
-                foreach (DDay.iCal.Components.iCalTimeZone currTimeZone in UCobject.iCalendar.TimeZones)
+                foreach (DDay.iCal.Components.iCalTimeZone currTimeZone in component.iCalendar.TimeZones)
                 {
-                     DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer ss = new DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer(currTimeZone);
-                    Beanstring = Beanstring + ss.SerializeToString();
+                     DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer zoneSerializer = new DDay.iCal.Serialization.iCalendar.Components.ComponentBaseSerializer(currTimeZone);
+                    strTimeZones = strTimeZones + zoneSerializer.SerializeToString();
                 }
             }
             catch { }
@@ -773,7 +772,7 @@ namespace DesktopiCalendar.Kernel
 PRODID:-Bridanex//Desktop iCalendar
 VERSION:2.0
 CALSCALE:GREGORIAN
-" + Beanstring + strResult
+" + strTimeZones + strResult
  + @"END:VCALENDAR
 ";
         }
@@ -861,14 +860,14 @@ CALSCALE:GREGORIAN
             nsm.AddNamespace("D", "DAV:");
 
             XmlNodeList nodeList = doc.SelectNodes("//D:getetag", nsm);
-            string l = "";
+            string etags = "";
             foreach (XmlNode node in nodeList)
             {
 
-                l += node.InnerText;
+                etags += node.InnerText;
             }
 
-            return l;
+            return etags;
         }
 
         private string ParseCTags(XmlDocument doc)
@@ -877,19 +876,19 @@ CALSCALE:GREGORIAN
             nsm.AddNamespace("D", "DAV:");
 
             XmlNode prop = doc.SelectSingleNode("//D:response/D:propstat/D:prop", nsm);
-            string l = "";
+            string ctag = "";
             // Throws NullReferenceException when the response has no prop node. It returns "" when
             // no getctag child is found.
             foreach (XmlNode node in prop.ChildNodes)
             {
                 if (node.Name.Contains("getctag"))
                 {
-                    l = node.InnerText;
+                    ctag = node.InnerText;
                     break;
                 }
             }
 
-            return l;
+            return ctag;
         }
 
         /// <summary>

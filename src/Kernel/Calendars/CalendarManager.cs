@@ -39,7 +39,7 @@ namespace DesktopiCalendar.Kernel.Calendars
         public String OpenId { get; set; }
 
         /// <summary>
-        /// Bridanex union ID, only unique in Bridanex. When sync with Gooltion, need to update this because Google open id is unique among all Google users.
+        /// Bridanex union ID, only unique in Bridanex. When sync with Google, need to update this because Google open id is unique among all Google users.
         /// Bridanex ID from login, and be the last update from server (from Google) for other type accounts.
         /// </summary>
         [XmlElement("UnionID")]
@@ -871,7 +871,7 @@ namespace DesktopiCalendar.Kernel.Calendars
 
                     foreach (Occurrence oOccur in objEvents)
                     {
-                      Event objEvent = (Event)oOccur.Component as Event;
+                      Event objEvent = oOccur.Component as Event;
 
                       if (objEvent != null && objEvent.IsActive())
                         {
@@ -916,9 +916,9 @@ namespace DesktopiCalendar.Kernel.Calendars
                 {
                     List<Todo> calTodos = objCalInfo.CalObject.GetTodos();
 
-                    foreach (Todo objEvent in calTodos)
+                    foreach (Todo objTodo in calTodos)
                     {
-                        calendarTodos.Add(new CalendarTodo(objCalInfo, objEvent));
+                        calendarTodos.Add(new CalendarTodo(objCalInfo, objTodo));
                     }
                 }
             }
@@ -1049,11 +1049,11 @@ namespace DesktopiCalendar.Kernel.Calendars
           }
           if (tEndTime.IsUniversalTime)
           {
-            tEndTime = (DDay.iCal.DataTypes.iCalDateTime)tStratTime.UTC.AddMonths(1);
+            tEndTime = tStratTime.UTC.AddMonths(1);
           }
           else
           {
-            tEndTime = (DDay.iCal.DataTypes.iCalDateTime)tStratTime.AddMonths(1);
+            tEndTime = tStratTime.AddMonths(1);
           }
 
           alarmEventsList.Clear();
@@ -1068,7 +1068,7 @@ namespace DesktopiCalendar.Kernel.Calendars
 
               foreach (Occurrence oOccur in objEvents)
               {
-                Event objEvent = (Event)oOccur.Component as Event;
+                Event objEvent = oOccur.Component as Event;
 
                 if (objEvent != null)
                 {
@@ -1092,8 +1092,7 @@ namespace DesktopiCalendar.Kernel.Calendars
             {
                 if (objCalInfo.IsActive && objCalInfo.CalObject != null && objCalInfo.CalObject.HasiCalObject)
                 {
-                    List<Todo> calTodos = objCalInfo.CalObject.GetTodos();
-                    alarmTodosList.AddRange(calTodos);
+                    alarmTodosList.AddRange(objCalInfo.CalObject.GetTodos());
                 }
             }
         }
@@ -1179,9 +1178,7 @@ namespace DesktopiCalendar.Kernel.Calendars
                 {
                   foreach (CalendarInfo calendar in categroy.ListItem)
                   {
-                    string oldCalendarType = calendar.CalendarType;
-
-                    if (oldCalendarType == "CalDAV")
+                    if (calendar.CalendarType == "CalDAV")
                     {
                       SysLog.AddLog("CalDAV calendar: " + calendar.Name);
                       calendar.CalObject = new DavCalendar(calendar, null);
@@ -1227,18 +1224,18 @@ namespace DesktopiCalendar.Kernel.Calendars
         /// <summary>
         /// get CalendarInfo from object
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="ical"></param>
         /// <returns></returns>
-        public CalendarInfo GetCalendarInfoByObject(DDay.iCal.iCalendar obj)
+        public CalendarInfo GetCalendarInfoByObject(DDay.iCal.iCalendar ical)
         {
           // Only calendars that carry a WISGUID property can be mapped back; its value is compared
           // with CalendarID.
-          if (obj.Properties["WISGUID"] == null)
+          if (ical.Properties["WISGUID"] == null)
           {
             return null;
           }
 
-            string wisGuid = obj.Properties["WISGUID"].Value.ToString();
+            string wisGuid = ical.Properties["WISGUID"].Value.ToString();
             foreach (CalendarCategory objCategory in this.ListCategory)
             {
                 foreach (CalendarInfo calendarInfo in objCategory.ListItem)
@@ -1380,15 +1377,15 @@ namespace DesktopiCalendar.Kernel.Calendars
         {
             string lastUploadTime;
             RegistryKey retkey = null;
-            RegistryKey software = Registry.CurrentUser;
+            RegistryKey currentUser = Registry.CurrentUser;
             DateTime dtLastSync = DateTime.Now;
             try
             {
-                retkey = software.OpenSubKey("Software\\bridanex\\icalendar", true);
+                retkey = currentUser.OpenSubKey("Software\\bridanex\\icalendar", true);
                 // creat the key if it does not exist
                 if (retkey == null)
                 {
-                    retkey = software.CreateSubKey("Software\\bridanex\\icalendar");
+                    retkey = currentUser.CreateSubKey("Software\\bridanex\\icalendar");
                 }
                 DateTime defDay = DateTime.Now.AddDays(-1);
                 // When the registry has no value for the file, a default of one day ago is used,
@@ -1400,7 +1397,7 @@ namespace DesktopiCalendar.Kernel.Calendars
             finally
             {
                 retkey.Close();
-                software.Close();
+                currentUser.Close();
             }
             return dtLastSync;
         }
